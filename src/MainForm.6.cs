@@ -1,0 +1,860 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using BrightIdeasSoftware;
+using ZalbeRel.CueControls;
+using ZalbeRel.DataModel;
+using ZalbeRel.DataSync;
+using ZalbeRel.Database;
+using ZalbeRel.Managers;
+using ZalbeRel.Properties;
+using Microsoft.Reporting.WinForms;
+using NAudio.Wave;
+
+namespace ZalbeRel
+{
+	public partial class MainForm : Form
+	{
+		private void AddStepCueEntry()
+		{
+			CueEntryForm cueEntryForm = new CueEntryForm();
+			cueEntryForm.adding = true;
+			cueEntryForm.duplicateRecord = false;
+			cueEntryForm.cueRecID = null;
+			cueEntryForm.stepEntry = true;
+			cueEntryForm.addingStep = true;
+			this.ShowStepCueEntry(cueEntryForm);
+		}
+
+		private void AddCueToStep(string recID = null, bool duplicating = false)
+		{
+			CueDataClass cueDataClass = (CueDataClass)stepsListView.SelectedObject;
+			if (cueDataClass != null)
+			{
+				CueEntryForm cueEntryForm = new CueEntryForm();
+				cueEntryForm.adding = true;
+				cueEntryForm.duplicateRecord = duplicating;
+				cueEntryForm.cueRecID = recID;
+				cueEntryForm.stepEntry = true;
+				cueEntryForm.stepID = cueDataClass.StepID;
+				cueEntryForm.stepOrder = cueDataClass.StepOrder;
+				this.ShowStepCueEntry(cueEntryForm);
+			}
+		}
+
+		private void DuplicateStepCue()
+		{
+			CueDataClass cueDataClass = (CueDataClass)stepsListView.SelectedObject;
+			if (cueDataClass != null)
+			{
+				AddCueToStep(cueDataClass.RecID, true);
+			}
+		}
+
+		private void EditStepCue()
+		{
+			OLVListItem olvListItem = stepsListView.SelectedItem;
+			if (olvListItem == null)
+			{
+				olvListItem = lastSelectedStep;
+			}
+			bool flag = olvListItem != null;
+			if (flag)
+			{
+				var cueDataClass = (CueDataClass)olvListItem.RowObject;
+				var cueEntryForm = new CueEntryForm();
+				cueEntryForm.adding = false;
+				cueEntryForm.duplicateRecord = false;
+				cueEntryForm.cueRecID = cueDataClass.RecID;
+				cueEntryForm.stepEntry = true;
+				cueEntryForm.stepID = cueDataClass.StepID;
+				cueEntryForm.stepOrder = cueDataClass.StepOrder;
+				ShowStepCueEntry(cueEntryForm);
+			}
+		}
+
+		private void DeleteStepCues()
+		{
+			if (stepsListView.SelectedObjects.Count > 0)
+			{
+				// The prompt is made plural when more than one row is selected.
+				var text = "Are you sure you want to delete the selected Cue" + ((stepsListView.SelectedItems.Count > 1) ? "s?" : "?");
+				var obj = MessageBox.Show(text, "Delete Cues", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				if (obj == DialogResult.Yes)
+				{
+					foreach (CueDataClass cueDataClass in stepsListView.SelectedObjects)
+					{
+						// Each cue is marked deleted rather than removed from storage, and it is
+						// also taken out of the list.
+						DatabaseManager.Instance.MarkCueDeleted(cueDataClass);
+						stepsListView.RemoveObject(cueDataClass);
+					}
+					bool internetAvailable = DataSyncManager.Instance.internetAvailable;
+					if (internetAvailable)
+					{
+						DataSyncManager.Instance.CheckForUpdatedCues();
+					}
+					currentShow.CalculateDuration();
+					SetShowInfoLook();
+					UpdateStashListData();
+				}
+			}
+		}
+
+		private void StepsSearchForText(string searchText)
+		{
+			// Filtering is skipped during startup. The flag set here suppresses the selection
+			// event that a new filter raises.
+			var flag = startingUp;
+			if (!flag)
+			{
+				ignoreStepsListSelectionChange = true;
+				stepsSearchText = searchText;
+				stepsListView.ModelFilter = TextMatchFilter.Contains(stepsListView, searchText);
+			}
+		}
+
+		private void stepsListView_SelectionChanged(object sender, EventArgs e)
+		{
+			// Programmatic selection changes set this flag so the handler skips exactly one event
+			// and does not re-expand the selection it just made.
+			bool flag = ignoreStepsListSelectionChange;
+			if (flag)
+			{
+				ignoreStepsListSelectionChange = false;
+			}
+			else
+			{
+				lastSelectedStep = stepsListView.SelectedItem;
+				// While a script runs or is paused, the list is cleared so no cues can be selected
+				// for editing.
+				bool flag2 = ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused;
+				if (flag2)
+				{
+					stepsListView.SelectedObjects = new List<object>();
+				}
+				SetStepsCommandsLook();
+				switch (currentStashTab)
+				{
+				case StashTab.Master:
+					SetMasterStashCommandsLook();
+					break;
+				case StashTab.Stash:
+					SetStashCommandsLook();
+					break;
+				}
+				var list = new List<CueDataClass>();
+				using (var enumerator = stepsListView.SelectedObjects.GetEnumerator() as IDisposable as IEnumerator ?? stepsListView.SelectedObjects.GetEnumerator())
+				{
+				}
+				foreach (object selected in stepsListView.SelectedObjects)
+				{
+					var cueDataClass = (CueDataClass)selected;
+					list.Add(cueDataClass);
+				}
+				// The user's selection is widened by CueManager, and the list is then reselected
+				// to match; the flag set first makes the SelectionChanged raised by that
+				// assignment get ignored.
+				list = CueManager.Manager.FullCueSelection(list);
+				ignoreStepsListSelectionChange = true;
+				bool flag3 = stepsListView.Objects != null;
+				if (flag3)
+				{
+					var list2 = new List<CueDataClass>();
+					foreach (object item in stepsListView.Objects)
+					{
+						var cueDataClass = (CueDataClass)item;
+						// Rows are matched by RecID, not by reference, because FullCueSelection
+						// may return other instances.
+						var cueDataClass2 = list.FirstOrDefault((CueDataClass x) => x.RecID == cueDataClass.RecID);
+						bool flag4 = cueDataClass2 != null;
+						if (flag4)
+						{
+							list2.Add(cueDataClass);
+						}
+					}
+					Focus();
+					stepsListView.SelectedObjects = list2;
+				}
+			}
+		}
+
+		/// <summary>
+		/// During step firing, Status drives the row colour: 1 is orange, 2 is light grey, anything
+		/// else is white. Cell formatting is switched off so FormatCell cannot override these
+		/// colours.
+		/// </summary>
+		private void stepsListView_FormatRow(object sender, FormatRowEventArgs e)
+		{
+			bool active = StepFireManager.Manager.active;
+			if (active)
+			{
+				e.UseCellFormatEvents = false;
+				var cueDataClass = (CueDataClass)e.Model;
+				bool flag = cueDataClass.Status == 1;
+				if (flag)
+				{
+					e.Item.BackColor = Color.Orange;
+				}
+				else
+				{
+					bool flag2 = cueDataClass.Status == 2;
+					if (flag2)
+					{
+						e.Item.BackColor = Color.FromArgb(255, Color.LightGray);
+					}
+					else
+					{
+						e.Item.BackColor = Color.White;
+					}
+				}
+			}
+			else
+			{
+				e.UseCellFormatEvents = Settings.Default.StepsChildListGrid;
+			}
+		}
+
+		/// <summary>
+		/// Cells that cannot be edited are greyed: break time always, and ignition time or firing
+		/// type on any cue in a non-cue firing area except the first cue of that area.
+		/// </summary>
+		private void stepsListView_FormatCell(object sender, FormatCellEventArgs e)
+		{
+			bool flag = e.Column == stepBreakTimeColumn;
+			if (flag)
+			{
+				e.SubItem.BackColor = Color.LightGray;
+			}
+			bool flag2 = e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn;
+			if (flag2)
+			{
+				var cueDataClass = (CueDataClass)e.Model;
+				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
+				bool flag3 = cueDataClass2 != null && cueDataClass.FiringType != FiringTypeEnum.cue;
+				if (flag3)
+				{
+					bool flag4 = cueDataClass.RecID != cueDataClass2.RecID;
+					if (flag4)
+					{
+						e.SubItem.BackColor = Color.LightGray;
+					}
+				}
+			}
+		}
+
+		private void addCueStripButton_Click(object sender, EventArgs e)
+		{
+			AddCueToStep(null, false);
+		}
+
+		private void addCueStripMenu_Click(object sender, EventArgs e)
+		{
+			AddCueToStep(null, false);
+		}
+
+		private void stepsListView_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			bool flag = !ScriptSyncManager.Manager.scriptRunning && !ScriptSyncManager.Manager.scriptPaused;
+			if (flag)
+			{
+				EditStepCue();
+			}
+		}
+
+		private void stepsListView_CellEditStarting(object sender, CellEditEventArgs e)
+		{
+			var cueDataClass = (CueDataClass)e.RowObject;
+			// Editing the row that is already selected keeps the current selection and skips the
+			// setup below, including the time key filter and the custom editors.
+			ignoreStepsListSelectionChange = (e.ListViewItem == lastSelectedStep);
+			if (!ignoreStepsListSelectionChange)
+			{
+				lastSelectedStep = e.ListViewItem;
+				if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
+				{
+					stepsListView.SelectedObjects = new List<object>();
+				}
+				var list = new List<CueDataClass>();
+				list.Add(cueDataClass);
+				ignoreStepsListSelectionChange = true;
+				Focus();
+				stepsListView.SelectedObjects = list;
+				SetStepsCommandsLook();
+				CueManager.Manager.SetSelectedCues(list, UpdateCueInterface.CueArea);
+				bool flag = e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn;
+				if (flag)
+				{
+					var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
+					// Only the first cue of a grouped area owns its ignition time and firing type,
+					// so edits on the other cues in that area are cancelled.
+					bool flag2 = cueDataClass2 != null && cueDataClass.FiringType != FiringTypeEnum.cue;
+					if (flag2)
+					{
+						bool flag3 = cueDataClass.RecID != cueDataClass2.RecID;
+						if (flag3)
+						{
+							e.Cancel = true;
+							return;
+						}
+					}
+				}
+				bool flag4 = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn;
+				if (flag4)
+				{
+					var textBox = (TextBox)e.Control;
+					// The handler is removed again in CellEditFinishing; without that, each edit
+					// would add one more handler to a reused editor.
+					textBox.KeyPress += timeTextBox_KeyPress;
+				}
+				else
+				{
+					bool flag5 = e.Column == stepAreaColumn || e.Column == stepCueColumn;
+					if (!flag5)
+					{
+						bool flag6 = e.Column == stepFiringTypeColumn;
+						if (flag6)
+						{
+							var comboBox = new ComboBox();
+							comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+							comboBox.FlatStyle = FlatStyle.Flat;
+							comboBox.Items.Add("Cue");
+							comboBox.Items.Add("All");
+							comboBox.Items.Add("Rapid");
+							// The combo order Cue, All, Rapid must match the FiringTypeEnum
+							// values, because the index is cast back in CellEditFinishing.
+							// Negative values show as Cue.
+							int num = (int)cueDataClass.FiringType;
+							bool flag7 = num < 0;
+							if (flag7)
+							{
+								num = 0;
+							}
+							comboBox.SelectedIndex = num;
+							comboBox.Bounds = e.CellBounds;
+							e.Control = comboBox;
+						}
+						else
+						{
+							bool flag8 = e.Column == stepModuleColumn;
+							if (flag8)
+							{
+								var comboBox = new ComboBox();
+								comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+								comboBox.FlatStyle = FlatStyle.Flat;
+								modules = DatabaseManager.Instance.AllHardware();
+								// The drop-down grows to the widest module name, but is never
+								// narrower than the cell.
+								int num2 = e.CellBounds.Width;
+								foreach (var hardwareDataClass in modules)
+								{
+									int width = TextRenderer.MeasureText(hardwareDataClass.Name, comboBox.Font).Width;
+									bool flag9 = width >= num2;
+									if (flag9)
+									{
+										num2 = width;
+									}
+									comboBox.Items.Add(hardwareDataClass.Name);
+									bool flag10 = cueDataClass.ModuleName() == hardwareDataClass.Name;
+									if (flag10)
+									{
+										comboBox.SelectedItem = hardwareDataClass.Name;
+									}
+								}
+								comboBox.Bounds = e.CellBounds;
+								comboBox.DropDownWidth = num2;
+								e.Control = comboBox;
+							}
+						}
+					}
+					else
+					{
+						var upDown = (IntUpDown)e.Control;
+						// Area and cue ranges depend on the module type. Types not listed keep the
+						// editor's existing limits.
+						switch (cueDataClass.Module().moduleType())
+						{
+						case ModuleType.generic4:
+						case ModuleType.happinessDB12R:
+						case ModuleType.emyplayBT12C:
+						case ModuleType.remoteMS12Q:
+						case ModuleType.bc12R:
+							bool flag11 = e.Column == stepAreaColumn;
+							if (flag11)
+							{
+								upDown.Minimum = decimal.One;
+								upDown.Maximum = 99m;
+							}
+							else
+							{
+								upDown.Minimum = decimal.One;
+								upDown.Maximum = 12m;
+							}
+							break;
+						case ModuleType.bilusocnDC24A:
+							bool flag13 = e.Column == stepAreaColumn;
+							if (flag13)
+							{
+								upDown.Minimum = decimal.Zero;
+								upDown.Maximum = 9m;
+							}
+							else
+							{
+								upDown.Minimum = decimal.One;
+								upDown.Maximum = 24m;
+							}
+							break;
+						case ModuleType.happinessDC24R:
+						case ModuleType.happinessDC24R_2:
+							bool flag12 = e.Column == stepAreaColumn;
+							if (flag12)
+							{
+								upDown.Minimum = decimal.One;
+								upDown.Maximum = 99m;
+							}
+							else
+							{
+								upDown.Minimum = decimal.One;
+								upDown.Maximum = 24m;
+							}
+							break;
+						case ModuleType.stageliDC24W:
+							bool flag14 = e.Column == stepAreaColumn;
+							if (flag14)
+							{
+								upDown.Minimum = decimal.Zero;
+								upDown.Maximum = 99m;
+							}
+							else
+							{
+								upDown.Minimum = decimal.One;
+								upDown.Maximum = 24m;
+							}
+							break;
+						}
+						// Selects the current digits so that typing replaces the value.
+						upDown.Select(0, 4);
+					}
+				}
+			}
+		}
+
+		private void stepsListView_CellEditValidating(object sender, CellEditEventArgs e)
+		{
+			bool flag = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn;
+			if (flag)
+			{
+				var textBox = (TextBox)e.Control;
+				FixTimeField(textBox);
+			}
+		}
+
+		private void stepsListView_CellEditFinishing(object sender, CellEditEventArgs e)
+		{
+			var cueDataClass = (CueDataClass)e.RowObject;
+			cueDataClass.RefreshTimestamp();
+			bool flag = e.Column == stepModuleColumn && e.Control is ComboBox;
+			if (flag)
+			{
+				var comboBox = e.Control as ComboBox;
+				bool flag2 = comboBox != null;
+				if (flag2)
+				{
+					// Modules are looked up by display name in the list loaded when editing
+					// started, so if two modules share a name, the first one wins.
+					var hardwareDataClass = modules.FirstOrDefault((HardwareDataClass x) => x.Name == comboBox.Text);
+					bool flag3 = hardwareDataClass != null;
+					if (flag3)
+					{
+						bool flag4 = cueDataClass.ModuleID == hardwareDataClass.RecID;
+						if (flag4)
+						{
+							// Each early return below skips saving, refreshing and syncing when
+							// the value has not changed.
+							return;
+						}
+						cueDataClass.ModuleID = hardwareDataClass.RecID;
+					}
+				}
+			}
+			var list = new List<CueDataClass>();
+			bool flag5 = e.Column == stepFiringTypeColumn && e.Control is ComboBox;
+			if (flag5)
+			{
+				var comboBox2 = (ComboBox)e.Control;
+				var firingType = (FiringTypeEnum)comboBox2.SelectedIndex;
+				bool flag6 = cueDataClass.FiringType == firingType;
+				if (flag6)
+				{
+					return;
+				}
+				cueDataClass.FiringType = firingType;
+				SaveCues(new List<CueDataClass>
+				{
+					cueDataClass
+				});
+				// Changing the firing type or the ignition time of a grouped area updates the
+				// other cues in that area. Element 0 of the returned list is dropped before the
+				// refresh, and only the remaining cues are redrawn.
+				list = CueManager.Manager.SetAreaFiring(cueDataClass, cueDataClass.FiringType);
+			}
+			bool flag7 = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn || e.Column == stepNameColumn;
+			if (flag7)
+			{
+				bool flag8 = e.Column != stepNameColumn;
+				if (flag8)
+				{
+					var textBox = (TextBox)e.Control;
+					textBox.KeyPress -= timeTextBox_KeyPress;
+				}
+			}
+			bool flag9 = e.Column == stepIgnitionTimeColumn;
+			if (flag9)
+			{
+				var num = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
+				bool flag10 = cueDataClass.IgnitionTime == num;
+				if (flag10)
+				{
+					return;
+				}
+				cueDataClass.IgnitionTime = num;
+				cueDataClass.CalculateBreakTime();
+				bool flag11 = cueDataClass.FiringType != FiringTypeEnum.cue;
+				if (flag11)
+				{
+					SaveCues(new List<CueDataClass>
+					{
+						cueDataClass
+					});
+					list = CueManager.Manager.SetAreaFiring(cueDataClass, cueDataClass.FiringType);
+				}
+			}
+			bool flag12 = e.Column == stepDurationColumn;
+			if (flag12)
+			{
+				var num2 = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
+				bool flag13 = cueDataClass.Duration == num2;
+				if (flag13)
+				{
+					return;
+				}
+				cueDataClass.Duration = num2;
+			}
+			bool flag14 = e.Column == stepDelayColumn;
+			if (flag14)
+			{
+				var num3 = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
+				bool flag15 = cueDataClass.Delay == num3;
+				if (flag15)
+				{
+					return;
+				}
+				cueDataClass.Delay = num3;
+			}
+			// Break time is recalculated for every edited column, including name and module edits.
+			cueDataClass.CalculateBreakTime();
+			SaveCues(new List<CueDataClass>
+			{
+				cueDataClass
+			});
+			bool flag16 = list.Count > 0;
+			if (flag16)
+			{
+				list.RemoveAt(0);
+				stepsListView.RefreshObjects(list);
+			}
+			else
+			{
+				// When the area was unaffected, only the edited cue is passed to the dataChanged
+				// listeners.
+				list.Add(cueDataClass);
+			}
+			currentShow.CalculateDuration();
+			SetShowInfoLook();
+			// The list is refreshed after saving and raises a selection event, and this flag makes
+			// that one event get ignored.
+			ignoreStepsListSelectionChange = true;
+			DatabaseManager.Instance.dataChanged?.Invoke("CUE", list);
+			DataSyncManager.Instance.SaveCurrentShow();
+		}
+
+		private void ArmStepFire()
+		{
+			StepFireManager.Manager.ArmStepFire();
+			SetStartPauseShowLook();
+		}
+
+		private void stepFireButton_Click(object sender, EventArgs e)
+		{
+			StepFireManager.Manager.FireStep();
+		}
+
+		private void StepChanged(bool haveMoreSteps)
+		{
+			// Step and status callbacks can arrive from another thread, so UI updates are
+			// marshalled with Invoke.
+			stepStatusLabel.Invoke(new MethodInvoker(delegate()
+			{
+				stepStatusLabel.Text = StepFireManager.Manager.stepStatus;
+				Application.DoEvents();
+			}));
+		}
+
+		private void StepCuesChanged(List<CueDataClass> changed)
+		{
+			stepsListView.Invoke(new MethodInvoker(delegate()
+			{
+				var list = new List<CueDataClass>();
+				using (var enumerator = changed.GetEnumerator())
+				{
+					while (enumerator.MoveNext())
+					{
+						var cue = enumerator.Current;
+						// Status is copied onto the listed instances matched by RecID, and the
+						// list is then re-sorted, since the sort may depend on status.
+						var cueDataClass = stepsListView.Objects.Cast<CueDataClass>().FirstOrDefault((CueDataClass x) => x.RecID == cue.RecID);
+						bool flag = cueDataClass != null;
+						if (flag)
+						{
+							cueDataClass.Status = cue.Status;
+							list.Add(cueDataClass);
+						}
+					}
+				}
+				bool flag2 = list.Count > 0;
+				if (flag2)
+				{
+					stepsListView.RefreshObjects(list);
+					stepsListView.Sort();
+				}
+			}));
+		}
+
+		private void RunAutomattedScript()
+		{
+			StartShow();
+			SetStartPauseShowLook();
+		}
+
+		private void UpdateStepsTotals()
+		{
+			bool flag = currentItemTab != ItemTab.Steps;
+			if (!flag)
+			{
+				try
+				{
+					UpdateStepsTotalsValues();
+					bool flag2 = stepsBackgroundWorker == null;
+					if (flag2)
+					{
+						// The worker is created lazily and recreated after an abort; handlers are
+						// attached once per instance and detached before disposal so a stale
+						// instance never reports back.
+						stepsBackgroundWorker = new AbortableBackgroundWorker();
+						stepsBackgroundWorker.DoWork += stepsBackgroundWorker_DoWork;
+						stepsBackgroundWorker.RunWorkerCompleted += stepsBackgroundWorker_RunWorkerCompleted;
+					}
+					// A running count is aborted and restarted rather than queued, so the totals
+					// always reflect the latest filter; updatingStepsTotals covers the gap before
+					// IsBusy turns true.
+					bool flag3 = stepsBackgroundWorker.IsBusy || updatingStepsTotals;
+					if (flag3)
+					{
+						stepsBackgroundWorker.DoWork -= stepsBackgroundWorker_DoWork;
+						stepsBackgroundWorker.RunWorkerCompleted -= stepsBackgroundWorker_RunWorkerCompleted;
+						stepsBackgroundWorker.Abort();
+						stepsBackgroundWorker.Dispose();
+						stepsBackgroundWorker = null;
+						updatingStepsTotals = false;
+						// Recursion runs at most one level deep here, because the worker was just
+						// set to null and updatingStepsTotals to false.
+						UpdateStepsTotals();
+					}
+					else
+					{
+						// Busy-waits on the UI thread while pumping messages; reached only when
+						// IsBusy was false above, so it normally exits at once.
+						while (stepsBackgroundWorker.IsBusy)
+						{
+							Application.DoEvents();
+						}
+						bool flag4 = !stepsBackgroundWorker.IsBusy;
+						if (flag4)
+						{
+							// Counts are taken over FilteredObjects, so totals follow the current
+							// search filter; the list is copied before the worker starts.
+							stepsBackgroundWorker.RunWorkerAsync(stepsListView.FilteredObjects.Cast<CueDataClass>().ToList<CueDataClass>());
+						}
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}
+		}
+
+		private bool IncludeStepCue(CueDataClass item)
+		{
+			bool flag = IncludeByColumn(stepNameColumn, item.Name) && IncludeByColumn(stepAreaColumn, item.Area.ToString()) && IncludeByColumn(stepCueColumn, item.Cue.ToString()) && IncludeByColumn(stepIgnitionTimeColumn, item.IgnitionTimeStr()) && IncludeByColumn(stepBreakTimeColumn, item.BreakTimeStr()) && IncludeByColumn(stepDurationColumn, item.DurationStr()) && IncludeByColumn(stepDelayColumn, item.DelayStr()) && IncludeByColumn(stepShotsColumn, item.Shots.ToString()) && IncludeByColumn(stepDescriptionColumn, item.Description) && IncludeByColumn(stepCaliberColumn, item.Caliber.ToString()) && IncludeByColumn(stepPositionColumn, item.Position) && IncludeByColumn(stepAngleColumn, item.Angle.ToString());
+			return flag && IncludeByColumn(stepModuleColumn, item.ModuleName());
+		}
+
+		private void AddStepCueToTotals(CueDataClass cue)
+		{
+			stepCueTotals++;
+		}
+
+		private void UpdateStepsTotalsValues()
+		{
+			bool flag = itemTotalLabel == null || totalStepsLabel == null;
+			if (!flag)
+			{
+				try
+				{
+					cuesStatusStrip.Invoke(new MethodInvoker(delegate()
+					{
+						totalStepsLabel.Text = "Steps: " + stepTotals;
+						itemTotalLabel.Text = "Total: " + stepCueTotals;
+					}));
+				}
+				catch
+				{
+				}
+			}
+		}
+
+		/// <summary>
+		/// Runs off the UI thread; UI access goes through Invoke. Totals are reset first so an
+		/// early cancel leaves zeros rather than a stale partial count.
+		/// </summary>
+		private void stepsBackgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+		{
+			updatingStepsTotals = true;
+			cueTotal = 0;
+			stepCueTotals = 0;
+			try
+			{
+				bool flag = DataSyncManager.Instance.isShuttingDown;
+				if (!flag)
+				{
+					// Online changes stay paused until RunWorkerCompleted clears the flag in its
+					// finally block, including after cancel or error.
+					DataSyncManager.Instance.pauseOnlineChanges = true;
+					finishedCalculatingStepsTotals = false;
+					stepsTotalCalculationErrored = false;
+					Application.DoEvents();
+					bool flag2 = !stepsListView.IsDisposed;
+					if (flag2)
+					{
+						stepsListView.Invoke(new MethodInvoker(delegate()
+						{
+							stepsListView.Invalidate();
+							stepsListView.Update();
+							stepsListView.Refresh();
+							Application.DoEvents();
+						}));
+					}
+					var cues = e.Argument as List<CueDataClass>;
+					var list = new List<string>();
+					foreach (var cueDataClass in cues)
+					{
+						Application.DoEvents();
+						bool flag3 = stepsBackgroundWorker == null || stepsBackgroundWorker.CancellationPending;
+						if (flag3)
+						{
+							e.Cancel = true;
+							return;
+						}
+						bool flag4 = IncludeStepCue(cueDataClass);
+						if (flag4)
+						{
+							// Collects distinct StepIDs, so stepTotals is the number of steps with
+							// at least one matching cue; e.g. cues in steps A, A, B give Steps 2
+							// and Total 3.
+							var text = list.FirstOrDefault((string x) => x == cueDataClass.StepID);
+							bool flag5 = text == null;
+							if (flag5)
+							{
+								list.Add(cueDataClass.StepID);
+							}
+							AddStepCueToTotals(cueDataClass);
+						}
+						Application.DoEvents();
+					}
+					stepTotals = list.Count<string>();
+				}
+			}
+			catch (Exception)
+			{
+				stepsTotalCalculationErrored = true;
+			}
+			// Also set after an error, so completion still shows the partial values before
+			// retrying.
+			finishedCalculatingStepsTotals = true;
+		}
+
+		private void stepsBackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			try
+			{
+				bool flag = finishedCalculatingStepsTotals;
+				if (flag)
+				{
+					UpdateStepsTotalsValues();
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				DataSyncManager.Instance.pauseOnlineChanges = false;
+				updatingStepsTotals = false;
+			}
+			// A failed count is retried in full; a failure that repeats will keep retrying.
+			bool flag2 = stepsTotalCalculationErrored;
+			if (flag2)
+			{
+				UpdateStepsTotals();
+			}
+		}
+
+		private byte zoomLevel
+		{
+			get
+			{
+				return Settings.Default.SettingZoomLevel;
+			}
+			set
+			{
+				// Every change is written to settings at once.
+				Settings.Default.SettingZoomLevel = value;
+				Settings.Default.Save();
+			}
+		}
+
+		private void TimelineLoad()
+		{
+			// The timer is created here but not started. Cue container events and CueManager
+			// events both route to the same handlers.
+			indicatonTimer = new Timer();
+			indicatonTimer.Interval = intervalMilliseconds;
+			indicatonTimer.Tick += IndicatorTimerFired;
+			cueContainer.cuesUpdated += CuesUpdated;
+			cueContainer.cuesSelectionChanged += CuesSelectionChanged;
+			cueContainer.cueDoubleClicked += CueDoubleClicked;
+			cueContainer.indicatorMouseDown += indicator_MouseDown;
+			cueContainer.indicatorMouseUp += indicator_MouseUp;
+			cueContainer.indicatorMouseMove += indicator_MouseMove;
+			cueContainer.SetupIndicator();
+			CueManager.Manager.cuesUpdated += CuesUpdated;
+			CueManager.Manager.cuesSelectionChanged += CuesSelectionChanged;
+			MusicLoad();
+			SetZoomLook();
+		}
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using ZalbeRel.Database;
+using ZalbeRel.DataModel;
+
+namespace ZalbeRel.Managers
+{
+    public class ModuleManager
+    {
+        DatabaseManager database = DatabaseManager.Instance;
+
+        public List<List<CueDataClass>> CuesByArea;
+        /// <summary>
+        /// Rebuilds CuesByArea so that index N holds the firing cues of area N, leaving out cues
+        /// whose module is bilusocnDC24A.
+        /// </summary>
+        public void GetNeededModules(ShowDataClass show)
+        {
+            CuesByArea = new List<List<CueDataClass>>();
+            List<CueDataClass> cuesWithModules = database.AllFiringCues(show);
+            cuesWithModules = cuesWithModules.FindAll(x => x.Module().moduleType() != ModuleType.bilusocnDC24A);
+            // Ascending by area, then descending by cue number within an area.
+            cuesWithModules.Sort(delegate (CueDataClass cue1, CueDataClass cue2)
+            {
+                int areaCompare = cue1.Area.CompareTo(cue2.Area);
+                if (areaCompare == 0)
+                {
+                    return cue2.Cue.CompareTo(cue1.Cue);
+                }
+                return areaCompare;
+            });
+
+            List<ModuleDataClass> modules = new List<ModuleDataClass>();
+            foreach (CueDataClass cue in cuesWithModules)
+            {
+                // Pads the outer list up to the area index, so areas with no cues stay null and
+                // callers must check for that.
+                while (CuesByArea.Count <= cue.Area)
+                {
+                    CuesByArea.Add(null);
+                }
+                if (CuesByArea[cue.Area] == null)
+                {
+                    CuesByArea[cue.Area] = new List<CueDataClass>();
+                }
+                CuesByArea[cue.Area].Add(cue);
+            }
+        }
+        public static readonly ModuleManager manager = new ModuleManager();
+    }
+}

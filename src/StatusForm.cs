@@ -1,0 +1,94 @@
+using System;
+using System.Windows.Forms;
+
+namespace ZalbeRel
+{
+    public partial class StatusForm : Form
+    {
+        public string status
+        {
+            set
+            {
+                statusLabel.Text = value;
+            }
+        }
+
+        /// <summary>
+        /// The sub label sits over the progress bar in the layout, so showing it hides the bar.
+        /// </summary>
+        public string subStatus
+        {
+            set
+            {
+                subLabel.Text = value;
+                subLabel.Visible = true;
+                progressBar.Visible = false;
+
+            }
+        }
+
+
+        public StatusForm()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Both updates go through Invoke, so this can be called from the download's worker thread.
+        /// Reaching 100 percent closes the dialog.
+        /// </summary>
+        public void downloadProgress(int percentDone, bool isCompleted)
+        {
+            if (this == null || statusLabel == null)
+                return;
+
+            statusLabel.Invoke(new MethodInvoker(() =>
+            {
+                statusLabel.Text = "Downloading Music...";
+                Application.DoEvents();
+            }));
+
+            progressBar.Invoke(new MethodInvoker(() =>
+            {
+                progressBar.Maximum = 100;
+                // percentDone must lie in 0..100, or setting Value throws.
+                progressBar.Value = percentDone;
+                if (percentDone == 100)
+                {
+                    Close();
+                }
+            }));
+        }
+
+        public delegate void StatusProgressUpdate(string status, int maximum, int progressValue);
+        /// <summary>
+        /// progressValue must lie in 0..maximum, or setting Value throws. The dialog closes when
+        /// the value equals the maximum, e.g. maximum 5 and value 5.
+        /// </summary>
+        public void statusProgressUpdate(string status, int maximum, int progressValue)
+        {
+
+
+            statusLabel.Invoke(new MethodInvoker(() =>
+            {
+                statusLabel.Text = status;
+                Application.DoEvents();
+            }));
+
+            progressBar.Invoke(new MethodInvoker(() =>
+            {
+                progressBar.Maximum = maximum;
+                progressBar.Value = progressValue;
+                if (maximum == progressValue)
+                {
+                    Close();
+                }
+            }));
+        }
+
+        private void StatusForm_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}
