@@ -12,5 +12,14 @@ namespace ZalbeRel
     /// Tabs of the stash panel.
     /// </summary>
     public enum StashTab {Stash, Master, Sequence}
+    /// <summary>
+    /// Run state of a cue, kept in CueDataClass.Status.
+    /// </summary>
+    public static class CueStatus
+    {
+        public const int Not_Run = 0;
+        public const int Running = 1;
+        public const int Complete = 2;
+    }
     
 }

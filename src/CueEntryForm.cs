@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using ZalbeRel.DataModel;
-using ZalbeRel.Report;
 using ZalbeRel.Database;
 using ZalbeRel.Managers;
 using ZalbeRel.DataSync;

@@ -5,7 +5,6 @@ using ZalbeRel.DataSync;
 using ZalbeRel.Managers;
 using ZalbeRel.Reporting;
 using Google.Cloud.Firestore;
-using Google.Cloud.Firestore.V1;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;

@@ -15,7 +15,6 @@ using ZalbeRel.Managers;
 using ZalbeRel.Database;
 using ZalbeRel.DataSync;
 using ZalbeRel.Network;
-using ZalbeRel.Managers.ShowScript;
 using RestSharp.Deserializers;
 
 namespace ZalbeRel

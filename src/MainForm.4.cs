@@ -15,7 +15,6 @@ using RestSharp;
 using Microsoft.Reporting.WinForms;
 using System.Threading;
 using Google.Cloud.Firestore;
-using Google.Cloud.Firestore.V1;
 using Amazon.S3.Model;
 using Amazon;
 using System.Threading.Tasks;
@@ -26,14 +25,10 @@ using BrightIdeasSoftware;
 using NAudio.Utils;
 using ZalbeRel.DataModel;
 using Amazon.S3.Transfer;
-using ZalbeRel.Utilities;
 using DateTime = System.DateTime;
 using TimeSpan = System.TimeSpan;
 using ZalbeRel.DataSync;
-using ZalbeRel.ViewModel;
 using System.Collections.Concurrent;
-using Google.Apis.Auth.OAuth2;
-using Google.Api.Gax;
 
 namespace ZalbeRel
 {

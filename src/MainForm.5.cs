@@ -7,15 +7,11 @@ using Microsoft.Reporting.WinForms;
 using ZalbeRel.Database;
 using ZalbeRel.DataModel;
 using ZalbeRel.Managers;
-using ZalbeRel.Logging;
-using ZalbeRel.Globals;
-using ZalbeRel.Scripting;
 using ZalbeRel.Reporting;
 using ZalbeRel.DataSync;
 using System.ComponentModel;
 using System.Threading;
 using System.Timers;
-using static ZalbeRel.Utilities;
 
 namespace ZalbeRel
 {

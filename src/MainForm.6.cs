@@ -148,7 +148,7 @@ namespace ZalbeRel
 					break;
 				}
 				var list = new List<CueDataClass>();
-				using (var enumerator = stepsListView.SelectedObjects.GetEnumerator() as IDisposable as IEnumerator ?? stepsListView.SelectedObjects.GetEnumerator())
+				using (stepsListView.SelectedObjects.GetEnumerator() as IDisposable)
 				{
 				}
 				foreach (object selected in stepsListView.SelectedObjects)
@@ -235,7 +235,7 @@ namespace ZalbeRel
 			{
 				var cueDataClass = (CueDataClass)e.Model;
 				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
-				bool flag3 = cueDataClass2 != null && cueDataClass.FiringType != FiringTypeEnum.cue;
+				bool flag3 = cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue;
 				if (flag3)
 				{
 					bool flag4 = cueDataClass.RecID != cueDataClass2.RecID;
@@ -292,7 +292,7 @@ namespace ZalbeRel
 					var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
 					// Only the first cue of a grouped area owns its ignition time and firing type,
 					// so edits on the other cues in that area are cancelled.
-					bool flag2 = cueDataClass2 != null && cueDataClass.FiringType != FiringTypeEnum.cue;
+					bool flag2 = cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue;
 					if (flag2)
 					{
 						bool flag3 = cueDataClass.RecID != cueDataClass2.RecID;
@@ -325,7 +325,7 @@ namespace ZalbeRel
 							comboBox.Items.Add("Cue");
 							comboBox.Items.Add("All");
 							comboBox.Items.Add("Rapid");
-							// The combo order Cue, All, Rapid must match the FiringTypeEnum
+							// The combo order Cue, All, Rapid must match the FiringType
 							// values, because the index is cast back in CellEditFinishing.
 							// Negative values show as Cue.
 							int num = (int)cueDataClass.FiringType;
@@ -486,7 +486,7 @@ namespace ZalbeRel
 			if (flag5)
 			{
 				var comboBox2 = (ComboBox)e.Control;
-				var firingType = (FiringTypeEnum)comboBox2.SelectedIndex;
+				var firingType = (FiringType)comboBox2.SelectedIndex;
 				bool flag6 = cueDataClass.FiringType == firingType;
 				if (flag6)
 				{
@@ -523,7 +523,7 @@ namespace ZalbeRel
 				}
 				cueDataClass.IgnitionTime = num;
 				cueDataClass.CalculateBreakTime();
-				bool flag11 = cueDataClass.FiringType != FiringTypeEnum.cue;
+				bool flag11 = cueDataClass.FiringType != FiringType.Cue;
 				if (flag11)
 				{
 					SaveCues(new List<CueDataClass>

@@ -1,5 +1,4 @@
 using BrightIdeasSoftware;
-using ZalbeRel.Classes;
 using ZalbeRel.CueControls;
 using ZalbeRel.Database;
 using ZalbeRel.DataModel;
@@ -28,7 +27,7 @@ namespace ZalbeRel
 
             // Step cues never appear on the timeline, and cues belonging to other shows are
             // dropped.
-            List<CueDataClass> showCues = cues.Where(cue => (cue.ShowID == currentShow.RecID) && (cue.CueType != DataModel.CueType.Step)).ToList();
+            List<CueDataClass> showCues = cues.Where(cue => (cue.ShowID == currentShow.RecID) && (cue.CueType != (int)DataModel.CueType.Step)).ToList();
 
             if (showCues.Count > 0)
             {
@@ -721,7 +720,7 @@ namespace ZalbeRel
 
         private void CueDoubleClicked(CueDataClass cue)
         {
-            if (cue.CueType == CueType.DMX)
+            if (cue.CueType == (int)CueType.DMX)
             {
                 OpenDMXEntry(cue.RecID);
             }

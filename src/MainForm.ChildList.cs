@@ -545,13 +545,13 @@ namespace ZalbeRel
             {
                 e.SubItem.BackColor = Color.LightGray;
             }
-            // Ignition time and firing type are greyed for every non-constant cue that is not the
+            // Ignition time and firing type are greyed for every All or Rapid cue that is not the
             // first cue of its area in the show, since those later cues follow from the first.
             if (e.Column == cueIgnitionTimeColumn || e.Column == cueFiringTypeColumn)
             {
                 var cue = (CueDataClass)e.Model;
                 var firstCue = CueManager.Manager.FirstCueForArea(cue.Area, cue.ShowID);
-                if (firstCue != null && cue.FiringType != CueDataClass.CueFiringType.Constant)
+                if (firstCue != null && cue.FiringType != FiringType.Cue)
                 {
                     if (cue.RecID != firstCue.RecID)
                     {

@@ -7,12 +7,8 @@ using Newtonsoft.Json;
 using Google.Cloud.Firestore;
 using System.Threading.Tasks;
 using System.Threading;
-using static ZalbeRel.MenuButtons;
-using static ZalbeRel.HardwareInformation.ReadXmlClass;
-using static ZalbeRel.ColorButtons;
 using ZalbeRel.Database;
 using ZalbeRel.DataModel;
-using ZalbeRel.HardwareInformation;
 using ZalbeRel.Managers;
 using ZalbeRel.DataSync;
 
@@ -111,7 +107,7 @@ namespace ZalbeRel
                 var firstCue = CueManager.Manager.FirstCueForArea(cue.Area, cue.ShowID);
                 if (firstCue != null)
                 {
-                    if (cue.FiringType != FiringTypeEnum.Cue)
+                    if (cue.FiringType != FiringType.Cue)
                     {
                         if (cue.RecID != firstCue.RecID)
                         {
@@ -198,7 +194,7 @@ namespace ZalbeRel
                 var cb = new ComboBox();
                 cb.DropDownStyle = ComboBoxStyle.DropDownList;
                 cb.FlatStyle = FlatStyle.Flat;
-                // The order of the items must match the FiringTypeEnum values, because the
+                // The order of the items must match the FiringType values, because the
                 // selected index is cast directly to and from the enum.
                 cb.Items.Add("Cue");
                 cb.Items.Add("All");
@@ -312,11 +308,11 @@ namespace ZalbeRel
             if ((e.Column == cueFiringTypeColumn) && (e.Control is ComboBox))
             {
                 var cb = (ComboBox)e.Control;
-                var fire = (FiringTypeEnum)cb.SelectedIndex;
+                var fire = (FiringType)cb.SelectedIndex;
                 if (cue.FiringType == fire)
                     return;
                 cue.FiringType = fire;
-                if (fire == FiringTypeEnum.Rapid)
+                if (fire == FiringType.Rapid)
                 {
                     // A rapid-fire cue on a 24-cue module with no rapid time set gets a default of
                     // 0.3 seconds.
@@ -355,7 +351,7 @@ namespace ZalbeRel
                 // Break time depends on ignition time. It is calculated here before the area
                 // update so that the other cues in the area see the new value.
                 cue.CalculateBreakTime();
-                if (cue.FiringType != FiringTypeEnum.Cue)
+                if (cue.FiringType != FiringType.Cue)
                 {
                     SaveCues(new List<CueDataClass>() { cue });
                     cues = CueManager.Manager.SetAreaFiring(cue, cue.FiringType);
@@ -407,7 +403,7 @@ namespace ZalbeRel
         void UpdateCueTotals()
         {
             // Totals are calculated only while the Cues tab is showing.
-            if (currentItemTab != MenuType.Cues) return;
+            if (currentItemTab != ItemTab.Cues) return;
 
             try
             {
@@ -609,7 +605,7 @@ namespace ZalbeRel
         bool IncludeCue(CueDataClass cueItem)
         {
             // Only Cue-type entries of the current show that were not deleted belong in this list.
-            if (currentShow == null || cueItem.CueType != CueTimeEnum.Cue)
+            if (currentShow == null || cueItem.CueType != (int)CueType.Cube)
                 return false;
             return cueItem.ShowID.Equals(currentShow.RecID) && (!cueItem.WasDeleted);
         }

@@ -3,7 +3,6 @@ using ZalbeRel.DataModel;
 using ZalbeRel.Database;
 using ZalbeRel.DataSync;
 using ZalbeRel.Managers;
-using ZalbeRel.ViewModel;
 using Google.Cloud.Firestore;
 using Microsoft.Reporting.WinForms;
 using Newtonsoft.Json;
@@ -25,7 +24,6 @@ namespace ZalbeRel
 {
     using Timer = System.Timers.Timer;
     using System.Windows.Input;
-    using static BannerData;
 
     public partial class MainForm : Form
     {

@@ -3,8 +3,6 @@ using ZalbeRel.DataModel;
 using ZalbeRel.Database;
 using ZalbeRel.DataSync;
 using ZalbeRel.Managers;
-using ZalbeRel.ViewModel;
-using ZalbeRel.Printing;
 using Google.Cloud.Firestore;
 using Microsoft.Reporting.WinForms;
 using Newtonsoft.Json;

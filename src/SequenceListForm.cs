@@ -1,6 +1,5 @@
 using BrightIdeasSoftware;
 using ZalbeRel.Database;
-using ZalbeRel.ViewModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -331,7 +330,7 @@ namespace ZalbeRel
         /// </summary>
         private void OpenSequenceEntry(string recID, bool duplicate = false)
         {
-            var sequenceEntryForm = new DMXSequenceForm();
+            var sequenceEntryForm = new SequenceEntryForm();
             sequenceEntryForm.sequenceRecID = recID;
             sequenceEntryForm.duplicateRecord = duplicate;
             sequenceEntryForm.ShowDialog();

@@ -46,6 +46,12 @@ namespace ZalbeRel.DataModel
         public int DMXChannel { get; set; }
         [FirestoreProperty]
         public int DMXValue { get; set; }
+        [FirestoreProperty]
+        public string StepID { get; set; }
+        [FirestoreProperty]
+        public int StepOrder { get; set; }
+        [FirestoreProperty]
+        public float RapidTime { get; set; }
 
         public CueDataClass()
         { }
@@ -162,8 +168,8 @@ namespace ZalbeRel.DataModel
                 case DataModel.FiringType.Rapid:
                     if (Module().moduleType() == ModuleType.bilusocnDC24A)
                     {
-                        // Rapid fire on this module type uses the Rapid24 range with 3 added.
-                        return Module().RapidFireCode(Area, Rapid24.oneTo24, 3).ToString();
+                        // Rapid fire on this module type uses the DC24ARapid range with 3 added.
+                        return Module().RapidFireCode(Area, DC24ARapid.oneTo24, 3).ToString();
                     }
                     return Module().RapidFireCode(Area).ToString();
                 default:

@@ -15,9 +15,9 @@ namespace ZalbeRel.DataModel
     }
 
     // Cuetype is different then firing type!
-    public enum CueTypeEnum
+    public enum CueType
     {
-        Cue = 0,
+        Cube = 0,
         DMX = 1,
         Step = 2
     }
@@ -25,7 +25,7 @@ namespace ZalbeRel.DataModel
     /// <summary>
     /// How a cue is fired: one cue, all at once, or in rapid sequence.
     /// </summary>
-    public enum FiringTypeEnum
+    public enum FiringType
     {
         Cue = 0,
         All = 1,
@@ -62,4 +62,34 @@ namespace ZalbeRel.DataModel
         oneTo24 = 188
     }
     #endregion
+
+    public enum ModuleType
+    {
+        generic4,
+        bilusocnDC24A,
+        bc12R,
+        emyplayBT12C,
+        happinessDB12R,
+        happinessDC24R,
+        happinessDC24R_2,
+        remoteMS12Q,
+        stageliDC24W
+    }
+
+    public enum CubeType
+    {
+        BravovoShow,
+        BravovoPro,
+        DMX
+    }
+
+    /// <summary>
+    /// Which views a cue change or selection comes from or goes to.
+    /// </summary>
+    public enum UpdateCueInterface
+    {
+        List,
+        CueArea,
+        Both
+    }
 }

@@ -77,11 +77,11 @@ namespace ZalbeRel.DataModel
         public string DurationStr()
         {
             // Duration and Delay are in seconds, shown as time strings.
-            return Managers.TimeDateClass.TimeAsString(Duration, false);
+            return TimeDateClass.TimeAsString(Duration, false);
         }
         public string DelayStr()
         {
-            return Managers.TimeDateClass.TimeAsString(Delay, false);
+            return TimeDateClass.TimeAsString(Delay, false);
         }
     }
 }

@@ -82,11 +82,11 @@ namespace ZalbeRel.DataModel
             return IRCode(area, 15);
         }
 
-        public int AllFireCode(int area, Rapid24 rapid)
+        public int AllFireCode(int area, DC24ARapid rapid)
         {
             return IRCode(area, (int)rapid);
         }
-        public int RapidFireCode(int area, Rapid24 rapid, int tenths)
+        public int RapidFireCode(int area, DC24ARapid rapid, int tenths)
         {
             return IRCode(area, (int)rapid) + tenths;
         }

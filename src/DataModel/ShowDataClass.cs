@@ -22,6 +22,10 @@ namespace ZalbeRel.DataModel
         public float MusicDuration { get; set; }
         [FirestoreProperty]
         public DateTime MusicTimestamp { get; set; }
+        [FirestoreProperty]
+        public bool StepFire { get; set; }
+        [FirestoreProperty]
+        public float MusicStart { get; set; }
 
         public bool MusicUploaded { get; set; }
 

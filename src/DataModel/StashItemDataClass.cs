@@ -13,6 +13,8 @@ namespace ZalbeRel.DataModel
         [FirestoreProperty]
         public int Stock { get; set; }
         public int Available { get; set; }
+        [FirestoreProperty]
+        public bool Review { get; set; }
 
         public StashItemDataClass()
         { }
@@ -26,6 +28,13 @@ namespace ZalbeRel.DataModel
         {
             StashItemDataClass newObj = new StashItemDataClass(copyFrom);
             newObj.RecID = null;
+            return newObj;
+        }
+
+        public static StashItemDataClass FromOnlineMasterStash(OnlineMasterStashDataClass online)
+        {
+            StashItemDataClass newObj = new StashItemDataClass();
+            newObj.CopyFrom(online);
             return newObj;
         }
 

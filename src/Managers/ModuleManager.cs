@@ -10,6 +10,11 @@ namespace ZalbeRel.Managers
         DatabaseManager database = DatabaseManager.Instance;
 
         public List<List<CueDataClass>> CuesByArea;
+        internal List<ModuleDataClass> GetModulesForReport(ShowDataClass show)
+        {
+            throw new System.NotImplementedException();
+        }
+
         /// <summary>
         /// Rebuilds CuesByArea so that index N holds the firing cues of area N, leaving out cues
         /// whose module is bilusocnDC24A.

@@ -1,0 +1,116 @@
+// PLACEHOLDER (compile-only skeleton, to be replaced)
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Drawing;
+namespace ZalbeRel.Properties
+{
+    internal sealed partial class Settings : ApplicationSettingsBase
+    {
+        public static Settings Default { get; } = (Settings)Synchronized(new Settings());
+        [UserScopedSetting] public StringCollection CuesChildListAngleFilters { get { return (StringCollection)this["CuesChildListAngleFilters"]; } set { this["CuesChildListAngleFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListAreaFilters { get { return (StringCollection)this["CuesChildListAreaFilters"]; } set { this["CuesChildListAreaFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListBreakFilters { get { return (StringCollection)this["CuesChildListBreakFilters"]; } set { this["CuesChildListBreakFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListCaliberFilters { get { return (StringCollection)this["CuesChildListCaliberFilters"]; } set { this["CuesChildListCaliberFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListCueFilters { get { return (StringCollection)this["CuesChildListCueFilters"]; } set { this["CuesChildListCueFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListDelayFilters { get { return (StringCollection)this["CuesChildListDelayFilters"]; } set { this["CuesChildListDelayFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListDescFilters { get { return (StringCollection)this["CuesChildListDescFilters"]; } set { this["CuesChildListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListDurationFilters { get { return (StringCollection)this["CuesChildListDurationFilters"]; } set { this["CuesChildListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListFiringFilters { get { return (StringCollection)this["CuesChildListFiringFilters"]; } set { this["CuesChildListFiringFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListIgnitionFilters { get { return (StringCollection)this["CuesChildListIgnitionFilters"]; } set { this["CuesChildListIgnitionFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListModuleFilters { get { return (StringCollection)this["CuesChildListModuleFilters"]; } set { this["CuesChildListModuleFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListNameFilters { get { return (StringCollection)this["CuesChildListNameFilters"]; } set { this["CuesChildListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListPositionFilters { get { return (StringCollection)this["CuesChildListPositionFilters"]; } set { this["CuesChildListPositionFilters"] = value; } }
+        [UserScopedSetting] public StringCollection CuesChildListShotsFilters { get { return (StringCollection)this["CuesChildListShotsFilters"]; } set { this["CuesChildListShotsFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListChannelFilters { get { return (StringCollection)this["DMXChildListChannelFilters"]; } set { this["DMXChildListChannelFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListDescFilters { get { return (StringCollection)this["DMXChildListDescFilters"]; } set { this["DMXChildListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListDurationFilters { get { return (StringCollection)this["DMXChildListDurationFilters"]; } set { this["DMXChildListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListNameFilters { get { return (StringCollection)this["DMXChildListNameFilters"]; } set { this["DMXChildListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListPositionFilters { get { return (StringCollection)this["DMXChildListPositionFilters"]; } set { this["DMXChildListPositionFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListStartTimeFilters { get { return (StringCollection)this["DMXChildListStartTimeFilters"]; } set { this["DMXChildListStartTimeFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListUniverseFilters { get { return (StringCollection)this["DMXChildListUniverseFilters"]; } set { this["DMXChildListUniverseFilters"] = value; } }
+        [UserScopedSetting] public StringCollection DMXChildListValueFilters { get { return (StringCollection)this["DMXChildListValueFilters"]; } set { this["DMXChildListValueFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SequenceChildListDescFilters { get { return (StringCollection)this["SequenceChildListDescFilters"]; } set { this["SequenceChildListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SequenceChildListDurationFilters { get { return (StringCollection)this["SequenceChildListDurationFilters"]; } set { this["SequenceChildListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SequenceChildListNameFilters { get { return (StringCollection)this["SequenceChildListNameFilters"]; } set { this["SequenceChildListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SequenceListDescFilters { get { return (StringCollection)this["SequenceListDescFilters"]; } set { this["SequenceListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SequenceListDurationFilters { get { return (StringCollection)this["SequenceListDurationFilters"]; } set { this["SequenceListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SequenceListNameFilters { get { return (StringCollection)this["SequenceListNameFilters"]; } set { this["SequenceListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection SettingChildCueListColumns { get { return (StringCollection)this["SettingChildCueListColumns"]; } set { this["SettingChildCueListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingChildMasterStashListColumns { get { return (StringCollection)this["SettingChildMasterStashListColumns"]; } set { this["SettingChildMasterStashListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingChildStashListColumns { get { return (StringCollection)this["SettingChildStashListColumns"]; } set { this["SettingChildStashListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingChildStepsListColumns { get { return (StringCollection)this["SettingChildStepsListColumns"]; } set { this["SettingChildStepsListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingDMXChildListColumns { get { return (StringCollection)this["SettingDMXChildListColumns"]; } set { this["SettingDMXChildListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingSequenceChildListColumns { get { return (StringCollection)this["SettingSequenceChildListColumns"]; } set { this["SettingSequenceChildListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingSequenceListColumns { get { return (StringCollection)this["SettingSequenceListColumns"]; } set { this["SettingSequenceListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection SettingShowCueFields { get { return (StringCollection)this["SettingShowCueFields"]; } set { this["SettingShowCueFields"] = value; } }
+        [UserScopedSetting] public StringCollection SettingShowDMXFields { get { return (StringCollection)this["SettingShowDMXFields"]; } set { this["SettingShowDMXFields"] = value; } }
+        [UserScopedSetting] public StringCollection SettingStashListColumns { get { return (StringCollection)this["SettingStashListColumns"]; } set { this["SettingStashListColumns"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListAvailableFilters { get { return (StringCollection)this["StashChildListAvailableFilters"]; } set { this["StashChildListAvailableFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListCaliberFilters { get { return (StringCollection)this["StashChildListCaliberFilters"]; } set { this["StashChildListCaliberFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListDelayFilters { get { return (StringCollection)this["StashChildListDelayFilters"]; } set { this["StashChildListDelayFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListDescFilters { get { return (StringCollection)this["StashChildListDescFilters"]; } set { this["StashChildListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListDurationFilters { get { return (StringCollection)this["StashChildListDurationFilters"]; } set { this["StashChildListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListMfgFilters { get { return (StringCollection)this["StashChildListMfgFilters"]; } set { this["StashChildListMfgFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListNameFilters { get { return (StringCollection)this["StashChildListNameFilters"]; } set { this["StashChildListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListPriceFilters { get { return (StringCollection)this["StashChildListPriceFilters"]; } set { this["StashChildListPriceFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListShotsFilters { get { return (StringCollection)this["StashChildListShotsFilters"]; } set { this["StashChildListShotsFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListStockFilters { get { return (StringCollection)this["StashChildListStockFilters"]; } set { this["StashChildListStockFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashChildListUPCFilters { get { return (StringCollection)this["StashChildListUPCFilters"]; } set { this["StashChildListUPCFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListAvailableFilters { get { return (StringCollection)this["StashListAvailableFilters"]; } set { this["StashListAvailableFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListCaliberFilters { get { return (StringCollection)this["StashListCaliberFilters"]; } set { this["StashListCaliberFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListDelayFilters { get { return (StringCollection)this["StashListDelayFilters"]; } set { this["StashListDelayFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListDescFilters { get { return (StringCollection)this["StashListDescFilters"]; } set { this["StashListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListDurationFilters { get { return (StringCollection)this["StashListDurationFilters"]; } set { this["StashListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListMfgFilters { get { return (StringCollection)this["StashListMfgFilters"]; } set { this["StashListMfgFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListNameFilters { get { return (StringCollection)this["StashListNameFilters"]; } set { this["StashListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListPriceFilters { get { return (StringCollection)this["StashListPriceFilters"]; } set { this["StashListPriceFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListShotsFilters { get { return (StringCollection)this["StashListShotsFilters"]; } set { this["StashListShotsFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListStockFilters { get { return (StringCollection)this["StashListStockFilters"]; } set { this["StashListStockFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StashListUPCFilters { get { return (StringCollection)this["StashListUPCFilters"]; } set { this["StashListUPCFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListAngleFilters { get { return (StringCollection)this["StepsChildListAngleFilters"]; } set { this["StepsChildListAngleFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListAreaFilters { get { return (StringCollection)this["StepsChildListAreaFilters"]; } set { this["StepsChildListAreaFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListBreakFilters { get { return (StringCollection)this["StepsChildListBreakFilters"]; } set { this["StepsChildListBreakFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListCaliberFilters { get { return (StringCollection)this["StepsChildListCaliberFilters"]; } set { this["StepsChildListCaliberFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListCueFilters { get { return (StringCollection)this["StepsChildListCueFilters"]; } set { this["StepsChildListCueFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListDelayFilters { get { return (StringCollection)this["StepsChildListDelayFilters"]; } set { this["StepsChildListDelayFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListDescFilters { get { return (StringCollection)this["StepsChildListDescFilters"]; } set { this["StepsChildListDescFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListDurationFilters { get { return (StringCollection)this["StepsChildListDurationFilters"]; } set { this["StepsChildListDurationFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListFiringFilters { get { return (StringCollection)this["StepsChildListFiringFilters"]; } set { this["StepsChildListFiringFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListIgnitionFilters { get { return (StringCollection)this["StepsChildListIgnitionFilters"]; } set { this["StepsChildListIgnitionFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListModuleFilters { get { return (StringCollection)this["StepsChildListModuleFilters"]; } set { this["StepsChildListModuleFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListNameFilters { get { return (StringCollection)this["StepsChildListNameFilters"]; } set { this["StepsChildListNameFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListPositionFilters { get { return (StringCollection)this["StepsChildListPositionFilters"]; } set { this["StepsChildListPositionFilters"] = value; } }
+        [UserScopedSetting] public StringCollection StepsChildListShotsFilters { get { return (StringCollection)this["StepsChildListShotsFilters"]; } set { this["StepsChildListShotsFilters"] = value; } }
+        [UserScopedSetting] public Size SettingMainSize { get { return (Size)this["SettingMainSize"]; } set { this["SettingMainSize"] = value; } }
+        [UserScopedSetting] public Size SettingSequenceListSize { get { return (Size)this["SettingSequenceListSize"]; } set { this["SettingSequenceListSize"] = value; } }
+        [UserScopedSetting] public Size SettingStashListSize { get { return (Size)this["SettingStashListSize"]; } set { this["SettingStashListSize"] = value; } }
+        [UserScopedSetting] public bool CallUpgrade { get { return (bool)this["CallUpgrade"]; } set { this["CallUpgrade"] = value; } }
+        [UserScopedSetting] public bool CueChildListGrid { get { return (bool)this["CueChildListGrid"]; } set { this["CueChildListGrid"] = value; } }
+        [UserScopedSetting] public bool DMXChildListGrid { get { return (bool)this["DMXChildListGrid"]; } set { this["DMXChildListGrid"] = value; } }
+        [UserScopedSetting] public bool MasterChildListSortAscending { get { return (bool)this["MasterChildListSortAscending"]; } set { this["MasterChildListSortAscending"] = value; } }
+        [UserScopedSetting] public bool SequenceChildListSortAscending { get { return (bool)this["SequenceChildListSortAscending"]; } set { this["SequenceChildListSortAscending"] = value; } }
+        [UserScopedSetting] public bool SequenceListSortAscending { get { return (bool)this["SequenceListSortAscending"]; } set { this["SequenceListSortAscending"] = value; } }
+        [UserScopedSetting] public bool SettingAutoNumberCues { get { return (bool)this["SettingAutoNumberCues"]; } set { this["SettingAutoNumberCues"] = value; } }
+        [UserScopedSetting] public bool SettingMainMaximized { get { return (bool)this["SettingMainMaximized"]; } set { this["SettingMainMaximized"] = value; } }
+        [UserScopedSetting] public bool StashChildListSortAscending { get { return (bool)this["StashChildListSortAscending"]; } set { this["StashChildListSortAscending"] = value; } }
+        [UserScopedSetting] public bool StashListSortAscending { get { return (bool)this["StashListSortAscending"]; } set { this["StashListSortAscending"] = value; } }
+        [UserScopedSetting] public bool StepsChildListGrid { get { return (bool)this["StepsChildListGrid"]; } set { this["StepsChildListGrid"] = value; } }
+        [UserScopedSetting] public bool TrackPresses { get { return (bool)this["TrackPresses"]; } set { this["TrackPresses"] = value; } }
+        [UserScopedSetting] public byte MasterChildListSortColumn { get { return (byte)this["MasterChildListSortColumn"]; } set { this["MasterChildListSortColumn"] = value; } }
+        [UserScopedSetting] public byte SequenceChildListSortColumn { get { return (byte)this["SequenceChildListSortColumn"]; } set { this["SequenceChildListSortColumn"] = value; } }
+        [UserScopedSetting] public byte SequenceEntryZoomLevel { get { return (byte)this["SequenceEntryZoomLevel"]; } set { this["SequenceEntryZoomLevel"] = value; } }
+        [UserScopedSetting] public byte SequenceListSortColumn { get { return (byte)this["SequenceListSortColumn"]; } set { this["SequenceListSortColumn"] = value; } }
+        [UserScopedSetting] public byte SettingZoomLevel { get { return (byte)this["SettingZoomLevel"]; } set { this["SettingZoomLevel"] = value; } }
+        [UserScopedSetting] public byte StashChildListSortColumn { get { return (byte)this["StashChildListSortColumn"]; } set { this["StashChildListSortColumn"] = value; } }
+        [UserScopedSetting] public byte StashListSortColumn { get { return (byte)this["StashListSortColumn"]; } set { this["StashListSortColumn"] = value; } }
+        [UserScopedSetting] public int SettingAutoNumberMax { get { return (int)this["SettingAutoNumberMax"]; } set { this["SettingAutoNumberMax"] = value; } }
+        [UserScopedSetting] public int SettingItemsSplitterDistance { get { return (int)this["SettingItemsSplitterDistance"]; } set { this["SettingItemsSplitterDistance"] = value; } }
+        [UserScopedSetting] public int SettingMainSplitterDistance { get { return (int)this["SettingMainSplitterDistance"]; } set { this["SettingMainSplitterDistance"] = value; } }
+        [UserScopedSetting] public int SettingsVersion { get { return (int)this["SettingsVersion"]; } set { this["SettingsVersion"] = value; } }
+        [UserScopedSetting] public string CurrentShowID { get { return (string)this["CurrentShowID"]; } set { this["CurrentShowID"] = value; } }
+        [UserScopedSetting] public string EmailAddress { get { return (string)this["EmailAddress"]; } set { this["EmailAddress"] = value; } }
+        [UserScopedSetting] public string ManualFiringModuleId { get { return (string)this["ManualFiringModuleId"]; } set { this["ManualFiringModuleId"] = value; } }
+        [UserScopedSetting] public string OnlineDBID { get { return (string)this["OnlineDBID"]; } set { this["OnlineDBID"] = value; } }
+        [UserScopedSetting] public string Password { get { return (string)this["Password"]; } set { this["Password"] = value; } }
+    }
+}

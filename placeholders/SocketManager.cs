@@ -1,0 +1,24 @@
+// PLACEHOLDER (compile-only skeleton, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Threading.Tasks;
+using ZalbeRel.DataModel;
+using ZalbeRel.Network;
+using ZalbeRel.CueControls;
+using ZalbeRel.Managers;
+using ZalbeRel.Database;
+namespace ZalbeRel.Network
+{
+    public class SocketManager
+    {
+        public bool isConnected;
+        public string cubeName;
+        public CubeType cubeType;
+        public int universe;
+        public bool scriptUploaded;
+        public void SendMessage(string message, bool needsResponse) { throw new System.NotImplementedException(); }
+    }
+}
