@@ -267,10 +267,17 @@ namespace ZalbeRel
 
 		private void newButton_Click(object sender, EventArgs e)
 		{
+			AddRecord();
 		}
 
 		private void duplicateButton_Click(object sender, EventArgs e)
 		{
+			DuplicateRecord();
+		}
+
+		private void revertButton_Click(object sender, EventArgs e)
+		{
+			RevertRecord();
 		}
 
 		public bool ValidateRecord()
@@ -632,6 +639,7 @@ namespace ZalbeRel
 			revertButton.Size = new Size(29, 28);
 			revertButton.Text = "duplicateButton";
 			revertButton.ToolTipText = "Revert";
+			revertButton.Click += revertButton_Click;
 			// contextMenuStrip
 			contextMenuStrip.Items.AddRange(new ToolStripItem[] { newMenuItem, duplicateMenuItem, saveMenuItem, revertMenuItem });
 			contextMenuStrip.Name = "contextMenuStrip";

@@ -654,6 +654,7 @@ namespace ZalbeRel
             UpdateStepsListData();
             UpdateDMXListData();
             UpdateStashListData();
+            UpdateSequenceListData();
             SetItemTabsLook();
             SetStartPauseShowLook();
             SetCuesCommandsLook();
@@ -696,6 +697,7 @@ namespace ZalbeRel
             DMXListLoad();
             StashListLoad();
             MasterStashListLoad();
+            SequenceListLoad();
             CalculateScriptSize();
             SocketsManager.Manager.socketsStatusChanged += socketStatusChanged;
         }
@@ -712,6 +714,7 @@ namespace ZalbeRel
             DMXListClosing();
             StashListClosing();
             MasterStashListClosing();
+            SequenceListClosing();
             if (DataSyncManager.Instance.active)
             {
                 StatusForm popup = new StatusForm();

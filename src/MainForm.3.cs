@@ -477,6 +477,11 @@ namespace ZalbeRel
                 UpdateStashListDataChanged((List<StashItemDataClass>)changedRecords);
             }
 
+            if (tableName == "SEQUENCE")
+            {
+                UpdateSequenceListData();
+            }
+
             if (tableName == "SETTINGS")
             {
             }

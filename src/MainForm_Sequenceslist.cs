@@ -121,10 +121,20 @@ namespace ZalbeRel
 
         public void SequenceShowHide(bool show)
         {
+            sequenceListView.Visible = show;
         }
 
         void SetSequenceCommandsLook()
         {
+            // SelectedObject is non-null only when exactly one row is selected, so duplicate and
+            // edit need a single selection. Delete and cue creation accept any selection, and cue
+            // creation also needs an open show.
+            bool justOne = sequenceListView.SelectedObject != null;
+            bool gotItems = sequenceListView.SelectedObjects.Count > 0;
+            duplicateSequenceMenuItem.Enabled = justOne;
+            editSequenceMenuItem.Enabled = justOne;
+            deleteSequenceMenuItem.Enabled = justOne || gotItems;
+            createCueSequenceMenuItem.Enabled = (justOne || gotItems) && currentShow != null;
         }
 
         void UpdateSequenceListData()

@@ -8,6 +8,7 @@ using BrightIdeasSoftware;
 using ZalbeRel.DataModel;
 using ZalbeRel.DataSync;
 using ZalbeRel.Database;
+using ZalbeRel.Managers;
 using ZalbeRel.Properties;
 using ZalbeRel.Timeline;
 
@@ -42,6 +43,7 @@ namespace ZalbeRel
 			}
 			}
 		List<SegmentDataClass> segments;
+		List<SegmentDataClass> deletedSegments = new List<SegmentDataClass>();
 		AbortableBackgroundWorker backgroundWorker;
 		double durationTotal;
 		bool updatingTotals = false;
@@ -97,6 +99,7 @@ namespace ZalbeRel
 		void SetupFields()
 		{
 			startingUp = true;
+			deletedSegments.Clear();
 			nameTextBox.Text = _sequence.Name;
 			descriptionTextBox.Text = _sequence.Description;
 			if (!adding)
@@ -480,6 +483,17 @@ namespace ZalbeRel
 		private void deleteSegmentButton_Click(object sender, EventArgs e)
 		{
 			SetChanged();
+			// Saved segments are marked deleted when the sequence is saved, so Revert keeps them.
+			foreach (SegmentDataClass segment in segmentsListView.SelectedObjects.Cast<SegmentDataClass>().ToList())
+			{
+				segments.Remove(segment);
+				if (segment.RecID != null && segment.RecID.Length > 0)
+				{
+					deletedSegments.Add(segment);
+				}
+			}
+			UpdateListData();
+			UpdateTimelineData();
 		}
 
 		public bool ValidateRecord()
@@ -532,6 +546,7 @@ namespace ZalbeRel
 			foreach (SegmentDataClass segment in segments)
 			{
 				segment.SequenceID = sequence.RecID;
+				segment.FireOrder = order;
 				if (segment.RecID == null || segment.RecID.Length == 0)
 				{
 					segment.RecID = Guid.NewGuid().ToString();
@@ -545,6 +560,13 @@ namespace ZalbeRel
 				}
 				order++;
 			}
+			foreach (SegmentDataClass segment in deletedSegments)
+			{
+				segment.WasDeleted = true;
+				segment.RefreshTimestamp();
+				DatabaseManager.Instance.UpdateTable("SEGMENT", segment);
+			}
+			deletedSegments.Clear();
 
             recordChanged = false;
 			SetChangedLook();
@@ -644,12 +666,20 @@ namespace ZalbeRel
 
 		private void playButton_Click(object sender, EventArgs e)
 		{
-
+			SequenceManager.Manager.SetupSegments(segments);
+			if (SequenceManager.Manager.HaveNeededDMXCubes())
+			{
+				SequenceManager.Manager.RunSequence();
+			}
+			else
+			{
+				MessageBox.Show("You are not currently connected to the DMX Cubes this Sequence needs.", "DMX Cubes");
+			}
 		}
 
 		private void stopButton_Click(object sender, EventArgs e)
 		{
-
+			SequenceManager.Manager.StopSequence();
 		}
 
 		private void segmentsListView_SelectionChanged(object sender, EventArgs e)
@@ -778,6 +808,7 @@ namespace ZalbeRel
 			}
 			segments.Remove(sourceSegment);
 			segmentsListView.Objects = segments;
+			SetChanged();
 		}
 
 		void ZoomIn()

@@ -3,6 +3,7 @@ using ZalbeRel.Network;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace ZalbeRel.Managers
 {
@@ -80,14 +81,40 @@ namespace ZalbeRel.Managers
             return false;
         }
 
+        /// <summary>
+        /// Each DMX cube gets the segments of its universe as a script, as ScriptSyncManager
+        /// uploads DMX cues, and starts it.
+        /// </summary>
         void RunSegments()
         {
-
+            foreach (SocketManager socket in sockets)
+            {
+                socket.SendMessage("SD-S", true);
+                foreach (SegmentDataClass segment in segments.FindAll(x => x.DMXUniverse == socket.universe))
+                {
+                    socket.SendMessage("SI|" + segment.IgnitionTime.ToString() + "," + segment.Duration.ToString() + "," + segment.DMXChannel + "," + segment.DMXValue, false);
+                }
+                socket.SendMessage("SD-E", true);
+                socket.SendMessage("S-START", false);
+            }
         }
 
         public void RunSequence()
         {
-            
+            playback = true;
+            Task.Run(() => RunSegments());
+        }
+
+        public void StopSequence()
+        {
+            if (playback)
+            {
+                playback = false;
+                foreach (SocketManager socket in sockets)
+                {
+                    Task.Run(() => socket.SendMessage("S-STOP", false));
+                }
+            }
         }
 
         public static readonly SequenceManager Manager = new SequenceManager();
