@@ -31,6 +31,7 @@ namespace ZalbeRel.Database
         public List<SequenceDataClass> AllSequenceItems(bool includeDeleted) { throw new System.NotImplementedException(); }
         public List<StashItemDataClass> AllStashItems(bool includeDeleted) { throw new System.NotImplementedException(); }
         public List<CueDataClass> AllStepCues(ShowDataClass show, bool includeDeleted) { throw new System.NotImplementedException(); }
+        public List<ShowDataClass> AllShows(bool includeDeleted) { throw new System.NotImplementedException(); }
         public CueDataClass CueBy(string whereClause) { throw new System.NotImplementedException(); }
         public CueDataClass CueByRecID(string recID) { throw new System.NotImplementedException(); }
         public void DeleteDatabase() { throw new System.NotImplementedException(); }

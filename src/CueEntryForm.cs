@@ -96,6 +96,14 @@ namespace ZalbeRel
         private int currentFieldNumber = 1;
         private int currentTabIndex = 1;
         public bool adding = false;
+        /// <summary>
+        /// Set for step cues: the cue is saved into the step stepID / stepOrder, or, with
+        /// addingStep, into a new step after the show's last one.
+        /// </summary>
+        public bool stepEntry;
+        public bool addingStep;
+        public string stepID;
+        public int stepOrder;
         private List<HardwareDataClass> modules;
         public List<CueDataClass> updatedCues;
         private CueDataClass firstCueInArea;
@@ -669,6 +677,19 @@ namespace ZalbeRel
             cue.Position = positionTextBox.Text;
             cue.Angle = int.Parse(angleTextBox.Text);
             cue.ShowID = DataSyncManager.Instance.currentShowRecID;
+            if (stepEntry)
+            {
+                cue.CueType = (int)CueType.Step;
+                if (addingStep)
+                {
+                    List<CueDataClass> stepCues = DatabaseManager.Instance.AllStepCues(DataSyncManager.Instance.currentShow, false);
+                    stepID = Guid.NewGuid().ToString();
+                    stepOrder = stepCues.Count > 0 ? stepCues.Max(x => x.StepOrder) + 1 : 1;
+                    addingStep = false;
+                }
+                cue.StepID = stepID;
+                cue.StepOrder = stepOrder;
+            }
             // The timestamp is refreshed before the cue is written.
             cue.RefreshTimestamp();
             // Adding or duplicating gives the cue a new GUID RecID and inserts it. Otherwise the

@@ -124,7 +124,6 @@ namespace ZalbeRel {
             this.revertMenuItem});
 			this.contextMenuStrip.Name = "contextMenuStrip";
 			this.contextMenuStrip.Size = new System.Drawing.Size(139, 48);
-			this.contextMenuStrip.Click += new System.EventHandler(this.popupMenu_Click);
 			// 
 			// saveMenuItem
 			// 
@@ -132,8 +131,9 @@ namespace ZalbeRel {
 			this.saveMenuItem.Name = "saveMenuItem";
 			this.saveMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
 			this.saveMenuItem.Size = new System.Drawing.Size(138, 22);
-			this.saveMenuItem.Tag = "3";
+			this.saveMenuItem.Tag = "1";
 			this.saveMenuItem.Text = "Save";
+			this.saveMenuItem.Click += new System.EventHandler(this.popupMenu_Click);
 			// 
 			// revertMenuItem
 			// 
@@ -141,8 +141,9 @@ namespace ZalbeRel {
 			this.revertMenuItem.Name = "revertMenuItem";
 			this.revertMenuItem.ShortcutKeyDisplayString = "Esc";
 			this.revertMenuItem.Size = new System.Drawing.Size(138, 22);
-			this.revertMenuItem.Tag = "4";
+			this.revertMenuItem.Tag = "2";
 			this.revertMenuItem.Text = "Revert";
+			this.revertMenuItem.Click += new System.EventHandler(this.popupMenu_Click);
 			// 
 			// groupBox1
 			// 

@@ -127,14 +127,14 @@ namespace ZalbeRel
 			// 
 			// universeColumn
 			// 
-			this.universeColumn.AspectName = "Universe";
+			this.universeColumn.AspectName = "DMXUniverse";
 			this.universeColumn.CellEditUseWholeCell = true;
 			this.universeColumn.Text = "Universe";
 			this.universeColumn.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 			// 
 			// channelColumn
 			// 
-			this.channelColumn.AspectName = "Channel";
+			this.channelColumn.AspectName = "DMXChannel";
 			this.channelColumn.CellEditUseWholeCell = true;
 			this.channelColumn.Groupable = false;
 			this.channelColumn.Hideable = false;
@@ -160,7 +160,7 @@ namespace ZalbeRel
 			// 
 			// valueColumn
 			// 
-			this.valueColumn.AspectName = "Value";
+			this.valueColumn.AspectName = "DMXValue";
 			this.valueColumn.CellEditUseWholeCell = true;
 			this.valueColumn.Groupable = false;
 			this.valueColumn.Text = "Value";

@@ -587,4 +587,26 @@ namespace ZalbeRel.Managers
             Map(m => m.StepOrder).Index(22);
         }
     }
+
+    /// <summary>
+    /// Stash export columns, in the order the Stash window's import notice asks files to follow
+    /// and StashImportClass reads by position.
+    /// </summary>
+    public class StashMap : CsvHelper.Configuration.ClassMap<StashItemDataClass>
+    {
+        public StashMap()
+        {
+            Map(m => m.Name).Index(0);
+            Map(m => m.Duration).Index(1);
+            Map(m => m.Delay).Index(2);
+            Map(m => m.Shots).Index(3);
+            Map(m => m.Price).Index(4);
+            Map(m => m.Stock).Index(5);
+            Map(m => m.Available).Index(6);
+            Map(m => m.Description).Index(7);
+            Map(m => m.UPC).Index(8);
+            Map(m => m.Manufacturer).Index(9);
+            Map(m => m.Caliber).Index(10);
+        }
+    }
 }
