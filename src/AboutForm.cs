@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ZalbeRel
@@ -16,8 +17,9 @@ namespace ZalbeRel
         public AboutForm()
         {
             InitializeComponent();
-            nameLabel.Text = Application.ProductName;
-            versionLabel.Text = "Version " + typeof(AboutForm).Assembly.GetName().Version.ToString(3);
+            AssemblyName program = typeof(AboutForm).Assembly.GetName();
+            nameLabel.Text = program.Name;
+            versionLabel.Text = "Version " + program.Version.ToString(3);
         }
 
         private void InitializeComponent()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 using ZalbeRel.Database;
@@ -24,6 +25,7 @@ namespace ZalbeRel.Tests
         private readonly Dictionary<Type, Queue<Action<Form>>> handlers = new Dictionary<Type, Queue<Action<Form>>>();
         private readonly HashSet<Form> handled = new HashSet<Form>();
         private readonly Timer timer = new Timer() { Interval = 50 };
+        private ExceptionDispatchInfo error;
 
         public Dialogs()
         {
@@ -58,8 +60,23 @@ namespace ZalbeRel.Tests
                 }
                 else if (handlers.TryGetValue(form.GetType(), out queue) && queue.Count > 0)
                 {
+                    // Run from the form's message loop, not inside this tick, so that windows the
+                    // handler opens are answered too. A failing handler closes the form, and the
+                    // failure is raised again when the test ends.
                     handled.Add(form);
-                    queue.Dequeue()(form);
+                    Action<Form> handler = queue.Dequeue();
+                    form.BeginInvoke((MethodInvoker)delegate
+                    {
+                        try
+                        {
+                            handler(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = error ?? ExceptionDispatchInfo.Capture(ex is TargetInvocationException ? ex.InnerException : ex);
+                            form.Close();
+                        }
+                    });
                 }
             }
         }
@@ -67,6 +84,7 @@ namespace ZalbeRel.Tests
         public void Dispose()
         {
             timer.Dispose();
+            error?.Throw();
         }
 
         public static T Get<T>(object target, string name)
@@ -99,10 +117,15 @@ namespace ZalbeRel.Tests
         }
 
         /// <summary>
-        /// A show of the test's own, made the open one.
+        /// A show of the test's own, made the open one. A listener stands in for the main window,
+        /// since CSVManager calls dataChanged unchecked.
         /// </summary>
         public static ShowDataClass NewShow()
         {
+            if (DatabaseManager.Instance.dataChanged == null)
+            {
+                DatabaseManager.Instance.dataChanged += delegate { };
+            }
             ShowDataClass show = new ShowDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Show " + Guid.NewGuid() };
             show.RefreshTimestamp();
             DatabaseManager.Instance.AddToTable("SHOW", show);
@@ -168,6 +191,7 @@ namespace ZalbeRel.Tests
                 Assert.True(DatabaseManager.Instance.ShowByRecID(recID).WasDeleted);
                 Assert.DoesNotContain(DatabaseManager.Instance.AllShows(false), x => x.RecID == recID);
             }
+            DatabaseManager.Instance.dataChanged -= main.dataChanged;
             main.Dispose();
         }
 
@@ -298,8 +322,8 @@ namespace ZalbeRel.Tests
 
                 ImportManager.ExportStash(stashPath);
                 string[] lines = File.ReadAllLines(stashPath);
-                Assert.Equal("Name,Duration,Delay,Shots,Price,Stock,Available,Description,UPC,Manufacturer,Caliber", lines[0]);
-                Assert.Contains("\"" + itemName + "\",2,0,0,0,3,3,,\"U" + itemName + "\",,0", lines);
+                Assert.Equal("\"Name\",\"Duration\",\"Delay\",\"Shots\",\"Price\",\"Stock\",\"Available\",\"Description\",\"UPC\",\"Manufacturer\",\"Caliber\"", lines[0]);
+                Assert.Equal("\"" + itemName + "\",2,0,0,0,3,3,\"\",\"U" + itemName + "\",\"\",0", lines.Single(x => x.Contains(itemName)));
                 File.WriteAllText(stashPath, lines[0] + "\n\"" + itemName + "\",2,0,0,0,9,9,,,,0\n\"New " + itemName + "\",4,1,5,2.5,2,2,,,,0\n");
                 dialogs.On<CSVImportForm>(form =>
                 {
