@@ -15,7 +15,6 @@ using ZalbeRel.Managers;
 using ZalbeRel.Database;
 using ZalbeRel.DataSync;
 using ZalbeRel.Network;
-using ZalbeRel.Managers.ShowScript;
 using RestSharp.Deserializers;
 
 namespace ZalbeRel
@@ -655,6 +654,7 @@ namespace ZalbeRel
             UpdateStepsListData();
             UpdateDMXListData();
             UpdateStashListData();
+            UpdateSequenceListData();
             SetItemTabsLook();
             SetStartPauseShowLook();
             SetCuesCommandsLook();
@@ -697,6 +697,7 @@ namespace ZalbeRel
             DMXListLoad();
             StashListLoad();
             MasterStashListLoad();
+            SequenceListLoad();
             CalculateScriptSize();
             SocketsManager.Manager.socketsStatusChanged += socketStatusChanged;
         }
@@ -713,6 +714,7 @@ namespace ZalbeRel
             DMXListClosing();
             StashListClosing();
             MasterStashListClosing();
+            SequenceListClosing();
             if (DataSyncManager.Instance.active)
             {
                 StatusForm popup = new StatusForm();

@@ -7,9 +7,6 @@ using ZalbeRel.Managers;
 using ZalbeRel.Network;
 using ZalbeRel.Properties;
 using ZalbeRel.Reporting;
-using ZalbeRel.Tutorial;
-using ZalbeRel.Utils;
-using ZalbeRel.Utilities;
 using NAudio.Wave;
 using System;
 using System.Collections;
@@ -478,6 +475,11 @@ namespace ZalbeRel
             if (tableName == "STASH")
             {
                 UpdateStashListDataChanged((List<StashItemDataClass>)changedRecords);
+            }
+
+            if (tableName == "SEQUENCE")
+            {
+                UpdateSequenceListData();
             }
 
             if (tableName == "SETTINGS")
