@@ -441,7 +441,7 @@ namespace ZalbeRel.CueControls
             {
                 return Tuple.Create(Color.LightGray, Color.Black, Color.DarkGray);
             }
-            if (cue.CueType == CueType.DMX)
+            if (cue.CueType == (int)CueType.DMX)
             {
                 return Tuple.Create(Color.FromArgb(200, Color.MediumPurple), Color.WhiteSmoke, Color.FromArgb(200, Color.Indigo));
             }

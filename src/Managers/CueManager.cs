@@ -46,7 +46,7 @@ namespace ZalbeRel.Managers
             }
 
             return DatabaseManager.Instance.AllCues(show)
-                .Where(x => x.Area == area && x.CueType != CueType.DMX)
+                .Where(x => x.Area == area && x.CueType != (int)CueType.DMX)
                 .OrderBy(x => x.IgnitionTime).ThenBy(x => x.Cue).ToList();
         }
 
@@ -65,7 +65,7 @@ namespace ZalbeRel.Managers
         public List<CueDataClass> FullCueSelection(List<CueDataClass> cues)
         {
             List<CueDataClass> fullSelection = new List<CueDataClass>(cues);
-            foreach (CueDataClass cue in cues.Where(x => x.FiringType != FiringType.Cue && x.CueType != CueType.DMX))
+            foreach (CueDataClass cue in cues.Where(x => x.FiringType != FiringType.Cue && x.CueType != (int)CueType.DMX))
             {
                 foreach (CueDataClass areaCue in AreaCues(cue.Area, cue.ShowID))
                 {
