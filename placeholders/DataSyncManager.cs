@@ -14,7 +14,7 @@ namespace ZalbeRel.DataSync
 {
     public class DataSyncManager
     {
-        public static DataSyncManager Instance { get; } = null;
+        public static DataSyncManager Instance { get; } = new DataSyncManager();
         public bool active;
         public ShowDataClass currentShow { get; set; }
         public string currentShowRecID;
