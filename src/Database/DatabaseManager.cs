@@ -44,14 +44,14 @@ namespace ZalbeRel.Database
         private string reservedShowID;
         private Tuple<int, int> reservedAreaAndCue;
 
-        public static string DatabaseFolder()
+        private static string DatabaseFolder()
         {
             // Path.Combine rather than a backslash path: the SQLite library opens the file itself,
             // outside any path mapping of the runtime.
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZalbeRel", "Database");
         }
 
-        public static string DatabasePath()
+        private static string DatabasePath()
         {
             return Path.Combine(DatabaseFolder(), "ZalbeRel.db");
         }
@@ -76,21 +76,6 @@ namespace ZalbeRel.Database
                     List<PropertyInfo> columns = Columns(table.Value);
                     Execute("CREATE TABLE IF NOT EXISTS " + table.Key + " (" +
                         string.Join(", ", columns.Select(c => c.Name + " " + ColumnType(c.PropertyType) + (c.Name == "RecID" ? " PRIMARY KEY" : ""))) + ")");
-
-                    // A file made before a class gained a property gets the missing column.
-                    List<string> existing = new List<string>();
-                    using (SqliteCommand command = new SqliteCommand("PRAGMA table_info(" + table.Key + ")", connection))
-                    using (SqliteDataReader reader = command.ExecuteReader())
-                    {
-                        while (reader.Read())
-                        {
-                            existing.Add(reader.GetString(1));
-                        }
-                    }
-                    foreach (PropertyInfo column in columns.Where(c => !existing.Contains(c.Name, StringComparer.OrdinalIgnoreCase)))
-                    {
-                        Execute("ALTER TABLE " + table.Key + " ADD COLUMN " + column.Name + " " + ColumnType(column.PropertyType));
-                    }
                 }
 
                 SeedHardware("mPxIUtd0CihBWKdYahUM", "Generic 12 Cue", 12);
@@ -217,8 +202,7 @@ namespace ZalbeRel.Database
                     {
                         foreach (PropertyInfo column in columns)
                         {
-                            // A record of a narrower class than the table (a cue written as a
-                            // segment) leaves the other columns empty.
+                            // Columns the record's class lacks are left empty.
                             PropertyInfo property = record.GetType().GetProperty(column.Name);
                             object value = property == null ? null : property.GetValue(record);
                             command.Parameters.AddWithValue("@" + column.Name, ToColumn(value));
@@ -449,12 +433,6 @@ namespace ZalbeRel.Database
             }
             cue.IgnitionTime = (float)ignitionTime;
             cue.CalculateBreakTime();
-            if (Properties.Settings.Default.SettingAutoNumberCues)
-            {
-                Tuple<int, int> areaAndCue = GetNextAvailableAreaAndCue(true);
-                cue.Area = areaAndCue.Item1;
-                cue.Cue = areaAndCue.Item2;
-            }
             AddToTable("CUE", cue);
             return cue;
         }
@@ -476,12 +454,6 @@ namespace ZalbeRel.Database
             cue.StepID = stepID;
             cue.StepOrder = stepOrder;
             cue.CalculateBreakTime();
-            if (Properties.Settings.Default.SettingAutoNumberCues)
-            {
-                Tuple<int, int> areaAndCue = GetNextAvailableAreaAndCue(true);
-                cue.Area = areaAndCue.Item1;
-                cue.Cue = areaAndCue.Item2;
-            }
             AddToTable("CUE", cue);
             return cue;
         }
@@ -523,6 +495,12 @@ namespace ZalbeRel.Database
             cue.ModuleID = "mPxIUtd0CihBWKdYahUM";
             cue.FiringType = FiringType.Cue;
             cue.Status = CueStatus.Not_Run;
+            if (Properties.Settings.Default.SettingAutoNumberCues)
+            {
+                Tuple<int, int> areaAndCue = GetNextAvailableAreaAndCue(true);
+                cue.Area = areaAndCue.Item1;
+                cue.Cue = areaAndCue.Item2;
+            }
             cue.RefreshTimestamp();
             return cue;
         }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 using ZalbeRel.Database;
 using ZalbeRel.DataModel;
@@ -24,8 +26,15 @@ namespace ZalbeRel.Tests
             db.AddToTable("SHOW", show);
             DataSyncManager.Instance.currentShow = show;
             DataSyncManager.Instance.currentShowRecID = show.RecID;
-            Properties.Settings.Default.SettingAutoNumberCues = true;
-            Properties.Settings.Default.SettingAutoNumberMax = 12;
+            Setting("SettingAutoNumberCues", true);
+            Setting("SettingAutoNumberMax", 12);
+        }
+
+        // Properties.Settings is internal to the program.
+        private static void Setting(string name, object value)
+        {
+            PropertyInfo settings = typeof(DatabaseManager).Assembly.GetType("ZalbeRel.Properties.Settings").GetProperty("Default");
+            settings.PropertyType.GetProperty(name).SetValue(settings.GetValue(null), value);
         }
 
         private CueDataClass Cue(string name, float time, int cueType = 0, float duration = 1)
@@ -142,7 +151,7 @@ namespace ZalbeRel.Tests
             db.UpdateTable("CUE", dmx);
 
             Assert.Equal(Tuple.Create(3, 1), db.GetNextAvailableAreaAndCue(false));
-            Properties.Settings.Default.SettingAutoNumberMax = 24;
+            Setting("SettingAutoNumberMax", 24);
             Assert.Equal(Tuple.Create(2, 13), db.GetNextAvailableAreaAndCue(false));
             // A reserved pair counts as used; an unreserved one does not.
             Assert.Equal(Tuple.Create(2, 13), db.GetNextAvailableAreaAndCue(true));
@@ -150,7 +159,7 @@ namespace ZalbeRel.Tests
             CueDataClass added = db.AddNewCue(null, 0);
             Assert.Equal(Tuple.Create(2, 14), Tuple.Create(added.Area, added.Cue));
 
-            Properties.Settings.Default.SettingAutoNumberCues = false;
+            Setting("SettingAutoNumberCues", false);
             Assert.Equal(0, db.AddNewCue(null, 0).Cue);
         }
 
@@ -251,8 +260,15 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
-        public void FiringModulesAreSeeded()
+        public void OpenDatabaseCreatesTheFileWithTheFiringModulesAndDeleteDatabaseRemovesIt()
         {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZalbeRel", "Database");
+            db.DeleteDatabase();
+            Assert.Empty(Directory.GetFiles(folder));
+            Assert.True(db.OpenDatabase());
+            Assert.False(db.OpenDatabase());
+            Assert.Null(db.ShowByRecID(show.RecID));
+
             HardwareDataClass generic = db.HardwareByRecID("mPxIUtd0CihBWKdYahUM");
             HardwareDataClass dc24a = db.HardwareByRecID("JoZ1bS3Z5WlLr7yVoSGB");
             Assert.Equal(new object[] { 12, ModuleType.generic4, 24, ModuleType.bilusocnDC24A }, new object[] { generic.Cues, generic.moduleType(), dc24a.Cues, dc24a.moduleType() });
