@@ -412,7 +412,8 @@ namespace ZalbeRel.Database
 
         public List<SegmentDataClass> AllSegments(SequenceDataClass sequence, bool includeDeleted)
         {
-            return Query<SegmentDataClass>("SELECT * FROM SEGMENT WHERE SequenceID = @SequenceID" + (includeDeleted ? "" : " AND WasDeleted = 0") + CueOrder,
+            // In the order SequenceEntryForm saves them in FireOrder.
+            return Query<SegmentDataClass>("SELECT * FROM SEGMENT WHERE SequenceID = @SequenceID" + (includeDeleted ? "" : " AND WasDeleted = 0") + " ORDER BY FireOrder ASC, IgnitionTime ASC",
                 "@SequenceID", sequence.RecID);
         }
         #endregion

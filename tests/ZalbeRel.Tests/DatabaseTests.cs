@@ -233,10 +233,11 @@ namespace ZalbeRel.Tests
             db.AddToTable("SEQUENCE", sequence);
             foreach (float start in new[] { 0f, 2f })
             {
-                SegmentDataClass segment = new SegmentDataClass() { RecID = Guid.NewGuid().ToString(), SequenceID = sequence.RecID, IgnitionTime = start, Duration = 2, DMXUniverse = 1, DMXChannel = 4, DMXValue = 255 };
+                SegmentDataClass segment = new SegmentDataClass() { RecID = Guid.NewGuid().ToString(), SequenceID = sequence.RecID, IgnitionTime = start, Duration = 2, DMXUniverse = 1, DMXChannel = 4, DMXValue = 255, FireOrder = start == 0 ? 2 : 1 };
                 db.AddToTable("SEGMENT", segment);
             }
-            Assert.Equal(2, db.AllSegments(sequence, false).Count);
+            // Segments come back in the list order the sequence was saved in.
+            Assert.Equal(new[] { 2f, 0f }, db.AllSegments(sequence, false).Select(x => x.IgnitionTime));
 
             List<CueDataClass> cues = db.AddNewCuesFromSequence(sequence);
 
