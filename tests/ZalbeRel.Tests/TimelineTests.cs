@@ -44,7 +44,6 @@ namespace ZalbeRel.Tests
 
         public TimelineTests()
         {
-            DatabaseManager.Instance.OpenDatabase();
             show = new ShowDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Timeline" };
             DatabaseManager.Instance.AddToTable("SHOW", show);
             DataSyncManager.Instance.currentShow = show;
