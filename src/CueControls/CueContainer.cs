@@ -105,14 +105,22 @@ namespace ZalbeRel.CueControls
             element.rectangle.Height = elementHeight;
         }
 
+        private TimelineElementClass NewElement(CueDataClass cue)
+        {
+            TimelineElementClass element = new TimelineElementClass();
+            element.dataObject = new CueDataClass(cue);
+            element.rectangle.Y = headerHeight;
+            CopyTimes(element);
+            return element;
+        }
+
         /// <summary>
         /// Replaces every cue on the timeline with copies of the given ones.
         /// </summary>
         public void AddCues(List<CueDataClass> cues, ShowDataClass show)
         {
             this.show = show;
-            elements.Clear();
-            UpdateCues(cues);
+            elements = cues.Select(x => NewElement(x)).ToList();
             ArrangeCues();
             Refresh();
         }
@@ -128,16 +136,14 @@ namespace ZalbeRel.CueControls
                 TimelineElementClass element = ElementFor(cue);
                 if (element == null)
                 {
-                    element = new TimelineElementClass();
-                    element.dataObject = new CueDataClass(cue);
-                    element.rectangle.Y = headerHeight;
+                    element = NewElement(cue);
                     elements.Add(element);
                 }
                 else
                 {
                     CueOf(element).CopyFrom(cue);
+                    CopyTimes(element);
                 }
-                CopyTimes(element);
                 PlaceElement(element);
             }
             UpdateEmptySpaces();
@@ -198,7 +204,7 @@ namespace ZalbeRel.CueControls
             foreach (TimelineElementClass element in elements)
             {
                 CopyTimes(element);
-                element.rectangle.Y = FreeRowTop(element, placed, headerHeight);
+                element.rectangle.Y = FreeRowTop(element, placed);
                 placed.Add(element);
             }
             UpdateEmptySpaces();
@@ -213,14 +219,14 @@ namespace ZalbeRel.CueControls
             List<TimelineElementClass> others = elements.Where(x => x != element).ToList();
             if (others.Any(x => x.rectangle.IntersectsWith(element.rectangle)))
             {
-                element.rectangle.Y = FreeRowTop(element, others, headerHeight);
+                element.rectangle.Y = FreeRowTop(element, others);
             }
         }
 
-        private int FreeRowTop(TimelineElementClass element, List<TimelineElementClass> others, int top)
+        private int FreeRowTop(TimelineElementClass element, List<TimelineElementClass> others)
         {
             Rectangle rectangle = element.rectangle;
-            rectangle.Y = top;
+            rectangle.Y = headerHeight;
             while (others.Any(x => x.rectangle.IntersectsWith(rectangle)))
             {
                 rectangle.Y += rowHeight;
