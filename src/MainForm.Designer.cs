@@ -989,6 +989,8 @@ namespace ZalbeRel
             // 
             this.itemSearchTextBox.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.itemSearchTextBox.Name = "itemSearchTextBox";
+            // Mono sizes a tool strip text box to its text; the minimum keeps the box usable when empty.
+            this.itemSearchTextBox.TextBox.MinimumSize = new System.Drawing.Size(160, 0);
             this.itemSearchTextBox.Size = new System.Drawing.Size(160, 25);
             this.itemSearchTextBox.TextChanged += new System.EventHandler(this.itemsSearchTextBox_TextChanged);
             // 
@@ -1626,6 +1628,8 @@ namespace ZalbeRel
             // 
             this.stashSearchTextBox.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.stashSearchTextBox.Name = "stashSearchTextBox";
+            // Mono sizes a tool strip text box to its text; the minimum keeps the box usable when empty.
+            this.stashSearchTextBox.TextBox.MinimumSize = new System.Drawing.Size(140, 0);
             this.stashSearchTextBox.Size = new System.Drawing.Size(140, 25);
             this.stashSearchTextBox.TextChanged += new System.EventHandler(this.stashSearchTextBox_TextChanged);
             // 
