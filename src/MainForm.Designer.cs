@@ -579,23 +579,22 @@ namespace ZalbeRel
             // 
             // startPauseButton
             // 
+            this.startPauseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.startPauseButton.Location = new System.Drawing.Point(6, 51);
             this.startPauseButton.Name = "startPauseButton";
             this.startPauseButton.Size = new System.Drawing.Size(202, 34);
             this.startPauseButton.TabIndex = 3;
-            this.startPauseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
-            this.startPauseButton.BackColor = System.Drawing.Color.PaleGreen;
             this.startPauseButton.Text = "Start Show";
             this.startPauseButton.UseVisualStyleBackColor = true;
             this.startPauseButton.Click += new System.EventHandler(this.startPauseButton_Click);
             // 
             // stopShowButton
             // 
+            this.stopShowButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.stopShowButton.Location = new System.Drawing.Point(6, 94);
             this.stopShowButton.Name = "stopShowButton";
             this.stopShowButton.Size = new System.Drawing.Size(202, 34);
             this.stopShowButton.TabIndex = 4;
-            this.stopShowButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.stopShowButton.Text = "Stop Show";
             this.stopShowButton.UseVisualStyleBackColor = true;
             this.stopShowButton.Click += new System.EventHandler(this.stopShowButton_Click);
@@ -623,11 +622,11 @@ namespace ZalbeRel
             // 
             // stepFireButton
             // 
+            this.stepFireButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.stepFireButton.Location = new System.Drawing.Point(6, 42);
             this.stepFireButton.Name = "stepFireButton";
             this.stepFireButton.Size = new System.Drawing.Size(202, 40);
             this.stepFireButton.TabIndex = 1;
-            this.stepFireButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.stepFireButton.Text = "STEP";
             this.stepFireButton.UseVisualStyleBackColor = true;
             this.stepFireButton.Click += new System.EventHandler(this.stepFireButton_Click);
@@ -681,11 +680,11 @@ namespace ZalbeRel
             // 
             // bumpNextCueButton
             // 
+            this.bumpNextCueButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.bumpNextCueButton.Location = new System.Drawing.Point(6, 48);
             this.bumpNextCueButton.Name = "bumpNextCueButton";
             this.bumpNextCueButton.Size = new System.Drawing.Size(202, 25);
             this.bumpNextCueButton.TabIndex = 3;
-            this.bumpNextCueButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.bumpNextCueButton.Tag = "3";
             this.bumpNextCueButton.Text = "Next Cue";
             this.bumpNextCueButton.UseVisualStyleBackColor = true;
