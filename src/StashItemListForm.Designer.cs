@@ -176,6 +176,7 @@ namespace ZalbeRel
             this.printStashStripButton.Name = "printStashStripButton";
             this.printStashStripButton.Size = new System.Drawing.Size(28, 28);
             this.printStashStripButton.Text = "Print";
+            this.printStashStripButton.Click += new System.EventHandler(this.printStashMenuItem_Click);
             // 
             // toolStripSeparator1
             // 

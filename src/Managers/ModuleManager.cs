@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalbeRel.Database;
 using ZalbeRel.DataModel;
 
@@ -10,9 +11,32 @@ namespace ZalbeRel.Managers
         DatabaseManager database = DatabaseManager.Instance;
 
         public List<List<CueDataClass>> CuesByArea;
+        /// <summary>
+        /// The modules the show needs, one per area and position of its firing cues (as
+        /// GetNeededModules selects and orders them), each with its cue numbers and cue record IDs.
+        /// </summary>
         internal List<ModuleDataClass> GetModulesForReport(ShowDataClass show)
         {
-            throw new System.NotImplementedException();
+            GetNeededModules(show);
+            List<ModuleDataClass> modules = new List<ModuleDataClass>();
+            foreach (List<CueDataClass> areaCues in CuesByArea)
+            {
+                if (areaCues == null)
+                {
+                    continue;
+                }
+                foreach (IGrouping<string, CueDataClass> positionCues in areaCues.GroupBy(cue => cue.Position))
+                {
+                    modules.Add(new ModuleDataClass
+                    {
+                        Area = positionCues.First().Area,
+                        Position = positionCues.Key,
+                        CueNumbers = positionCues.Select(cue => cue.Cue).ToArray(),
+                        CueRecIDs = positionCues.Select(cue => cue.RecID).ToArray()
+                    });
+                }
+            }
+            return modules;
         }
 
         /// <summary>
