@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace BrightIdeasSoftware
 {
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, System.ComponentModel.ISupportInitialize
     {
         public enum CellEditActivateMode { None, DoubleClick, SingleClickAlways }
         public enum ColumnSelectBehaviour { None, ModelDialog }
@@ -38,6 +38,10 @@ namespace BrightIdeasSoftware
             SelectColumnsOnRightClick = true;
             SelectColumnsOnRightClickBehaviour = ColumnSelectBehaviour.ModelDialog;
         }
+
+        // Designer files bracket their property settings with these; nothing waits for them here.
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public virtual IEnumerable Objects
         {
