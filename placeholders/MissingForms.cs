@@ -6,8 +6,6 @@ using ZalbeRel.Network;
 namespace ZalbeRel
 {
     public class ShowsForm : Form { }
-    public class WelcomeForm : Form { }
-    public class LoginForm : Form { public bool changingAccounts; }
     public class FieldSettingsForm : Form { }
     public class DocumentViewerForm : Form { public string documentPath; }
     public class DistanceTestForm : Form { }
