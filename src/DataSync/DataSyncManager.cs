@@ -73,8 +73,6 @@ namespace ZalbeRel.DataSync
         // Per table: records changed since these times are looked at by the next check; none = all records.
         private readonly Dictionary<string, DateTime> lastPushed = new Dictionary<string, DateTime>();
         private readonly Dictionary<string, DateTime> lastPulled = new Dictionary<string, DateTime>();
-        // Shows seen online; with the current show, the shows whose local changes are looked for.
-        private readonly HashSet<string> knownShowIDs = new HashSet<string>();
 
         private Properties.Settings settings { get { return Properties.Settings.Default; } }
 
@@ -424,25 +422,21 @@ namespace ZalbeRel.DataSync
             switch (table)
             {
                 case "SHOW":
-                    HashSet<string> showIDs = new HashSet<string>(knownShowIDs);
-                    if (currentShow?.RecID != null)
-                    {
-                        showIDs.Add(currentShow.RecID);
-                    }
-                    List<ShowDataClass> shows = showIDs.Select(database.ShowByRecID).Where(s => s != null).ToList();
-                    SyncTable(table, shows, database.ShowByRecID);
+                    // DatabaseManager reads shows one at a time: their RecIDs come through QueryCueTable, which
+                    // reads the columns of a select that a cue also has.
+                    SyncTable(table, database.QueryCueTable("SELECT RecID FROM SHOW").Select(r => database.ShowByRecID(r.RecID)).ToList());
                     break;
                 case "CUE":
-                    SyncTable(table, database.QueryCueTable("SELECT * FROM CUE"), null);
+                    SyncTable(table, database.QueryCueTable("SELECT * FROM CUE"));
                     break;
                 case "STASH":
-                    SyncTable(table, database.AllStashItems(true), null);
+                    SyncTable(table, database.AllStashItems(true));
                     break;
                 case "SEQUENCE":
-                    SyncTable(table, database.AllSequenceItems(true), null);
+                    SyncTable(table, database.AllSequenceItems(true));
                     break;
                 case "SEGMENT":
-                    SyncTable(table, database.AllSequenceItems(true).SelectMany(s => database.AllSegments(s, true)).ToList(), null);
+                    SyncTable(table, database.AllSequenceItems(true).SelectMany(s => database.AllSegments(s, true)).ToList());
                     break;
             }
         }
@@ -450,9 +444,9 @@ namespace ZalbeRel.DataSync
         /// <summary>
         /// Sends the local records changed since the last push that are newer than their online copy, then takes
         /// the online records changed since the last pull that are newer than (or missing from) the local
-        /// database. Records are found locally in localRecords, or with localByRecID when given.
+        /// database. localRecords are all records of the table, deleted ones included.
         /// </summary>
-        private void SyncTable<T>(string table, List<T> localRecords, Func<string, T> localByRecID) where T : BaseDataClass
+        private void SyncTable<T>(string table, List<T> localRecords) where T : BaseDataClass
         {
             CollectionReference collection = db.Collection(databasesCollection).Document(onlineDbId).Collection(syncedTables[table]);
             DateTime started = DateTime.UtcNow;
@@ -484,11 +478,7 @@ namespace ZalbeRel.DataSync
             {
                 T online = snapshot.ConvertTo<T>();
                 online.RecID = snapshot.Id;
-                if (table == "SHOW")
-                {
-                    knownShowIDs.Add(snapshot.Id);
-                }
-                T local = localByRecID != null ? localByRecID(online.RecID) : (localByID.ContainsKey(online.RecID) ? localByID[online.RecID] : null);
+                T local = localByID.ContainsKey(online.RecID) ? localByID[online.RecID] : null;
                 if (local == null)
                 {
                     DatabaseManager.Instance.AddToTable(table, online);

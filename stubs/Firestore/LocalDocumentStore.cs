@@ -68,8 +68,11 @@ namespace Google.Cloud.Firestore
             {
                 return null;
             }
-            JObject document = JObject.Parse(text);
-            return DecodeFields((JObject)document["fields"]);
+            // Timestamps stay text here; DecodeValue reads them.
+            using (JsonTextReader reader = new JsonTextReader(new StringReader(text)) { DateParseHandling = DateParseHandling.None })
+            {
+                return DecodeFields((JObject)JObject.Load(reader)["fields"]);
+            }
         }
 
         /// <summary>
