@@ -241,7 +241,7 @@ namespace ZalbeRel.DataSync
                 }
                 return true;
             }
-            catch (AmazonServiceException)
+            catch (AmazonServiceException ex) when (ex.StatusCode != 0)
             {
                 // The file storage answered, if only with a refusal.
                 return true;
