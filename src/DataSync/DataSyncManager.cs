@@ -408,10 +408,17 @@ namespace ZalbeRel.DataSync
             }
             if (compareAll && currentShow == null)
             {
-                RestoreCurrentShow();
-                if (currentShow != null)
+                try
                 {
-                    DownloadMusicIfNeeded(currentShow);
+                    RestoreCurrentShow();
+                    if (currentShow != null)
+                    {
+                        DownloadMusicIfNeeded(currentShow);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Opening the current show after sync failed: " + ex);
                 }
             }
         }

@@ -181,6 +181,11 @@ namespace ZalbeRel.Tests
             Assert.Equal(found.RecID, edited.RecID);
             Assert.Equal(sync.userID, edited.UserID);
             Assert.Equal(found.UPC, (await sync.OnlineMasterStashByStashItem(new StashItemDataClass() { UPC = found.UPC })).UPC);
+
+            // Deleted as MasterStashToolsForm deletes an entry: gone from the search.
+            await sync.DeleteOnlineMasterStashEntry(edited.RecID);
+            await MasterStashManager.Manager.SearchMasterStashAsync(edited.Name);
+            Assert.Empty(results);
         }
 
         [Fact]
