@@ -37,8 +37,7 @@ namespace ZalbeRel.DataSync
         // The identity pool OnlineFileManager gets its S3 credentials from.
         private const string identityPoolId = "YOUR_COGNITO_IDENTITY_POOL_ID";
 
-        // Local table and the collection of the online database that holds its records, in sync order
-        // (sequences before their segments).
+        // Local table and the collection of the online database that holds its records.
         private static readonly Dictionary<string, string> syncedTables = new Dictionary<string, string>()
         {
             { "SHOW", "shows" },
@@ -47,6 +46,8 @@ namespace ZalbeRel.DataSync
             { "SEQUENCE", "sequences" },
             { "SEGMENT", "segments" }
         };
+        // Sequences come before their segments.
+        private static readonly string[] syncOrder = { "SHOW", "CUE", "STASH", "SEQUENCE", "SEGMENT" };
 
         private const int syncInterval = 15000;
         // Each check looks again at records changed a little before the previous check, so that a record
@@ -268,7 +269,7 @@ namespace ZalbeRel.DataSync
             isShuttingDown = false;
             active = true;
             RestoreCurrentShow();
-            Task firstCheck = QueueSync(true, syncedTables.Keys.ToArray());
+            Task firstCheck = QueueSync(true, syncOrder);
             if (immediately)
             {
                 firstCheck.Wait();
@@ -286,7 +287,7 @@ namespace ZalbeRel.DataSync
             if (active)
             {
                 isShuttingDown = true;
-                QueueSync(false, syncedTables.Keys.ToArray()).Wait();
+                QueueSync(false, syncOrder).Wait();
                 isShuttingDown = false;
             }
             active = false;
@@ -300,7 +301,7 @@ namespace ZalbeRel.DataSync
             isShuttingDown = true;
             syncTimer?.Dispose();
             syncTimer = null;
-            QueueSync(false, syncedTables.Keys.ToArray()).ContinueWith(t =>
+            QueueSync(false, syncOrder).ContinueWith(t =>
             {
                 active = false;
                 completion?.Invoke();
@@ -317,7 +318,7 @@ namespace ZalbeRel.DataSync
             internetAvailable = OnlineServicesAnswer();
             if (internetAvailable)
             {
-                QueueSync(false, syncedTables.Keys.ToArray());
+                QueueSync(false, syncOrder);
             }
         }
 
@@ -395,7 +396,7 @@ namespace ZalbeRel.DataSync
                 lastPushed.Clear();
                 lastPulled.Clear();
             }
-            foreach (string table in syncedTables.Keys.Where(tables.Contains))
+            foreach (string table in syncOrder.Where(tables.Contains))
             {
                 try
                 {
