@@ -14,13 +14,10 @@ namespace Google.Cloud.Firestore
     {
         private const string DefaultProjectId = "default";
 
-        public string ProjectId { get; }
-
         internal string ProjectFolder { get; }
 
         private FirestoreDb(string projectId)
         {
-            ProjectId = projectId;
             ProjectFolder = LocalDocumentStore.ProjectFolder(projectId);
             MasterStashSeed.SeedNewProject(ProjectFolder);
         }
@@ -36,11 +33,6 @@ namespace Google.Cloud.Firestore
         public CollectionReference Collection(string path)
         {
             return new CollectionReference(this, CheckPath(path, true));
-        }
-
-        public DocumentReference Document(string path)
-        {
-            return new DocumentReference(this, CheckPath(path, false));
         }
 
         /// <summary>
@@ -74,7 +66,7 @@ namespace Google.Cloud.Firestore
         private readonly List<Func<Dictionary<string, object>, bool>> filters;
         private readonly string rangeField;
 
-        public FirestoreDb Database { get; }
+        internal FirestoreDb Database { get; }
 
         internal string CollectionPath { get; }
 
@@ -90,12 +82,6 @@ namespace Google.Cloud.Firestore
         {
             object expected = FirestoreMapper.ToValue(value);
             return Where(fields => Compare(FieldValue(fields, fieldPath), expected) == 0, rangeField);
-        }
-
-        public Query WhereGreaterThan(string fieldPath, object value)
-        {
-            object bound = FirestoreMapper.ToValue(value);
-            return Where(fields => Compare(FieldValue(fields, fieldPath), bound) > 0, fieldPath);
         }
 
         public Query WhereGreaterThanOrEqualTo(string fieldPath, object value)
@@ -123,7 +109,7 @@ namespace Google.Cloud.Firestore
             List<DocumentSnapshot> snapshots = documents
                 .Select(d => new DocumentSnapshot(collection.Document(d.Key), d.Value))
                 .ToList();
-            return Task.FromResult(new QuerySnapshot(this, snapshots));
+            return Task.FromResult(new QuerySnapshot(snapshots));
         }
 
         // What FieldValue gives for a field the document does not have.
@@ -181,15 +167,12 @@ namespace Google.Cloud.Firestore
     {
         private const string AutoIdCharacters = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
 
-        public string Path { get; }
-
-        public string Id { get; }
+        internal string Path { get; }
 
         internal CollectionReference(FirestoreDb database, string path)
             : base(database, path, new List<Func<Dictionary<string, object>, bool>>(), null)
         {
             Path = path;
-            Id = path.Substring(path.LastIndexOf('/') + 1);
         }
 
         public DocumentReference Document(string documentId)
@@ -222,9 +205,9 @@ namespace Google.Cloud.Firestore
 
     public sealed class DocumentReference
     {
-        public FirestoreDb Database { get; }
+        internal FirestoreDb Database { get; }
 
-        public string Path { get; }
+        internal string Path { get; }
 
         public string Id { get; }
 
@@ -251,7 +234,8 @@ namespace Google.Cloud.Firestore
         public Task<WriteResult> SetAsync(object documentData)
         {
             Dictionary<string, object> fields = FirestoreMapper.ToFields(documentData);
-            return Task.FromResult(new WriteResult(LocalDocumentStore.Write(Database.ProjectFolder, Path, fields)));
+            LocalDocumentStore.Write(Database.ProjectFolder, Path, fields);
+            return Task.FromResult(new WriteResult());
         }
 
         /// <summary>
@@ -265,7 +249,8 @@ namespace Google.Cloud.Firestore
                 throw new InvalidOperationException("No document to update: " + Path);
             }
             fields[field] = FirestoreMapper.ToValue(value);
-            return Task.FromResult(new WriteResult(LocalDocumentStore.Write(Database.ProjectFolder, Path, fields)));
+            LocalDocumentStore.Write(Database.ProjectFolder, Path, fields);
+            return Task.FromResult(new WriteResult());
         }
 
         /// <summary>
@@ -274,7 +259,7 @@ namespace Google.Cloud.Firestore
         public Task<WriteResult> DeleteAsync()
         {
             LocalDocumentStore.Delete(Database.ProjectFolder, Path);
-            return Task.FromResult(new WriteResult(DateTime.UtcNow));
+            return Task.FromResult(new WriteResult());
         }
     }
 
@@ -282,7 +267,7 @@ namespace Google.Cloud.Firestore
     {
         private readonly Dictionary<string, object> fields;
 
-        public DocumentReference Reference { get; }
+        internal DocumentReference Reference { get; }
 
         public string Id => Reference.Id;
 
@@ -327,26 +312,23 @@ namespace Google.Cloud.Firestore
 
     public sealed class QuerySnapshot
     {
-        public Query Query { get; }
-
         public IReadOnlyList<DocumentSnapshot> Documents { get; }
 
         public int Count => Documents.Count;
 
-        internal QuerySnapshot(Query query, IReadOnlyList<DocumentSnapshot> documents)
+        internal QuerySnapshot(IReadOnlyList<DocumentSnapshot> documents)
         {
-            Query = query;
             Documents = documents;
         }
     }
 
+    /// <summary>
+    /// The outcome of a write (nothing the program reads).
+    /// </summary>
     public sealed class WriteResult
     {
-        public Timestamp UpdateTime { get; }
-
-        internal WriteResult(DateTime updateTime)
+        internal WriteResult()
         {
-            UpdateTime = Timestamp.FromDateTime(DateTime.SpecifyKind(updateTime, DateTimeKind.Utc));
         }
     }
 }

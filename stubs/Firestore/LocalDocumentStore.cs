@@ -79,15 +79,14 @@ namespace Google.Cloud.Firestore
         /// Replaces the whole document. The file is written beside its place and then renamed over it, so a
         /// reader in another process sees either the old or the new document.
         /// </summary>
-        public static DateTime Write(string projectFolder, string documentPath, Dictionary<string, object> fields)
+        public static void Write(string projectFolder, string documentPath, Dictionary<string, object> fields)
         {
             string file = DocumentFile(projectFolder, documentPath);
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            DateTime updateTime = DateTime.UtcNow;
             JObject document = new JObject
             {
                 ["fields"] = EncodeFields(fields),
-                ["updateTime"] = updateTime.ToString(TimestampFormat, CultureInfo.InvariantCulture)
+                ["updateTime"] = DateTime.UtcNow.ToString(TimestampFormat, CultureInfo.InvariantCulture)
             };
             string temporary = file + "." + Guid.NewGuid().ToString("N") + ".tmp";
             File.WriteAllText(temporary, document.ToString(Formatting.Indented));
@@ -107,7 +106,6 @@ namespace Google.Cloud.Firestore
                     File.Replace(temporary, file, null);
                 }
             }
-            return updateTime;
         }
 
         public static void Delete(string projectFolder, string documentPath)

@@ -42,7 +42,7 @@ namespace AccountService
 
         private static readonly object accountsLock = new object();
 
-        public static string AccountsFile()
+        private static string AccountsFile()
         {
             string folder = Environment.GetEnvironmentVariable("ZALBEREL_ONLINE_DIR");
             if (string.IsNullOrEmpty(folder))
