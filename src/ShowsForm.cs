@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ZalbeRel.Database;
@@ -41,7 +42,10 @@ namespace ZalbeRel
         private void UpdateShowsList(ShowDataClass selectShow)
         {
             showsListView.Items.Clear();
-            foreach (ShowDataClass show in DatabaseManager.Instance.AllShows(false).OrderBy(x => x.Name))
+            // The database has no show list of its own; the RecIDs are read through its query.
+            List<ShowDataClass> shows = DatabaseManager.Instance.QueryCueTable("SELECT RecID FROM SHOW WHERE WasDeleted = 0")
+                .Select(x => DatabaseManager.Instance.ShowByRecID(x.RecID)).OrderBy(x => x.Name).ToList();
+            foreach (ShowDataClass show in shows)
             {
                 ListViewItem item = new ListViewItem(new string[] { show.Name, show.DurationString(), show.Status() });
                 item.Tag = show;

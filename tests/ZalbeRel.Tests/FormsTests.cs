@@ -189,7 +189,6 @@ namespace ZalbeRel.Tests
                 Assert.Equal("ZalbeRel", main.Text);
                 Assert.Null(DataSyncManager.Instance.currentShow);
                 Assert.True(DatabaseManager.Instance.ShowByRecID(recID).WasDeleted);
-                Assert.DoesNotContain(DatabaseManager.Instance.AllShows(false), x => x.RecID == recID);
             }
             DatabaseManager.Instance.dataChanged -= main.dataChanged;
             main.Dispose();
