@@ -28,6 +28,12 @@ namespace ZalbeRel
         }
 
 
+        /// <summary>
+        /// Set once the progress reaches its end. The work can end before the dialog has a window;
+        /// the controls are then left alone and the dialog closes as soon as it loads.
+        /// </summary>
+        private volatile bool finished;
+
         public StatusForm()
         {
             InitializeComponent();
@@ -40,6 +46,9 @@ namespace ZalbeRel
         public void downloadProgress(int percentDone, bool isCompleted)
         {
             if (this == null || statusLabel == null)
+                return;
+            finished = percentDone == 100;
+            if (!IsHandleCreated)
                 return;
 
             statusLabel.Invoke(new MethodInvoker(() =>
@@ -67,7 +76,9 @@ namespace ZalbeRel
         /// </summary>
         public void statusProgressUpdate(string status, int maximum, int progressValue)
         {
-
+            finished = maximum == progressValue;
+            if (!IsHandleCreated)
+                return;
 
             statusLabel.Invoke(new MethodInvoker(() =>
             {
@@ -88,7 +99,10 @@ namespace ZalbeRel
 
         private void StatusForm_Load(object sender, EventArgs e)
         {
-            
+            if (finished)
+            {
+                BeginInvoke(new MethodInvoker(Close));
+            }
         }
     }
 }

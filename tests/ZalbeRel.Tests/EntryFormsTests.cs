@@ -118,21 +118,19 @@ namespace ZalbeRel.Tests
                 item.RefreshTimestamp();
                 DatabaseManager.Instance.AddToTable("STASH", item);
             }
-            using (Dialogs dialogs = new Dialogs())
-            {
-                dialogs.On<StashItemListForm>(form =>
-                {
-                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
-                    Assert.Equal(3, list.Objects.Cast<StashItemDataClass>().Count(x => x.Name.Contains(tag)));
-                    Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Mine " + tag;
-                    Assert.Equal(2, list.FilteredObjects.Cast<object>().Count());
-                    Assert.True(Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "countTotalLabel").Text == "2"));
-                    Assert.True(Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "stockTotalLabel").Text == "5"));
-                    Assert.Equal(new[] { "0:00:20.00", "3.00", "5" }, new[] { "durationTotalLabel", "priceTotalLabel", "availableTotalLabel" }.Select(x => Dialogs.Get<Label>(form, x).Text));
-                    form.Close();
-                });
-                new StashItemListForm().ShowDialog();
-            }
+            // Shown without a modal loop, so that waiting here does not hold up the window's own
+            // totals run.
+            StashItemListForm form = new StashItemListForm();
+            form.Show();
+            ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
+            Assert.Equal(3, list.Objects.Cast<StashItemDataClass>().Count(x => x.Name.Contains(tag)));
+            string[] totals = { "countTotalLabel", "durationTotalLabel", "priceTotalLabel", "stockTotalLabel", "availableTotalLabel" };
+            Assert.True(Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "countTotalLabel").Text == list.Objects.Cast<object>().Count().ToString()));
+            Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Mine " + tag;
+            Assert.Equal(2, list.FilteredObjects.Cast<object>().Count());
+            Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "stockTotalLabel").Text == "5");
+            Assert.Equal(new[] { "2", "0:00:20.00", "3.00", "5", "5" }, totals.Select(x => Dialogs.Get<Label>(form, x).Text));
+            form.Close();
         }
     }
 }

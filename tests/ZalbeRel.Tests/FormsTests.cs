@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using ZalbeRel.Database;
@@ -24,11 +25,18 @@ namespace ZalbeRel.Tests
         public DialogResult answer = DialogResult.Yes;
         private readonly Dictionary<Type, Queue<Action<Form>>> handlers = new Dictionary<Type, Queue<Action<Form>>>();
         private readonly HashSet<Form> handled = new HashSet<Form>();
-        private readonly Timer timer = new Timer() { Interval = 50 };
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 50 };
         private ExceptionDispatchInfo error;
 
+        private readonly SynchronizationContext testContext = SynchronizationContext.Current;
+
+        /// <summary>
+        /// Background workers report back through the window's context, as in the program, not
+        /// through the test runner's.
+        /// </summary>
         public Dialogs()
         {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             timer.Tick += Tick;
             timer.Start();
         }
@@ -47,7 +55,8 @@ namespace ZalbeRel.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!form.Visible || handled.Contains(form))
+                // Only once Load is over (a Load that pumps messages would run the handler inside it).
+                if (!form.Visible || handled.Contains(form) || !(bool)typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form))
                 {
                     continue;
                 }
@@ -84,6 +93,7 @@ namespace ZalbeRel.Tests
         public void Dispose()
         {
             timer.Dispose();
+            SynchronizationContext.SetSynchronizationContext(testContext);
             error?.Throw();
         }
 
@@ -111,7 +121,7 @@ namespace ZalbeRel.Tests
             while (!condition() && DateTime.Now < end)
             {
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                Thread.Sleep(20);
             }
             return condition();
         }
@@ -363,13 +373,11 @@ namespace ZalbeRel.Tests
                         form.Close();
                     });
                     new CueEntryForm() { adding = true }.ShowDialog();
-                    dialogs.On<StashItemListForm>(form =>
-                    {
-                        Assert.False(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(form, "stashUPCColumn").IsVisible);
-                        Assert.True(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(form, "stashStockColumn").IsVisible);
-                        form.Close();
-                    });
-                    new StashItemListForm().ShowDialog();
+                    StashItemListForm stashList = new StashItemListForm();
+                    stashList.Show();
+                    Assert.False(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(stashList, "stashUPCColumn").IsVisible);
+                    Assert.True(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(stashList, "stashStockColumn").IsVisible);
+                    stashList.Close();
                 }
             }
             finally
