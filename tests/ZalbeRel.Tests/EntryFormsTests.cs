@@ -125,7 +125,9 @@ namespace ZalbeRel.Tests
             ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
             Assert.Equal(3, list.Objects.Cast<StashItemDataClass>().Count(x => x.Name.Contains(tag)));
             string[] totals = { "countTotalLabel", "durationTotalLabel", "priceTotalLabel", "stockTotalLabel", "availableTotalLabel" };
-            Assert.True(Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "countTotalLabel").Text == list.Objects.Cast<object>().Count().ToString()));
+            // The search is typed once the first totals are shown.
+            Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "countTotalLabel").Text.Length > 0);
+            Assert.Equal(list.Objects.Cast<object>().Count().ToString(), Dialogs.Get<Label>(form, "countTotalLabel").Text);
             Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Mine " + tag;
             Assert.Equal(2, list.FilteredObjects.Cast<object>().Count());
             Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "stockTotalLabel").Text == "5");
