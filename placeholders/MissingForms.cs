@@ -10,12 +10,10 @@ namespace ZalbeRel
     public class LoginForm : Form { public bool changingAccounts; }
     public class FieldSettingsForm : Form { }
     public class DocumentViewerForm : Form { public string documentPath; }
-    public class DistanceTestForm : Form { }
     public class AboutForm : Form { }
     public class MusicEntryForm : Form { public ShowDataClass show; }
     public class CSVImportForm : Form { public string currentShowID; public string importFilePath; public bool importingCues; public string[] excludeFields; public string[] requiredFields; }
     public class StashItemEntryForm : Form { public string stashItemRecID; public bool duplicateRecord; }
-    public class DrataVexForm : Form { public CubeManager cubeManager; public CubeDataClass cube; }
     public class ReportViewerForm : Form { public string reportTitle; public string reportDataSource; public string reportResource; public Microsoft.Reporting.WinForms.ReportParameter[] parameters; public List<object> reportRows; }
     public partial class CueEntryForm { public bool stepEntry; public bool addingStep; public string stepID; public int stepOrder; }
 }

@@ -51,7 +51,7 @@ namespace ZalbeRel.Managers
             // Same rapid code as a Rapid cue on this module (CueDataClass.Code).
             if (module.moduleType() == ModuleType.bilusocnDC24A)
             {
-                Send(module.RapidFireCode(area, Rapid24.oneTo24, 3).ToString());
+                Send(module.RapidFireCode(area, DC24ARapid.oneTo24, 3).ToString());
             }
             else
             {
