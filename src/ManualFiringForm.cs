@@ -118,7 +118,14 @@ namespace ZalbeRel
 
         private void timerFired(object sender, EventArgs e)
         {
-            FiringManager.Manager.Fire(lastArea, lastCue);
+            // The held All Fire / Rapid Fire buttons repeat their own codes.
+            if (lastCue == 100) {
+                FiringManager.Manager.AllFire(lastArea);
+            } else if (lastCue == 101) {
+                FiringManager.Manager.RapidFire(lastArea);
+            } else {
+                FiringManager.Manager.Fire(lastArea, lastCue);
+            }
         }
 
         private void fireButton_MouseDown(object sender, MouseEventArgs e)

@@ -34,6 +34,7 @@ namespace CubeStandIn
         private double position = 0;
         private DateTime runningSince;
         private TcpListener listener;
+        private readonly List<TcpClient> clients = new List<TcpClient>();
         private Timer playTimer;
         private readonly object cubeLock = new object();
         private TextWriter output;
@@ -51,6 +52,8 @@ namespace CubeStandIn
         public void Start()
         {
             listener = new TcpListener(IPAddress.Loopback, port);
+            // A restarted cube can take its port again at once.
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
             Print("listening on 127.0.0.1:" + port + " as " + type);
@@ -60,10 +63,21 @@ namespace CubeStandIn
             playTimer = new Timer(o => Play(), null, 50, 50);
         }
 
+        /// <summary>
+        /// Stops listening and drops every connection, as a cube switched off.
+        /// </summary>
         public void Stop()
         {
             playTimer?.Dispose();
             listener?.Stop();
+            lock (clients)
+            {
+                foreach (TcpClient client in clients)
+                {
+                    client.Close();
+                }
+                clients.Clear();
+            }
         }
 
         public List<string> Received()
@@ -103,6 +117,10 @@ namespace CubeStandIn
                 {
                     return;
                 }
+                lock (clients)
+                {
+                    clients.Add(client);
+                }
                 Thread clientThread = new Thread(() => Serve(client));
                 clientThread.IsBackground = true;
                 clientThread.Start();
@@ -129,6 +147,10 @@ namespace CubeStandIn
             {
             }
             client.Close();
+            lock (clients)
+            {
+                clients.Remove(client);
+            }
             Print("disconnected");
         }
 
