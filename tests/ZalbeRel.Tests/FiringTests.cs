@@ -42,7 +42,6 @@ namespace ZalbeRel.Tests
             };
             SocketsManager.Manager.ConnectSockets();
             Wait(() => SocketsManager.Manager.GetConnectedSockets().Count == 2);
-            DatabaseManager.Instance.OpenDatabase();
         }
 
         public void Dispose()
@@ -86,7 +85,7 @@ namespace ZalbeRel.Tests
     public class FiringTests : IClassFixture<CubesFixture>
     {
         private readonly CubesFixture cubes;
-        private readonly ShowDataClass show;
+        private ShowDataClass show;
 
         public FiringTests(CubesFixture cubes)
         {
@@ -96,7 +95,10 @@ namespace ZalbeRel.Tests
             cubes.firingCube.Clear();
             cubes.dmxCube.Clear();
             ScriptSyncManager.Manager.scriptUploaded = false;
+        }
 
+        private void NewCurrentShow()
+        {
             show = new ShowDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Firing Show" };
             show.RefreshTimestamp();
             DatabaseManager.Instance.AddToTable("SHOW", show);
@@ -138,6 +140,7 @@ namespace ZalbeRel.Tests
         [Fact]
         public void ArmingUploadsEachCubeItsScript()
         {
+            NewCurrentShow();
             Cue(1, 1, 1);
             Cue(2, 1, 2);                               // area 1 already has a cue: not sent
             Cue(3, 2, 5, firing: FiringType.All);       // an All cue does not close its area
@@ -161,6 +164,7 @@ namespace ZalbeRel.Tests
         [Fact]
         public void StartBumpPauseAndStopRunTheShowOnTheCube()
         {
+            NewCurrentShow();
             Cue(2, 1, 1);
             ScriptSyncManager.Manager.UploadScriptToDevices();
             Cube cube = cubes.firingCube;
@@ -186,6 +190,7 @@ namespace ZalbeRel.Tests
         [Fact]
         public void EachStepPressFiresTheNextStepsCodes()
         {
+            NewCurrentShow();
             Cue(0, 1, 1, CueType.Step, stepID: "s1", stepOrder: 1);
             Cue(0.2f, 1, 2, CueType.Step, stepID: "s1", stepOrder: 1);
             Cue(0, 1, 3, CueType.Step, stepID: "s2", stepOrder: 2);
