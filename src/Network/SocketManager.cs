@@ -130,7 +130,6 @@ namespace ZalbeRel.Network
                 // Only the current connection can be lost once.
                 if (lostClient == null || lostClient != client || !isConnected) { return; }
                 isConnected = false;
-                scriptUploaded = false;
                 Monitor.PulseAll(responseLock);
             }
             lostClient.Close();
