@@ -38,6 +38,8 @@ namespace ZalbeRel.Network
         private long receivedCount = 0;
         private long waitingFor = 0;
         private string waitedResponse;
+        // Set once the cube is dropped from the cube list; it is not connected again.
+        private bool dropped = false;
 
         public SocketManager(string host, int port, CubeType cubeType, string cubeName, int universe)
         {
@@ -53,7 +55,7 @@ namespace ZalbeRel.Network
         /// </summary>
         public bool Connect()
         {
-            if (isConnected) { return true; }
+            if (isConnected || dropped) { return isConnected; }
             TcpClient newClient = new TcpClient();
             try
             {
@@ -72,6 +74,11 @@ namespace ZalbeRel.Network
             NetworkStream stream = newClient.GetStream();
             lock (sendLock)
             {
+                if (dropped)
+                {
+                    newClient.Close();
+                    return false;
+                }
                 client = newClient;
                 writer = new StreamWriter(stream, new UTF8Encoding(false));
                 writer.NewLine = "\n";
@@ -94,8 +101,15 @@ namespace ZalbeRel.Network
             return true;
         }
 
+        /// <summary>
+        /// Closes the connection for good (the cube was dropped from the cube list).
+        /// </summary>
         public void Disconnect()
         {
+            lock (sendLock)
+            {
+                dropped = true;
+            }
             Disconnected(client);
         }
 

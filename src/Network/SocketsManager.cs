@@ -22,35 +22,43 @@ namespace ZalbeRel.Network
         private const int reconnectInterval = 3000;
 
         private List<SocketManager> sockets = new List<SocketManager>();
+        private Dictionary<string, SocketManager> socketsByEntry = new Dictionary<string, SocketManager>();
         private bool pauseAttempts = false;
         private Thread connectThread;
         private readonly AutoResetEvent attemptNow = new AutoResetEvent(false);
 
         /// <summary>
         /// Builds the cube list from the setting and starts connecting in the background.
-        /// Called again, it drops the old connections and reads the setting anew.
+        /// Called again, it reads the setting anew and drops the cubes no longer named there.
         /// </summary>
         public void ConnectSockets()
         {
-            List<SocketManager> oldSockets;
+            List<SocketManager> droppedSockets = new List<SocketManager>();
             lock (sockets)
             {
-                oldSockets = new List<SocketManager>(sockets);
-                sockets.Clear();
+                // Cubes whose entry is unchanged keep their connection.
+                Dictionary<string, SocketManager> keptSockets = new Dictionary<string, SocketManager>();
                 if (Settings.Default.CubeAddresses != null)
                 {
                     foreach (string entry in Settings.Default.CubeAddresses)
                     {
-                        SocketManager socket = SocketFromSetting(entry);
-                        if (socket != null)
+                        SocketManager socket;
+                        if (keptSockets.ContainsKey(entry)) { continue; }
+                        if (!socketsByEntry.TryGetValue(entry, out socket))
                         {
+                            socket = SocketFromSetting(entry);
+                            if (socket == null) { continue; }
                             socket.statusChanged += SocketStatusChanged;
-                            sockets.Add(socket);
                         }
+                        keptSockets[entry] = socket;
                     }
                 }
+                droppedSockets = sockets.FindAll(x => !keptSockets.ContainsValue(x));
+                socketsByEntry = keptSockets;
+                sockets.Clear();
+                sockets.AddRange(keptSockets.Values);
             }
-            foreach (SocketManager socket in oldSockets)
+            foreach (SocketManager socket in droppedSockets)
             {
                 socket.Disconnect();
                 socket.statusChanged -= SocketStatusChanged;
