@@ -1,6 +1,6 @@
 // Stand-in for a firing cube / DMX cube (the network device ZalbeRel's SocketManager talks to).
 // It listens on 127.0.0.1, reads one message per line and answers every line with one line,
-// keeps the script uploaded between SD-S and SD-E, plays it on S-START/S-PAUSE/S-STOP/S-BUMP,
+// keeps the script uploaded between SD-S and SD-E until S-STOP, plays it on S-START/S-PAUSE/S-BUMP,
 // "fires" fire codes by printing them, and answers the version query S-VERSION.
 using System;
 using System.Collections.Generic;
@@ -23,7 +23,7 @@ namespace CubeStandIn
 
         // Every message received, in order.
         public readonly List<string> received = new List<string>();
-        // The script kept after the last SD-E: "time,code" (firing) or "time,duration,channel,value" (DMX).
+        // The script kept from the last SD-E until S-STOP: "time,code" (firing) or "time,duration,channel,value" (DMX).
         public List<string> script = new List<string>();
         // Codes fired, by the script or by a fire code message.
         public readonly List<string> fired = new List<string>();
@@ -205,10 +205,12 @@ namespace CubeStandIn
                 }
                 if (message == "S-STOP")
                 {
+                    // A stopped show is uploaded again before its next start.
                     state = "stopped";
                     position = 0;
                     playedItems.Clear();
-                    Print("show stopped");
+                    script = new List<string>();
+                    Print("show stopped, script cleared");
                     return "OK";
                 }
                 if (message.StartsWith("S-BUMP|"))
