@@ -125,8 +125,8 @@ namespace ZalbeRel.Tests
             SocketManager socket = SocketsManager.Manager.GetFiringCube();
             SocketsManager.Manager.PauseAttemptingToConnect(true);
             cubes.firingCube.Stop();
-            CubesFixture.Wait(() => !socket.isConnected);
-            Assert.Contains("Test Cube False", cubes.statusEvents);
+            // The event is raised just after isConnected is cleared, so the list is read under its lock.
+            CubesFixture.Wait(() => { lock (cubes.statusEvents) { return !socket.isConnected && cubes.statusEvents.Contains("Test Cube False"); } });
 
             cubes.firingCube = new Cube(cubes.firingCube.port, "BravovoShow", "Test Cube", TextWriter.Null);
             cubes.firingCube.Start();
