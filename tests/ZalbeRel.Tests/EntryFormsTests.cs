@@ -119,20 +119,23 @@ namespace ZalbeRel.Tests
                 DatabaseManager.Instance.AddToTable("STASH", item);
             }
             // Shown without a modal loop, so that waiting here does not hold up the window's own
-            // totals run.
-            StashItemListForm form = new StashItemListForm();
-            form.Show();
-            ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
-            Assert.Equal(3, list.Objects.Cast<StashItemDataClass>().Count(x => x.Name.Contains(tag)));
-            string[] totals = { "countTotalLabel", "durationTotalLabel", "priceTotalLabel", "stockTotalLabel", "availableTotalLabel" };
-            // The search is typed once the first totals are shown.
-            Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "countTotalLabel").Text.Length > 0);
-            Assert.Equal(list.Objects.Cast<object>().Count().ToString(), Dialogs.Get<Label>(form, "countTotalLabel").Text);
-            Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Mine " + tag;
-            Assert.Equal(2, list.FilteredObjects.Cast<object>().Count());
-            Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "stockTotalLabel").Text == "5");
-            Assert.Equal(new[] { "2", "0:00:20.00", "3.00", "5", "5" }, totals.Select(x => Dialogs.Get<Label>(form, x).Text));
-            form.Close();
+            // totals run (Dialogs gives it the window's synchronization context).
+            using (new Dialogs())
+            {
+                StashItemListForm form = new StashItemListForm();
+                form.Show();
+                ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
+                Assert.Equal(3, list.Objects.Cast<StashItemDataClass>().Count(x => x.Name.Contains(tag)));
+                string[] totals = { "countTotalLabel", "durationTotalLabel", "priceTotalLabel", "stockTotalLabel", "availableTotalLabel" };
+                // The search is typed once the first totals are shown.
+                Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "countTotalLabel").Text.Length > 0);
+                Assert.Equal(list.Objects.Cast<object>().Count().ToString(), Dialogs.Get<Label>(form, "countTotalLabel").Text);
+                Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Mine " + tag;
+                Assert.Equal(2, list.FilteredObjects.Cast<object>().Count());
+                Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "stockTotalLabel").Text == "5");
+                Assert.Equal(new[] { "2", "0:00:20.00", "3.00", "5", "5" }, totals.Select(x => Dialogs.Get<Label>(form, x).Text));
+                form.Close();
+            }
         }
     }
 }
