@@ -1,10 +1,10 @@
-// Stands in for a PDF viewer control (no PDF renderer is served here). Shows the text of a PDF
-// whose page contents are stored uncompressed, one line per text-showing operator, in a read-only
-// text box; pictures, fonts and layout are not drawn.
-using System.IO;
+// Stands in for a PDF viewer control (no PDF renderer is served here): a read-only text box showing the
+// document's text page by page, read through the PdfPig package; pictures, fonts and layout are not drawn.
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using UglyToad.PdfPig;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
 namespace PdfViewer
 {
@@ -19,13 +19,12 @@ namespace PdfViewer
 
         public void LoadDocument(string path)
         {
-            string pdf = Encoding.GetEncoding("ISO-8859-1").GetString(File.ReadAllBytes(path));
             StringBuilder text = new StringBuilder();
-            foreach (Match stream in Regex.Matches(pdf, @"stream\r?\n(.*?)endstream", RegexOptions.Singleline))
+            using (PdfDocument document = PdfDocument.Open(path))
             {
-                foreach (Match show in Regex.Matches(stream.Groups[1].Value, @"\(((?:\\.|[^\\)])*)\)\s*(?:Tj|')"))
+                foreach (Page page in document.GetPages())
                 {
-                    text.Append(Regex.Replace(show.Groups[1].Value, @"\\(.)", "$1")).Append("\r\n");
+                    text.Append(ContentOrderTextExtractor.GetText(page).Replace("\n", "\r\n")).Append("\r\n\r\n");
                 }
             }
             Text = text.ToString();
