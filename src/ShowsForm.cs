@@ -42,9 +42,7 @@ namespace ZalbeRel
         private void UpdateShowsList(ShowDataClass selectShow)
         {
             showsListView.Items.Clear();
-            // The database has no show list of its own; the RecIDs are read through its query.
-            List<ShowDataClass> shows = DatabaseManager.Instance.QueryCueTable("SELECT RecID FROM SHOW WHERE WasDeleted = 0")
-                .Select(x => DatabaseManager.Instance.ShowByRecID(x.RecID)).OrderBy(x => x.Name).ToList();
+            List<ShowDataClass> shows = DatabaseManager.Instance.AllShows(false);
             foreach (ShowDataClass show in shows)
             {
                 ListViewItem item = new ListViewItem(new string[] { show.Name, show.DurationString(), show.Status() });

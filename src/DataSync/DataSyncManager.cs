@@ -430,9 +430,7 @@ namespace ZalbeRel.DataSync
             switch (table)
             {
                 case "SHOW":
-                    // DatabaseManager reads shows one at a time: their RecIDs come through QueryCueTable, which
-                    // reads the columns of a select that a cue also has.
-                    SyncTable(table, database.QueryCueTable("SELECT RecID FROM SHOW").Select(r => database.ShowByRecID(r.RecID)).ToList());
+                    SyncTable(table, database.AllShows(true));
                     break;
                 case "CUE":
                     SyncTable(table, database.QueryCueTable("SELECT * FROM CUE"));

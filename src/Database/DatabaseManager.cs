@@ -405,6 +405,11 @@ namespace ZalbeRel.Database
             return Query<StashItemDataClass>("SELECT * FROM STASH" + (includeDeleted ? "" : " WHERE WasDeleted = 0") + " ORDER BY Name COLLATE NOCASE ASC");
         }
 
+        public List<ShowDataClass> AllShows(bool includeDeleted)
+        {
+            return Query<ShowDataClass>("SELECT * FROM SHOW" + (includeDeleted ? "" : " WHERE WasDeleted = 0") + " ORDER BY Name COLLATE NOCASE ASC");
+        }
+
         public List<SequenceDataClass> AllSequenceItems(bool includeDeleted)
         {
             return Query<SequenceDataClass>("SELECT * FROM SEQUENCE" + (includeDeleted ? "" : " WHERE WasDeleted = 0") + " ORDER BY Name COLLATE NOCASE ASC");
