@@ -119,9 +119,39 @@ namespace ZalbeRel
             });
         }
 
+        /// <summary>
+        /// The Sequence tab shares the stash tool strip: add, duplicate, edit, delete and create
+        /// cue act on sequences there, and the stash-only commands and totals are hidden.
+        /// </summary>
         public void SequenceShowHide(bool show)
         {
             sequenceListView.Visible = show;
+            if (show)
+            {
+                addStashStripButton.Visible = show;
+                duplicateStashStripButton.Visible = show;
+                editStashStripButton.Visible = show;
+                deleteStashStripButton.Visible = show;
+                stashStripSeparator.Visible = show;
+                createCueStashStripButton.Visible = show;
+                printStashStripButton.Visible = false;
+                createCueStashEndStripButton.Visible = false;
+                addStepFromStashStripButton.Visible = false;
+                addStepCueFromStashStripButton.Visible = false;
+                replaceFireworkStripButton.Visible = false;
+
+                duplicateStashMenuItem.Visible = show;
+                editStashMenuItem.Visible = show;
+                deleteStashMenuItem.Visible = show;
+                createCueMenuItem.Visible = show;
+                printStashMenuItem.Visible = false;
+                createCueAtEndMenuItem.Visible = false;
+                addStepFromStashMenuItem.Visible = false;
+                addStepCueFromStashMenuItem.Visible = false;
+                replaceFireworkMenuItem.Visible = false;
+                stashTotalStockLabel.Visible = false;
+                stashTotalAvailableLabel.Visible = false;
+            }
         }
 
         void SetSequenceCommandsLook()
@@ -131,6 +161,20 @@ namespace ZalbeRel
             // creation also needs an open show.
             bool justOne = sequenceListView.SelectedObject != null;
             bool gotItems = sequenceListView.SelectedObjects.Count > 0;
+            // The stash tool strip and menu are shared with the other stash tabs.
+            if (currentStashTab == StashTab.Sequence)
+            {
+                addStashStripButton.Enabled = true;
+                duplicateStashStripButton.Enabled = justOne;
+                editStashStripButton.Enabled = justOne;
+                deleteStashStripButton.Enabled = justOne || gotItems;
+                createCueStashStripButton.Enabled = (justOne || gotItems) && currentShow != null;
+                newStashMenuItem.Enabled = true;
+                duplicateStashMenuItem.Enabled = justOne;
+                editStashMenuItem.Enabled = justOne;
+                deleteStashMenuItem.Enabled = justOne || gotItems;
+                createCueMenuItem.Enabled = (justOne || gotItems) && currentShow != null;
+            }
             duplicateSequenceMenuItem.Enabled = justOne;
             editSequenceMenuItem.Enabled = justOne;
             deleteSequenceMenuItem.Enabled = justOne || gotItems;

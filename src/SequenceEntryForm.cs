@@ -477,6 +477,7 @@ namespace ZalbeRel
 				segment.RecID = null;
 				segments.Add(segment);
 				segmentsListView.Objects = segments;
+				UpdateTimelineData();
 			}
 		}
 
@@ -729,6 +730,11 @@ namespace ZalbeRel
 				{
 					TextBox textBox = (TextBox)e.Control;
 					textBox.KeyPress -= timeTextBox_KeyPress;
+				}
+				// The Duration column shows DurationStr(), a method, so the list cannot write it back.
+				if (e.Column == durationColumn)
+				{
+					((SegmentDataClass)e.RowObject).Duration = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
 				}
 				UpdateTimelineData();
 			}

@@ -477,6 +477,7 @@ namespace ZalbeRel.Database
                 CueDataClass cue = new CueDataClass(segment);
                 cue.RecID = Guid.NewGuid().ToString();
                 cue.ShowID = DataSyncManager.Instance.currentShowRecID;
+                cue.Name = sequence.Name;
                 cue.CueType = (int)CueType.DMX;
                 cue.Status = CueStatus.Not_Run;
                 cue.IgnitionTime = start + segment.IgnitionTime;
