@@ -151,6 +151,8 @@ namespace ZalbeRel
 
 		private void DMXEntryForm_Load(object sender, EventArgs e)
 		{
+			// Raising channelTextBox.Minimum to 1 below changes its text; SetupFields clears this.
+			startingUp = true;
 			bool hasNote = false;
 			// Each entry is "Name|flag". Only entries with flag "1" are shown, in setting order,
 			// two fields per row.
@@ -291,9 +293,8 @@ namespace ZalbeRel
 
 		public void AddRecord()
 		{
-			adding = true;
 			duplicateRecord = false;
-			// Pending edits are saved before a new cue replaces them.
+			// Pending edits are saved to their own cue before a new cue replaces them.
 			if (recordChanged) {
 				if (this.Validate()) {
 					SaveRecord();
@@ -302,6 +303,7 @@ namespace ZalbeRel
 			} else {
 				cue = new CueDataClass((CueDataClass)null);
 			}
+			adding = true;
 			// adding stays true, so the next save inserts under a new Guid.
 			_cue.RecID = null;
 			SetupFields();

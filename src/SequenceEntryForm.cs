@@ -112,7 +112,19 @@ namespace ZalbeRel
 				}
 				catch { segments = new List<SegmentDataClass>(); }
 			}
-			else
+			else if (duplicateRecord && _sequenceCopy.RecID != null)
+			{
+				// A sequence duplicated from the list starts with copies of the original's
+				// segments; DuplicateRecord keeps the segments already shown.
+				segments = DatabaseManager.Instance.AllSegments(_sequenceCopy, false);
+				foreach (SegmentDataClass segment in segments)
+				{
+					segment.RecID = null;
+				}
+				UpdateListData();
+				UpdateTimelineData();
+			}
+			else if (!duplicateRecord)
 			{
 				segments = new List<SegmentDataClass>();
 			}

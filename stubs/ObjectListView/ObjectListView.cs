@@ -28,6 +28,7 @@ namespace BrightIdeasSoftware
         private int selectionEventsHeld;
         private bool selectionChangedPending;
         private CellEditEventArgs cellEdit;
+        private bool clickPending;
         private ContextMenuStrip headerMenu;
         private bool fillingFreeSpace;
 
@@ -779,16 +780,33 @@ namespace BrightIdeasSoftware
         protected override void OnMouseDown(MouseEventArgs e)
         {
             FinishCellEdit();
+            clickPending = e.Button == MouseButtons.Left;
             base.OnMouseDown(e);
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            clickPending = false;
             if (e.Button == MouseButtons.Left && CellEditActivation == CellEditActivateMode.SingleClickAlways)
             {
                 StartCellEdit(e.Location);
             }
+        }
+
+        /// <summary>
+        /// Mono's ListView raises no MouseClick for a click beside the first column when
+        /// FullRowSelect is off (the grid mode of the main window's lists): the release starts the
+        /// edit then.
+        /// </summary>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (clickPending && e.Button == MouseButtons.Left && CellEditActivation == CellEditActivateMode.SingleClickAlways)
+            {
+                StartCellEdit(e.Location);
+            }
+            clickPending = false;
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -932,6 +950,7 @@ namespace BrightIdeasSoftware
             base.OnItemDrag(e);
             if (IsSimpleDragSource && SelectedItems.Count > 0)
             {
+                clickPending = false;
                 FinishCellEdit();
                 DoDragDrop(new DataObject(new DraggedModels(SelectedObjects)), DragDropEffects.All);
             }
