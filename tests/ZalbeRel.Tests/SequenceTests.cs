@@ -1,0 +1,359 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BrightIdeasSoftware;
+using Xunit;
+using ZalbeRel.CueControls;
+using ZalbeRel.Database;
+using ZalbeRel.DataModel;
+using ZalbeRel.DataSync;
+using ZalbeRel.Managers;
+using ZalbeRel.Network;
+using ZalbeRel.Timeline;
+
+namespace ZalbeRel.Tests
+{
+    /// <summary>
+    /// Sequences and DMX cues through the sequence and DMX entry forms and the main window, with
+    /// the stand-in cubes of CubesFixture (the DMX cube on universe 1). Each test works in a show
+    /// of its own.
+    /// </summary>
+    public class SequenceTests : IClassFixture<CubesFixture>
+    {
+        private readonly CubesFixture cubes;
+        private readonly ShowDataClass show = Dialogs.NewShow();
+
+        public SequenceTests(CubesFixture cubes)
+        {
+            this.cubes = cubes;
+            SocketsManager.Manager.PauseAttemptingToConnect(false);
+            CubesFixture.Wait(() => SocketsManager.Manager.GetDMXSocketForUniverse(1) != null);
+            cubes.dmxCube.Clear();
+        }
+
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
+        /// Clicks the cell as a mouse would (press and release), types into the editor that opens
+        /// and ends the edit as Enter does.
+        /// </summary>
+        private static void EditCell(ObjectListView list, object model, OLVColumn column, string text)
+        {
+            Rectangle row = list.Items[list.IndexOf(model)].Bounds;
+            int x = row.Left + list.Columns.Cast<ColumnHeader>().Where(c => c.DisplayIndex < column.DisplayIndex).Sum(c => c.Width) + 4;
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, x, row.Top + row.Height / 2, 0);
+            Raise(list, "OnMouseDown", click);
+            Raise(list, "OnMouseUp", click);
+            Control editor = list.Controls.Cast<Control>().Last();
+            if (editor is IntUpDown)
+            {
+                ((IntUpDown)editor).Value = int.Parse(text);
+            }
+            else
+            {
+                editor.Text = text;
+            }
+            list.FinishCellEdit();
+        }
+
+        /// <summary>
+        /// Selects the rows as a click does. The list raises SelectionChanged when the message loop
+        /// goes idle, which pumping with DoEvents never does, so it is raised here.
+        /// </summary>
+        private static void Select(ObjectListView list, params object[] models)
+        {
+            list.SelectedObjects = models.ToList();
+            Dialogs.Call(list, "RaiseSelectionChanged", null, EventArgs.Empty);
+        }
+
+        private static string Segments(IEnumerable<CueDataClass> segments)
+        {
+            return string.Join(" ", segments.Select(x => x.DMXUniverse + "/" + x.DMXChannel + "@" + x.IgnitionTime + "+" + x.Duration + "=" + x.DMXValue + x.Description));
+        }
+
+        private SequenceDataClass NewSequence(string name, params int[] channels)
+        {
+            SequenceDataClass sequence = new SequenceDataClass() { RecID = Guid.NewGuid().ToString(), Name = name, Duration = channels.Length };
+            sequence.SetUpTimestamp();
+            DatabaseManager.Instance.AddToTable("SEQUENCE", sequence);
+            for (int i = 0; i < channels.Length; i++)
+            {
+                SegmentDataClass segment = new SegmentDataClass() { RecID = Guid.NewGuid().ToString(), SequenceID = sequence.RecID, FireOrder = i + 1,
+                    DMXUniverse = channels[i] > 512 ? 2 : 1, DMXChannel = channels[i] % 512, DMXValue = 100 + i, IgnitionTime = i, Duration = 1 };
+                segment.SetUpTimestamp();
+                DatabaseManager.Instance.AddToTable("SEGMENT", segment);
+            }
+            return sequence;
+        }
+
+        [Fact]
+        public void SequenceOfSegmentsIsEnteredReorderedSavedAndReopenedWithASegmentDeleted()
+        {
+            string name = "Sweep " + Guid.NewGuid();
+            string entered = null;
+            using (Dialogs dialogs = new Dialogs())
+            {
+                // Opened from SequenceListForm's Add button.
+                dialogs.On<SequenceListForm>(list =>
+                {
+                    Dialogs.Get<ToolStripButton>(list, "addSequenceStripButton").PerformClick();
+                    list.Close();
+                });
+                dialogs.On<SequenceEntryForm>(form =>
+                {
+                    Dialogs.Get<TextBox>(form, "nameTextBox").Text = name;
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Dialogs.Click(form, "addSegmentButton");
+                    }
+                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "segmentsListView");
+                    List<SegmentDataClass> rows = list.Objects.Cast<SegmentDataClass>().ToList();
+                    Action<int, string, string> edit = (row, column, text) => EditCell(list, rows[row], Dialogs.Get<OLVColumn>(form, column), text);
+                    edit(0, "durationColumn", "2");
+                    edit(0, "valueColumn", "200");
+                    edit(0, "descriptionColumn", "red");
+                    edit(1, "startTimeColumn", "2");
+                    edit(1, "durationColumn", "1.5");
+                    edit(1, "valueColumn", "100");
+                    edit(2, "channelColumn", "7");
+                    edit(2, "startTimeColumn", "3.5");
+                    edit(2, "durationColumn", "0:00:01.00");
+                    edit(2, "valueColumn", "50");
+                    Select(list, rows[1]);
+                    Dialogs.Click(form, "duplicateSegmentButton");
+                    Assert.Equal(4, Dialogs.Get<List<TimelineElementClass>>(Dialogs.Get<TimelineControl>(form, "timelineControl"), "elements").Count);
+                    // The last row dragged onto the first.
+                    ConstructorInfo drop = typeof(ModelDropEventArgs).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single();
+                    Dialogs.Call(form, "segmentsListView_ModelDropped", list, drop.Invoke(new object[] { new ArrayList() { rows[2] }, rows[0] }));
+                    entered = Segments(list.Objects.Cast<SegmentDataClass>());
+                    Dialogs.Get<ToolStripButton>(form, "saveButton").PerformClick();
+                });
+                new SequenceListForm().ShowDialog();
+                Assert.Equal("1/7@3.5+1=50 1/1@0+2=200red 1/2@2+1.5=100 1/2@2+1.5=100", entered);
+
+                SequenceDataClass sequence = DatabaseManager.Instance.AllSequenceItems(false).Single(x => x.Name == name);
+                Assert.Equal(4.5f, sequence.Duration);
+                dialogs.On<SequenceEntryForm>(form =>
+                {
+                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "segmentsListView");
+                    Assert.Equal(entered, Segments(list.Objects.Cast<SegmentDataClass>()));
+                    Select(list, list.Objects.Cast<object>().Last());
+                    Dialogs.Click(form, "deleteSegmentButton");
+                    Dialogs.Get<ToolStripButton>(form, "saveButton").PerformClick();
+                });
+                new SequenceEntryForm() { sequenceRecID = sequence.RecID }.ShowDialog();
+                Assert.Equal("1/7@3.5+1=50 1/1@0+2=200red 1/2@2+1.5=100", Segments(DatabaseManager.Instance.AllSegments(sequence, false)));
+                Assert.Single(DatabaseManager.Instance.AllSegments(sequence, true).Where(x => x.WasDeleted));
+            }
+        }
+
+        [Fact]
+        public void PlaySendsTheSegmentsToTheDMXCubeOfTheirUniverseAndStopStopsIt()
+        {
+            SequenceDataClass sequence = NewSequence("Play " + Guid.NewGuid(), 3, 4);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                dialogs.On<SequenceEntryForm>(form =>
+                {
+                    Dialogs.Get<ToolStripButton>(form, "playButton").PerformClick();
+                    Assert.True(Dialogs.WaitFor(() => cubes.dmxCube.state == "running"));
+                    Dialogs.Get<ToolStripButton>(form, "stopButton").PerformClick();
+                    Assert.True(Dialogs.WaitFor(() => cubes.dmxCube.state == "stopped"));
+                    form.Close();
+                });
+                new SequenceEntryForm() { sequenceRecID = sequence.RecID }.ShowDialog();
+                Assert.Equal(new[] { "SD-S", "SI|0,1,3,100", "SI|1,1,4,101", "SD-E", "S-START", "S-STOP" }, cubes.dmxCube.Received());
+
+                // No cube is connected for universe 2.
+                dialogs.On<SequenceEntryForm>(form =>
+                {
+                    Dialogs.Get<ToolStripButton>(form, "playButton").PerformClick();
+                    form.Close();
+                });
+                new SequenceEntryForm() { sequenceRecID = NewSequence("Other " + Guid.NewGuid(), 515).RecID }.ShowDialog();
+                Assert.Equal(new[] { "DMX Cubes: You are not currently connected to the DMX Cubes this Sequence needs." }, dialogs.messages);
+            }
+        }
+
+        /// <summary>
+        /// The main window shown with the open show's data (without its startup sign-in), on the
+        /// DMX tab of the items and the Sequences tab of the stash panel.
+        /// </summary>
+        private MainForm MainWindow()
+        {
+            DataSyncManager.Instance.currentShow = null;
+            MainForm main = new MainForm();
+            DataSyncManager.Instance.currentShow = show;
+            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(MainForm).GetMethod("MainForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic));
+            main.Show();
+            Dialogs.Call(main, "UpdateData");
+            Dialogs.Call(main, "itemTabStripButton_Click", Dialogs.Get<ToolStripButton>(main, "dmxStripButton"), EventArgs.Empty);
+            Dialogs.Call(main, "stashTabStripButton_Click", Dialogs.Get<ToolStripButton>(main, "sequenceStripButton"), EventArgs.Empty);
+            return main;
+        }
+
+        /// <summary>
+        /// Disposes the window and takes its handlers off the program's managers, which keep them
+        /// for the life of the program.
+        /// </summary>
+        private static void Close(MainForm main)
+        {
+            main.Dispose();
+            foreach (object manager in new object[] { DatabaseManager.Instance, CueManager.Manager, StepFireManager.Manager, SocketsManager.Manager, MasterStashManager.Manager })
+            {
+                foreach (FieldInfo field in manager.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => typeof(Delegate).IsAssignableFrom(x.FieldType)))
+                {
+                    Delegate handlers = (Delegate)field.GetValue(manager);
+                    foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(x => x.Target == main))
+                    {
+                        handlers = Delegate.Remove(handlers, handler);
+                    }
+                    field.SetValue(manager, handlers);
+                }
+            }
+        }
+
+        [Fact]
+        public void SequenceListedInTheMainWindowIsInsertedAsDMXCuesThatArmingSendsToTheCube()
+        {
+            string name = "Chase " + Guid.NewGuid();
+            SequenceDataClass sequence = NewSequence(name, 5, 6, 7);
+            MainForm main = MainWindow();
+            try
+            {
+                ObjectListView sequences = Dialogs.Get<ObjectListView>(main, "sequenceListView");
+                Assert.Contains(sequence.RecID, sequences.Objects.Cast<SequenceDataClass>().Select(x => x.RecID));
+                Assert.False(Dialogs.Get<ToolStripButton>(main, "printStashStripButton").Available);
+                ToolStripButton createCue = Dialogs.Get<ToolStripButton>(main, "createCueStashStripButton");
+                Assert.False(createCue.Enabled);
+                Select(sequences, sequences.Objects.Cast<SequenceDataClass>().First(x => x.RecID == sequence.RecID));
+                Assert.True(createCue.Enabled && Dialogs.Get<ToolStripButton>(main, "editStashStripButton").Enabled);
+                createCue.PerformClick();
+
+                List<CueDataClass> cues = DatabaseManager.Instance.AllCues(show).Where(x => x.CueType == (int)CueType.DMX).ToList();
+                Assert.Equal("1/5@0+1=100 1/6@1+1=101 1/7@2+1=102", Segments(cues));
+                Assert.All(cues, x => Assert.Equal(name, x.Name));
+                string[] ids = cues.Select(x => x.RecID).OrderBy(x => x).ToArray();
+                Assert.Equal(ids, Dialogs.Get<ObjectListView>(main, "dmxListView").Objects.Cast<CueDataClass>().Select(x => x.RecID).OrderBy(x => x));
+                List<TimelineElementClass> timeline = Dialogs.Get<List<TimelineElementClass>>(Dialogs.Get<CueContainer>(main, "cueContainer"), "elements");
+                Assert.Equal(ids, timeline.Select(x => ((CueDataClass)x.dataObject).RecID).OrderBy(x => x));
+
+                Dialogs.Get<SwitchControl>(main, "armSwitchControl").Checked = true;
+                Assert.True(Dialogs.WaitFor(() => cubes.dmxCube.Received().Contains("SD-E")));
+                Assert.Equal(new[] { "SD-S", "SI|0,1,5,100", "SI|1,1,6,101", "SI|2,1,7,102", "SD-E" }, cubes.dmxCube.Received());
+                Dialogs.Get<SwitchControl>(main, "armSwitchControl").Checked = false;
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        private static void Type(DMXEntryForm form, string field, object value)
+        {
+            Control control = Dialogs.Get<Control>(form, field);
+            if (control is NumericUpDown)
+            {
+                ((NumericUpDown)control).Value = Convert.ToDecimal(value);
+            }
+            else
+            {
+                control.Text = value.ToString();
+            }
+        }
+
+        private static void Press(DMXEntryForm form, string button)
+        {
+            Dialogs.Get<ToolStripButton>(form, button).PerformClick();
+        }
+
+        [Fact]
+        public void DMXCueIsAddedDuplicatedEditedInTheGridAndDeletedInTheMainWindow()
+        {
+            object grid = Dialogs.Setting("DMXChildListGrid", true);
+            MainForm main = MainWindow();
+            try
+            {
+                ObjectListView list = Dialogs.Get<ObjectListView>(main, "dmxListView");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    dialogs.On<DMXEntryForm>(form =>
+                    {
+                        Type(form, "channelTextBox", 12);
+                        Type(form, "valueTextBox", 255);
+                        Type(form, "nameTextBox", "Flash");
+                        Type(form, "ignitionTimeTextBox", "0:00:06.00");
+                        Type(form, "durationTextBox", "0:00:01.50");
+                        Press(form, "saveButton");
+                    });
+                    Dialogs.Get<ToolStripButton>(main, "addItemStripButton").PerformClick();
+                    CueDataClass added = list.Objects.Cast<CueDataClass>().Single();
+
+                    Select(list, added);
+                    dialogs.On<DMXEntryForm>(form =>
+                    {
+                        Type(form, "channelTextBox", 13);
+                        Press(form, "saveButton");
+                    });
+                    Dialogs.Get<ToolStripButton>(main, "duplicateItemStripButton").PerformClick();
+                    Assert.Equal("1/12@6+1.5=255 1/13@6+1.5=255", Segments(DatabaseManager.Instance.AllCues(show).OrderBy(x => x.DMXChannel)));
+
+                    EditCell(list, added, Dialogs.Get<OLVColumn>(main, "dmxValueColumn"), "40");
+                    EditCell(list, added, Dialogs.Get<OLVColumn>(main, "dmxDurationColumn"), "3");
+                    Assert.True(Dialogs.WaitFor(() => DatabaseManager.Instance.CueByRecID(added.RecID).Duration == 3));
+                    Assert.Equal("1/12@6+3=40", Segments(new[] { DatabaseManager.Instance.CueByRecID(added.RecID) }));
+
+                    Select(list, added);
+                    Dialogs.Get<ToolStripButton>(main, "deleteItemStripButton").PerformClick();
+                    Assert.Equal("Delete DMX Items: Are you sure you want to delete the selected DMX item?", dialogs.messages.Single());
+                    Assert.Equal(new[] { 13 }, DatabaseManager.Instance.AllCues(show).Select(x => x.DMXChannel));
+                    Assert.Equal(new[] { 13 }, list.Objects.Cast<CueDataClass>().Select(x => x.DMXChannel));
+                }
+            }
+            finally
+            {
+                Close(main);
+                Dialogs.Setting("DMXChildListGrid", grid);
+            }
+        }
+
+        [Fact]
+        public void DMXEntryButtonsRevertStartANewCueAndDuplicateAsItsMenuDoes()
+        {
+            CueDataClass cue = new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = show.RecID, Name = "Wash", CueType = (int)CueType.DMX, DMXUniverse = 1, DMXChannel = 20, DMXValue = 10 };
+            cue.RefreshTimestamp();
+            DatabaseManager.Instance.AddToTable("CUE", cue);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                dialogs.On<DMXEntryForm>(form =>
+                {
+                    Assert.False(Dialogs.Get<ToolStripButton>(form, "saveButton").Enabled);
+                    Type(form, "valueTextBox", 90);
+                    Press(form, "revertButton");
+                    Assert.Equal(10, Dialogs.Get<NumericUpDown>(form, "valueTextBox").Value);
+
+                    // New keeps the pending edit in its own cue and starts a blank one.
+                    Type(form, "valueTextBox", 30);
+                    Press(form, "newButton");
+                    Assert.Equal("", Dialogs.Get<TextBox>(form, "nameTextBox").Text);
+                    Type(form, "nameTextBox", "Beam");
+                    Type(form, "channelTextBox", 21);
+                    // Duplicate saves the new cue first, then edits its copy.
+                    Press(form, "duplicateButton");
+                    Type(form, "channelTextBox", 22);
+                    Press(form, "saveButton");
+                });
+                new DMXEntryForm() { cueRecID = cue.RecID }.ShowDialog();
+                Assert.Equal(new[] { "Are you sure you want to revert all of the changes made to this DMX entry?" }, dialogs.messages.Select(x => x.Split(new[] { ": " }, 2, StringSplitOptions.None)[1]));
+            }
+            Assert.Equal(new[] { "Wash|20|30", "Beam|21|0", "Beam|22|0" }, DatabaseManager.Instance.AllCues(show).OrderBy(x => x.DMXChannel).Select(x => x.Name + "|" + x.DMXChannel + "|" + x.DMXValue));
+        }
+    }
+}
