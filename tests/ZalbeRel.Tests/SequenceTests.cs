@@ -64,13 +64,19 @@ namespace ZalbeRel.Tests
         }
 
         /// <summary>
-        /// Selects the rows as a click does. The list raises SelectionChanged when the message loop
-        /// goes idle, which pumping with DoEvents never does, so it is raised here.
+        /// Raises Application.Idle as the message loop does when it runs out of messages (pumping
+        /// with DoEvents never does): the lists report selection changes then. Done before a form
+        /// is closed, so that no change is left to report once its window is gone.
         /// </summary>
+        private static void Idle()
+        {
+            typeof(Application).GetMethod("RaiseIdle", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, new object[] { EventArgs.Empty });
+        }
+
         private static void Select(ObjectListView list, params object[] models)
         {
             list.SelectedObjects = models.ToList();
-            Dialogs.Call(list, "RaiseSelectionChanged", null, EventArgs.Empty);
+            Idle();
         }
 
         private static string Segments(IEnumerable<CueDataClass> segments)
@@ -133,9 +139,13 @@ namespace ZalbeRel.Tests
                     ConstructorInfo drop = typeof(ModelDropEventArgs).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single();
                     Dialogs.Call(form, "segmentsListView_ModelDropped", list, drop.Invoke(new object[] { new ArrayList() { rows[2] }, rows[0] }));
                     entered = Segments(list.Objects.Cast<SegmentDataClass>());
+                    Idle();
                     Dialogs.Get<ToolStripButton>(form, "saveButton").PerformClick();
                 });
-                new SequenceListForm().ShowDialog();
+                using (SequenceListForm form = new SequenceListForm())
+                {
+                    form.ShowDialog();
+                }
                 Assert.Equal("1/7@3.5+1=50 1/1@0+2=200red 1/2@2+1.5=100 1/2@2+1.5=100", entered);
 
                 SequenceDataClass sequence = DatabaseManager.Instance.AllSequenceItems(false).Single(x => x.Name == name);
@@ -146,9 +156,13 @@ namespace ZalbeRel.Tests
                     Assert.Equal(entered, Segments(list.Objects.Cast<SegmentDataClass>()));
                     Select(list, list.Objects.Cast<object>().Last());
                     Dialogs.Click(form, "deleteSegmentButton");
+                    Idle();
                     Dialogs.Get<ToolStripButton>(form, "saveButton").PerformClick();
                 });
-                new SequenceEntryForm() { sequenceRecID = sequence.RecID }.ShowDialog();
+                using (SequenceEntryForm form = new SequenceEntryForm() { sequenceRecID = sequence.RecID })
+                {
+                    form.ShowDialog();
+                }
                 Assert.Equal("1/7@3.5+1=50 1/1@0+2=200red 1/2@2+1.5=100", Segments(DatabaseManager.Instance.AllSegments(sequence, false)));
                 Assert.Single(DatabaseManager.Instance.AllSegments(sequence, true).Where(x => x.WasDeleted));
             }
@@ -157,9 +171,15 @@ namespace ZalbeRel.Tests
         [Fact]
         public void PlaySendsTheSegmentsToTheDMXCubeOfTheirUniverseAndStopStopsIt()
         {
-            SequenceDataClass sequence = NewSequence("Play " + Guid.NewGuid(), 3, 4);
             using (Dialogs dialogs = new Dialogs())
             {
+                Action<SequenceDataClass> open = sequence =>
+                {
+                    using (SequenceEntryForm form = new SequenceEntryForm() { sequenceRecID = sequence.RecID })
+                    {
+                        form.ShowDialog();
+                    }
+                };
                 dialogs.On<SequenceEntryForm>(form =>
                 {
                     Dialogs.Get<ToolStripButton>(form, "playButton").PerformClick();
@@ -168,7 +188,7 @@ namespace ZalbeRel.Tests
                     Assert.True(Dialogs.WaitFor(() => cubes.dmxCube.state == "stopped"));
                     form.Close();
                 });
-                new SequenceEntryForm() { sequenceRecID = sequence.RecID }.ShowDialog();
+                open(NewSequence("Play " + Guid.NewGuid(), 3, 4));
                 Assert.Equal(new[] { "SD-S", "SI|0,1,3,100", "SI|1,1,4,101", "SD-E", "S-START", "S-STOP" }, cubes.dmxCube.Received());
 
                 // No cube is connected for universe 2.
@@ -177,7 +197,7 @@ namespace ZalbeRel.Tests
                     Dialogs.Get<ToolStripButton>(form, "playButton").PerformClick();
                     form.Close();
                 });
-                new SequenceEntryForm() { sequenceRecID = NewSequence("Other " + Guid.NewGuid(), 515).RecID }.ShowDialog();
+                open(NewSequence("Other " + Guid.NewGuid(), 515));
                 Assert.Equal(new[] { "DMX Cubes: You are not currently connected to the DMX Cubes this Sequence needs." }, dialogs.messages);
             }
         }
@@ -252,6 +272,7 @@ namespace ZalbeRel.Tests
             }
             finally
             {
+                Idle();
                 Close(main);
             }
         }
@@ -319,6 +340,7 @@ namespace ZalbeRel.Tests
             }
             finally
             {
+                Idle();
                 Close(main);
                 Dialogs.Setting("DMXChildListGrid", grid);
             }
@@ -350,7 +372,10 @@ namespace ZalbeRel.Tests
                     Type(form, "channelTextBox", 22);
                     Press(form, "saveButton");
                 });
-                new DMXEntryForm() { cueRecID = cue.RecID }.ShowDialog();
+                using (DMXEntryForm form = new DMXEntryForm() { cueRecID = cue.RecID })
+                {
+                    form.ShowDialog();
+                }
                 Assert.Equal(new[] { "Are you sure you want to revert all of the changes made to this DMX entry?" }, dialogs.messages.Select(x => x.Split(new[] { ": " }, 2, StringSplitOptions.None)[1]));
             }
             Assert.Equal(new[] { "Wash|20|30", "Beam|21|0", "Beam|22|0" }, DatabaseManager.Instance.AllCues(show).OrderBy(x => x.DMXChannel).Select(x => x.Name + "|" + x.DMXChannel + "|" + x.DMXValue));
