@@ -795,9 +795,8 @@ namespace BrightIdeasSoftware
         }
 
         /// <summary>
-        /// Mono's ListView raises no MouseClick for a click beside the first column when
-        /// FullRowSelect is off (the grid mode of the main window's lists): the release starts the
-        /// edit then.
+        /// Mono's ListView raises no MouseClick when FullRowSelect is off (the grid mode of the main
+        /// window's lists): the release starts the edit then.
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
