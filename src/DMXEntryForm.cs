@@ -94,7 +94,8 @@ namespace ZalbeRel
 			// Odd field numbers go in the left column and even ones in the right.
 			int x = (currentFieldNumber % 2 == 1) ? column1X : column2X;
 			label.Location = new Point(x, currentY);
-			label.Size = new Size(100, 13);
+			// 15 px: Mono draws no text in a label lower than its font's line.
+			label.Size = new Size(100, 15);
 			toolStripContainer.ContentPanel.Controls.Add(label);
 		}
 
