@@ -241,6 +241,44 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void SequenceIsDuplicatedWithItsSegmentsAndDeletedOnTheSequencesTab()
+        {
+            string name = "Wave " + Guid.NewGuid();
+            SequenceDataClass sequence = NewSequence(name, 8, 9);
+            MainForm main = MainWindow();
+            try
+            {
+                ObjectListView sequences = Dialogs.Get<ObjectListView>(main, "sequenceListView");
+                Func<string, SequenceDataClass> listed = x => sequences.Objects.Cast<SequenceDataClass>().SingleOrDefault(y => y.Name == x);
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    dialogs.On<SequenceEntryForm>(form =>
+                    {
+                        Dialogs.Get<TextBox>(form, "nameTextBox").Text = name + " copy";
+                        Idle();
+                        Dialogs.Get<ToolStripButton>(form, "saveButton").PerformClick();
+                    });
+                    Select(sequences, listed(name));
+                    Dialogs.Get<ToolStripButton>(main, "duplicateStashStripButton").PerformClick();
+                    SequenceDataClass copy = listed(name + " copy");
+                    Assert.Equal("1/8@0+1=100 1/9@1+1=101", Segments(DatabaseManager.Instance.AllSegments(copy, false)));
+                    Assert.Equal(2, DatabaseManager.Instance.AllSegments(sequence, false).Count);
+
+                    Select(sequences, copy);
+                    Dialogs.Get<ToolStripButton>(main, "deleteStashStripButton").PerformClick();
+                    Assert.Equal("Delete Sequence: Are you sure you want to delete this Sequence?", dialogs.messages.Single());
+                    Assert.Null(listed(name + " copy"));
+                    Assert.True(DatabaseManager.Instance.SequenceByRecID(copy.RecID).WasDeleted);
+                }
+            }
+            finally
+            {
+                Idle();
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void SequenceListedInTheMainWindowIsInsertedAsDMXCuesThatArmingSendsToTheCube()
         {
             string name = "Chase " + Guid.NewGuid();
