@@ -29,8 +29,11 @@ namespace ZalbeRel.Tests
 
         public void Dispose()
         {
-            music.Stop();
+            // Shut down first, so that Stop (which clears the play state) finds no device and raises no
+            // PlaybackStopped: here that event runs on a pool thread, not on the window's thread as in
+            // the program, and its ShutDownAudio would race with the next test's PrepareAudio.
             music.ShutDownAudio();
+            music.Stop();
         }
 
         private string AddMusic(string sourcePath)
@@ -54,11 +57,15 @@ namespace ZalbeRel.Tests
             return path;
         }
 
-        // The music position, or -1 once the audio is shut down.
+        // The music reader, null once the audio is shut down.
+        private WaveStream AudioFile()
+        {
+            return (WaveStream)typeof(MusicManager).GetField("audioFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(music);
+        }
+
         private double Position()
         {
-            WaveStream audioFile = (WaveStream)typeof(MusicManager).GetField("audioFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(music);
-            return audioFile?.CurrentTime.TotalSeconds ?? -1;
+            return AudioFile().CurrentTime.TotalSeconds;
         }
 
         [Fact]
@@ -120,13 +127,15 @@ namespace ZalbeRel.Tests
             string songPath = AddMusic(Wav(1));
             music.PlayPause();
             music.Stop();
-            Assert.True(SpinWait.SpinUntil(() => Position() == -1, 2000));
+            // PlaybackStopped shuts the audio down on another thread here, so only the reader field is
+            // watched: reading the reader's position could meet it while it is being disposed.
+            Assert.True(SpinWait.SpinUntil(() => AudioFile() == null, 2000));
 
             // Stop cleared the play state, so the next PlayPause plays again, here to the end.
             music.PrepareAudio(songPath);
             music.SetCurrentTime(0.8);
             Assert.True(music.PlayPause());
-            Assert.True(SpinWait.SpinUntil(() => Position() == -1, 2000));
+            Assert.True(SpinWait.SpinUntil(() => AudioFile() == null, 2000));
         }
     }
 }
