@@ -127,11 +127,14 @@ namespace ZalbeRel.Tests
             await sync.CheckForUpdatedShowsAsync();
 
             List<BaseDataClass> announced = new List<BaseDataClass>();
-            DatabaseManager.DataChanged listener = (table, records) => { if (table == "CUE") announced.AddRange(records); };
+            DatabaseManager.DataChanged listener = (table, records) => { if (table == "CUE") lock (announced) announced.AddRange(records); };
             db.dataChanged += listener;
             try
             {
                 StartSecondDataFolder(email);
+                // Taken changes are announced through the synchronization context of the thread that
+                // started sync checking; the test runner's context runs them later, on a pool thread.
+                System.Threading.SpinWait.SpinUntil(() => { lock (announced) return announced.Any(r => r.RecID == cue.RecID); }, 10000);
             }
             finally
             {
@@ -142,7 +145,10 @@ namespace ZalbeRel.Tests
             Assert.Equal(new object[] { "Synced Cue", 2, 5, 12.5f, FiringType.Rapid, "step", cue.Timestamp },
                 new object[] { synced.Name, synced.Area, synced.Cue, synced.IgnitionTime, synced.FiringType, synced.StepID, synced.Timestamp });
             Assert.Equal("Sync Show", db.ShowByRecID(show.RecID).Name);
-            Assert.Contains(announced, r => r.RecID == cue.RecID);
+            lock (announced)
+            {
+                Assert.Contains(announced, r => r.RecID == cue.RecID);
+            }
 
             // A delete in the second data folder goes back online, and the first one takes it.
             db.MarkCueDeleted(synced);
