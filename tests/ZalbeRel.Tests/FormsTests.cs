@@ -29,16 +29,56 @@ namespace ZalbeRel.Tests
         private ExceptionDispatchInfo error;
 
         private readonly SynchronizationContext testContext = SynchronizationContext.Current;
+        private readonly bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 
         /// <summary>
         /// Background workers report back through the window's context, as in the program, not
-        /// through the test runner's.
+        /// through the test runner's. Mono's WindowsFormsSynchronizationContext posts to the thread
+        /// that made the first one in the process, but xunit runs each test on any pool thread, so
+        /// the window's context here is the test's own thread (and controls made meanwhile do not
+        /// install Mono's in its place).
         /// </summary>
         public Dialogs()
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ThreadContext());
             timer.Tick += Tick;
             timer.Start();
+        }
+
+        /// <summary>
+        /// Runs what is posted on the thread that made it, when that thread pumps messages.
+        /// </summary>
+        private class ThreadContext : SynchronizationContext
+        {
+            [ThreadStatic]
+            private static Control threadControl;
+            private readonly Control control;
+
+            public ThreadContext()
+            {
+                if (threadControl == null)
+                {
+                    threadControl = new Control();
+                    threadControl.CreateControl();
+                }
+                control = threadControl;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                control.BeginInvoke(d, new object[] { state });
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                control.Invoke(d, new object[] { state });
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
         }
 
         public Dialogs On<T>(Action<T> handler) where T : Form
@@ -94,6 +134,7 @@ namespace ZalbeRel.Tests
         {
             timer.Dispose();
             SynchronizationContext.SetSynchronizationContext(testContext);
+            WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
             error?.Throw();
         }
 
