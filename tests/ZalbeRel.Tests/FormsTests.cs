@@ -418,6 +418,10 @@ namespace ZalbeRel.Tests
                     stashList.Show();
                     Assert.False(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(stashList, "stashUPCColumn").IsVisible);
                     Assert.True(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(stashList, "stashStockColumn").IsVisible);
+                    // Closed once its first totals are shown: closing it while its totals run is still
+                    // reporting to this thread would leave that run (and online changes, which it
+                    // pauses) waiting for a thread that pumps no more messages after the test.
+                    Dialogs.WaitFor(() => Dialogs.Get<Label>(stashList, "countTotalLabel").Text.Length > 0);
                     stashList.Close();
                 }
             }
