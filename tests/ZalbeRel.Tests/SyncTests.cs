@@ -19,11 +19,26 @@ namespace ZalbeRel.Tests
     /// be running (stubs/s3/start-s3.sh). A second data folder is the same program with its local database (and
     /// music) gone, signed into the same account. Every test makes an account of its own.
     /// </summary>
-    public class SyncTests
+    public class SyncTests : IDisposable
     {
         private const string Password = "fireworks1";
         private readonly DataSyncManager sync = DataSyncManager.Instance;
         private readonly DatabaseManager db = DatabaseManager.Instance;
+
+        /// <summary>
+        /// Sync checking a test started ends with it: the timer stops and the last sends are done
+        /// before the next test, which may delete or reopen the shared database (a read then would
+        /// open it again).
+        /// </summary>
+        public void Dispose()
+        {
+            if (sync.active)
+            {
+                System.Threading.ManualResetEventSlim done = new System.Threading.ManualResetEventSlim();
+                sync.ShutDownEverything(done.Set);
+                done.Wait(30000);
+            }
+        }
 
         private string NewAccount()
         {
