@@ -19,11 +19,26 @@ namespace ZalbeRel.Tests
     /// be running (stubs/s3/start-s3.sh). A second data folder is the same program with its local database (and
     /// music) gone, signed into the same account. Every test makes an account of its own.
     /// </summary>
-    public class SyncTests
+    public class SyncTests : IDisposable
     {
         private const string Password = "fireworks1";
         private readonly DataSyncManager sync = DataSyncManager.Instance;
         private readonly DatabaseManager db = DatabaseManager.Instance;
+
+        /// <summary>
+        /// Sync checking a test started ends with it: the timer stops and the last sends are done
+        /// before the next test, which may delete or reopen the shared database (a read then would
+        /// open it again).
+        /// </summary>
+        public void Dispose()
+        {
+            if (sync.active)
+            {
+                System.Threading.ManualResetEventSlim done = new System.Threading.ManualResetEventSlim();
+                sync.ShutDownEverything(done.Set);
+                done.Wait(30000);
+            }
+        }
 
         private string NewAccount()
         {
@@ -127,11 +142,14 @@ namespace ZalbeRel.Tests
             await sync.CheckForUpdatedShowsAsync();
 
             List<BaseDataClass> announced = new List<BaseDataClass>();
-            DatabaseManager.DataChanged listener = (table, records) => { if (table == "CUE") announced.AddRange(records); };
+            DatabaseManager.DataChanged listener = (table, records) => { if (table == "CUE") lock (announced) announced.AddRange(records); };
             db.dataChanged += listener;
             try
             {
                 StartSecondDataFolder(email);
+                // Taken changes are announced through the synchronization context of the thread that
+                // started sync checking; the test runner's context runs them later, on a pool thread.
+                System.Threading.SpinWait.SpinUntil(() => { lock (announced) return announced.Any(r => r.RecID == cue.RecID); }, 10000);
             }
             finally
             {
@@ -142,7 +160,10 @@ namespace ZalbeRel.Tests
             Assert.Equal(new object[] { "Synced Cue", 2, 5, 12.5f, FiringType.Rapid, "step", cue.Timestamp },
                 new object[] { synced.Name, synced.Area, synced.Cue, synced.IgnitionTime, synced.FiringType, synced.StepID, synced.Timestamp });
             Assert.Equal("Sync Show", db.ShowByRecID(show.RecID).Name);
-            Assert.Contains(announced, r => r.RecID == cue.RecID);
+            lock (announced)
+            {
+                Assert.Contains(announced, r => r.RecID == cue.RecID);
+            }
 
             // A delete in the second data folder goes back online, and the first one takes it.
             db.MarkCueDeleted(synced);
