@@ -33,6 +33,8 @@ namespace ZalbeRel.Tests
             SocketsManager.Manager.PauseAttemptingToConnect(false);
             CubesFixture.Wait(() => SocketsManager.Manager.GetDMXSocketForUniverse(1) != null);
             cubes.dmxCube.Clear();
+            // Arming uploads only while no script is marked uploaded; another test's show may still be.
+            ScriptSyncManager.Manager.scriptUploaded = false;
         }
 
         private static void Raise(Control control, string method, EventArgs e)
