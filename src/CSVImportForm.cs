@@ -70,7 +70,7 @@ namespace ZalbeRel
             label.AutoEllipsis = true;
             label.Text = text;
             label.Location = new Point(x, y + 3);
-            label.Size = new Size(155, 13);
+            label.Size = new Size(155, 16);
             mappingPanel.Controls.Add(label);
         }
 

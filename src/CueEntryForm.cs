@@ -120,7 +120,7 @@ namespace ZalbeRel
             // x 10 and field 2 at x 190.
             int xStart = currentFieldNumber % 2 == 0 ? column2X : column1X;
             label.Location = new Point(xStart, currentY);
-            label.Size = new Size(100, 13);
+            label.Size = new Size(100, 16);
             toolStripContainer.ContentPanel.Controls.Add(label);
         }
 

@@ -94,7 +94,7 @@ namespace ZalbeRel
 			// Odd field numbers go in the left column and even ones in the right.
 			int x = (currentFieldNumber % 2 == 1) ? column1X : column2X;
 			label.Location = new Point(x, currentY);
-			label.Size = new Size(100, 13);
+			label.Size = new Size(100, 16);
 			toolStripContainer.ContentPanel.Controls.Add(label);
 		}
 

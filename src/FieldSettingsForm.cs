@@ -84,7 +84,7 @@ namespace ZalbeRel
         {
             label.Text = title;
             label.Location = new Point(x, 9);
-            label.Size = new Size(150, 13);
+            label.Size = new Size(150, 16);
             listBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             listBox.CheckOnClick = true;
             listBox.Location = new Point(x, 26);

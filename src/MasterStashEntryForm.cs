@@ -67,7 +67,7 @@ namespace ZalbeRel {
 			label.Text = name;
 			int leftEdge = (currentFieldNumber % 2 == 0) ? column2X : column1X;
 			label.Location = new System.Drawing.Point(leftEdge, this.currentY);
-			label.Size = new System.Drawing.Size(100, 13);
+			label.Size = new System.Drawing.Size(100, 16);
 			this.toolStripContainer.ContentPanel.Controls.Add(label);
 		}
 

@@ -164,7 +164,7 @@ namespace ZalbeRel
             // nameLabel
             // 
             this.nameLabel.Location = new System.Drawing.Point(12, 15);
-            this.nameLabel.Size = new System.Drawing.Size(70, 13);
+            this.nameLabel.Size = new System.Drawing.Size(70, 16);
             this.nameLabel.Text = "New Show";
             // 
             // nameTextBox

@@ -120,7 +120,7 @@ namespace ZalbeRel
             Label label = new Label();
             label.Text = name;
             label.Location = new Point(x, y);
-            label.Size = new Size(160, 13);
+            label.Size = new Size(160, 16);
             control.Location = new Point(x, y + 16);
             control.Size = new Size(160, 20);
             control.TabIndex = fieldNumber;
