@@ -723,8 +723,9 @@ namespace ZalbeRel
                 DataSyncManager.Instance.ShutDownEverything(ShutDown);
                 popup.ShowDialog(this);
                 // Cancelling the close keeps the form open until the sync shutdown callback exits
-                // the app.
-                e.Cancel = true;
+                // the app. Under Mono, Application.Exit ends this dialog but raises no FormClosed,
+                // so once the shutdown has run the close goes on.
+                e.Cancel = DataSyncManager.Instance.active;
             }
 
         }
