@@ -668,9 +668,9 @@ namespace ZalbeRel
                     }
                 }
             }
-            cue.CalculateBreakTime();
             cue.Duration = TimeDateClass.TimeStringToSeconds(durationTextBox.Text);
             cue.Delay = TimeDateClass.TimeStringToSeconds(delayTextBox.Text);
+            cue.CalculateBreakTime();
             cue.Shots = int.Parse(shotsTextBox.Text);
             cue.Description = descriptionTextBox.Text;
             cue.Caliber = int.Parse(caliberTextBox.Text);
