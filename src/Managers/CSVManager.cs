@@ -368,6 +368,7 @@ namespace ZalbeRel.Managers
             List<CueDataClass> changed = new List<CueDataClass>();
             foreach (CueDataClass record in records)
             {
+                record.CalculateBreakTime();
                 if (record.RecID != null && record.RecID.Length > 0)
                 {
                     // Single quotes are doubled so the RecID can sit inside a SQL string literal.
