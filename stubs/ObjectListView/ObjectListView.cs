@@ -782,10 +782,14 @@ namespace BrightIdeasSoftware
             base.OnMouseDown(e);
         }
 
-        protected override void OnMouseClick(MouseEventArgs e)
+        /// <summary>
+        /// Single-click editing starts on MouseUp: with FullRowSelect off, Mono's ListView raises
+        /// MouseClick only for clicks on a row's first cell.
+        /// </summary>
+        protected override void OnMouseUp(MouseEventArgs e)
         {
-            base.OnMouseClick(e);
-            if (e.Button == MouseButtons.Left && CellEditActivation == CellEditActivateMode.SingleClickAlways)
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Left && e.Clicks == 1 && CellEditActivation == CellEditActivateMode.SingleClickAlways)
             {
                 StartCellEdit(e.Location);
             }
