@@ -387,6 +387,7 @@ namespace ZalbeRel
             Settings.Default.SettingAutoNumberMax = 12;
             Settings.Default.Save();
             SetAutoNumberLook();
+            UpdateCueTotalsValues();
         }
 
         private void autoNumber24MenuItem_Click(object sender, EventArgs e)
@@ -394,6 +395,7 @@ namespace ZalbeRel
             Settings.Default.SettingAutoNumberMax = 24;
             Settings.Default.Save();
             SetAutoNumberLook();
+            UpdateCueTotalsValues();
         }
 
         private void autoNumberStripSplitButton_ButtonClick(object sender, EventArgs e)
@@ -401,6 +403,7 @@ namespace ZalbeRel
             Settings.Default.SettingAutoNumberCues = !Settings.Default.SettingAutoNumberCues;
             Settings.Default.Save();
             SetAutoNumberLook();
+            UpdateCueTotalsValues();
         }
 
         #endregion
