@@ -320,6 +320,7 @@ namespace ZalbeRel
                     currentShow.CalculateDuration();
                     SetShowInfoLook();
                     UpdateStashListData();
+                    UpdateCueTotals();
                 }
             }
         }
