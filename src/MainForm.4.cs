@@ -116,6 +116,7 @@ namespace ZalbeRel
                 currentShow.RefreshMusicTimestamp();
                 currentShow.CalculateDuration();
                 DataSyncManager.Instance.SaveCurrentShow();
+                SetShowInfoLook();
 
                 this.SetMusicControlsLook();
             }
@@ -165,6 +166,7 @@ namespace ZalbeRel
                     currentShow.RefreshMusicTimestamp();
                     currentShow.CalculateDuration();
                     DataSyncManager.Instance.SaveCurrentShow();
+                    SetShowInfoLook();
 
                     // clear out the wave form
                     cueContainer.SetWaveForm(null);
