@@ -166,6 +166,13 @@ namespace BrightIdeasSoftware
                         item.Selected = true;
                     }
                 }
+                // ObjectListView clears the selection and selects the objects again, so setting
+                // the selection raises SelectionChanged even when it stays the same; the program's
+                // handlers skip that one event with their ignore flags.
+                if (selectionEventsHeld == 0)
+                {
+                    QueueSelectionChanged();
+                }
             }
         }
 
