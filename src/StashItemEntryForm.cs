@@ -20,10 +20,10 @@ namespace ZalbeRel
         private TextBox nameTextBox = new TextBox();
         private TextBox durationTextBox = new TextBox();
         private TextBox delayTextBox = new TextBox();
-        private NumericUpDown shotsUpDown = new NumericUpDown();
-        private NumericUpDown priceUpDown = new NumericUpDown();
-        private NumericUpDown stockUpDown = new NumericUpDown();
-        private NumericUpDown caliberUpDown = new NumericUpDown();
+        private NumberUpDown shotsUpDown = new NumberUpDown();
+        private NumberUpDown priceUpDown = new NumberUpDown();
+        private NumberUpDown stockUpDown = new NumberUpDown();
+        private NumberUpDown caliberUpDown = new NumberUpDown();
         private TextBox manufacturerTextBox = new TextBox();
         private TextBox upcTextBox = new TextBox();
         private TextBox descriptionTextBox = new TextBox();
@@ -80,10 +80,10 @@ namespace ZalbeRel
             stashItem.Name = nameTextBox.Text;
             stashItem.Duration = TimeDateClass.TimeStringToSeconds(durationTextBox.Text);
             stashItem.Delay = TimeDateClass.TimeStringToSeconds(delayTextBox.Text);
-            stashItem.Shots = (int)shotsUpDown.Value;
-            stashItem.Price = (float)priceUpDown.Value;
-            stashItem.Stock = (int)stockUpDown.Value;
-            stashItem.Caliber = (int)caliberUpDown.Value;
+            stashItem.Shots = (int)shotsUpDown.TypedValue();
+            stashItem.Price = (float)priceUpDown.TypedValue();
+            stashItem.Stock = (int)stockUpDown.TypedValue();
+            stashItem.Caliber = (int)caliberUpDown.TypedValue();
             stashItem.Manufacturer = manufacturerTextBox.Text;
             stashItem.UPC = upcTextBox.Text;
             stashItem.Description = descriptionTextBox.Text;
@@ -109,6 +109,20 @@ namespace ZalbeRel
                 SaveRecord();
                 DialogResult = DialogResult.OK;
                 Close();
+            }
+        }
+
+        /// <summary>
+        /// Mono's NumericUpDown can miss an edit of one key after its Value was set to the number
+        /// it already showed (e.g. typing 3 over 0 leaves Value 0), so the typed text is taken in
+        /// before the value is read.
+        /// </summary>
+        private class NumberUpDown : NumericUpDown
+        {
+            public decimal TypedValue()
+            {
+                ValidateEditText();
+                return Value;
             }
         }
 
