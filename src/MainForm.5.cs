@@ -66,6 +66,7 @@ namespace ZalbeRel
                     }
                 }
             }
+            UpdateStashTotals();
         }
  
         private void PrintStashReport()
