@@ -465,8 +465,9 @@ namespace ZalbeRel.Managers
                 if (existing != null)
                 {
                     // Captured before the property loop so the stock value is fixed by
-                    // replaceStock and is not affected by the loop's own Stock update.
-                    int stock = replaceStock ? record.Stock : existing.Stock;
+                    // replaceStock and is not affected by the loop's own Stock update. Without
+                    // replaceStock the file's Stock is added, as the import notice says.
+                    int stock = replaceStock ? record.Stock : existing.Stock + record.Stock;
                     foreach (PropertyInfo existingProp in existing.GetType().GetProperties())
                     {
                         PropertyInfo recProp = record.GetType().GetProperty(existingProp.Name);
