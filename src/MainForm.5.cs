@@ -653,6 +653,7 @@ namespace ZalbeRel
                         if (isNew)
                         {
                             // There is a new item that needs to be added into the controls list
+                            record.UpdateAvailable();
                             addList.Add(record);
                         }
                     }
