@@ -14,6 +14,7 @@ namespace ZalbeRel.Managers
         /// <summary>
         /// The modules the show needs, one per area and position of its firing cues (as
         /// GetNeededModules selects and orders them), each with its cue numbers and cue record IDs.
+        /// A null and an empty position are the same: no position.
         /// </summary>
         internal List<ModuleDataClass> GetModulesForReport(ShowDataClass show)
         {
@@ -25,7 +26,7 @@ namespace ZalbeRel.Managers
                 {
                     continue;
                 }
-                foreach (IGrouping<string, CueDataClass> positionCues in areaCues.GroupBy(cue => cue.Position))
+                foreach (IGrouping<string, CueDataClass> positionCues in areaCues.GroupBy(cue => cue.Position ?? ""))
                 {
                     modules.Add(new ModuleDataClass
                     {
