@@ -907,6 +907,7 @@ namespace ZalbeRel
                 stepsListView.Sort(stepAreaColumn, SortOrder.Ascending);
 
                 Application.DoEvents();
+                UpdateStepsTotals();
             });
         }
 
