@@ -161,7 +161,7 @@ namespace ZalbeRel
             int xStart = column1X;
             button.Location = new Point(xStart, currentY + 16);
             button.TextAlign = ContentAlignment.MiddleLeft;
-            button.Size = new Size(340, 20);
+            button.Size = new Size(340, 22);
             button.TabIndex = currentTabIndex;
             button.Click += itemButton_Click;
             // The wide button uses up a second field number, so with the shared increment in the
