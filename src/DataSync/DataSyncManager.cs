@@ -539,8 +539,14 @@ namespace ZalbeRel.DataSync
                         DatabaseManager.Instance.dataChanged?.Invoke(table, new List<ShowDataClass>() { show });
                         if (currentShow != null && currentShow.RecID == show.RecID && currentShow != show)
                         {
+                            // Only music changed elsewhere is fetched: a copy keeps its source's
+                            // file time, so the file time alone would fetch this device's own music again.
+                            bool musicChanged = show.MusicTimestamp > currentShow.MusicTimestamp;
                             CopyOnlineFields(show, currentShow);
-                            DownloadMusicIfNeeded(currentShow);
+                            if (musicChanged)
+                            {
+                                DownloadMusicIfNeeded(currentShow);
+                            }
                         }
                     }
                 }
@@ -579,6 +585,9 @@ namespace ZalbeRel.DataSync
             string musicPath = OnlineFileManager.filePathForShow(show);
             if (show.HaveMusic && (!File.Exists(musicPath) || File.GetLastWriteTimeUtc(musicPath) < show.MusicTimestamp))
             {
+                // The open music file cannot be written (the download would leave it empty), so
+                // the audio lets go of it first, as the Shows menu does.
+                Managers.MusicManager.Manager.ShutDownAudio();
                 OnlineFileManager.Instance.downloadFileForShow(show);
             }
         }
