@@ -1,0 +1,124 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using BrightIdeasSoftware;
+using Xunit;
+using ZalbeRel.Database;
+using ZalbeRel.DataModel;
+using ZalbeRel.DataSync;
+using ZalbeRel.Managers;
+
+namespace ZalbeRel.Tests
+{
+    /// <summary>
+    /// The main window started as Program starts it (its real constructor, shown, its own startup once shown),
+    /// signed in to an account of the test's own, with a show of the test's own as the current show.
+    /// </summary>
+    public class MainFormTests
+    {
+        private readonly DataSyncManager sync = DataSyncManager.Instance;
+        private readonly DatabaseManager db = DatabaseManager.Instance;
+
+        /// <summary>
+        /// As at a start of the program, no show is open yet; the stored current show is opened by the startup.
+        /// </summary>
+        private MainForm Start(ShowDataClass show, Dialogs dialogs)
+        {
+            sync.currentShow = null;
+            MainForm main = new MainForm();
+            // After the constructor, whose first run upgrades the settings.
+            Dialogs.Setting("CurrentShowID", show.RecID);
+            main.Show();
+            Assert.True(Dialogs.WaitFor(() => main.Text == "ZalbeRel - " + show.Name && !Dialogs.Get<bool>(main, "startingUp")), main.Text + string.Join("; ", dialogs.messages));
+            return main;
+        }
+
+        /// <summary>
+        /// Closes the window with the sync stopped, and takes the closed window's handlers off the managers, which
+        /// the program never needs (its one window lives as long as the program).
+        /// </summary>
+        private void Close(MainForm main)
+        {
+            sync.ShutDownEverything(null);
+            Assert.True(Dialogs.WaitFor(() => !sync.active));
+            main.Close();
+            CueManager.Manager.cuesUpdated = Without(CueManager.Manager.cuesUpdated, main);
+            CueManager.Manager.cuesSelectionChanged = Without(CueManager.Manager.cuesSelectionChanged, main);
+            db.dataChanged = Without(db.dataChanged, main);
+        }
+
+        private static T Without<T>(T handlers, object target) where T : class
+        {
+            Delegate all = handlers as Delegate;
+            foreach (Delegate handler in all?.GetInvocationList() ?? new Delegate[0])
+            {
+                all = handler.Target == target ? Delegate.Remove(all, handler) : all;
+            }
+            return all as T;
+        }
+
+        private ShowDataClass SignedInWithAShow()
+        {
+            string email = "main" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Assert.True(sync.CreateAccount("Main Window", email, "fireworks1"), sync.signInError);
+            Assert.True(sync.SignIn(email, "fireworks1"), sync.signInError);
+            db.OpenDatabase();
+            return Dialogs.NewShow();
+        }
+
+        [Fact]
+        public void MainWindowOpensTheShowAndAddsACueAtThePlayheadFromTheSelectedStashItem()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Palm " + Guid.NewGuid(), Duration = 4, Delay = 1.5f, Stock = 3 };
+                item.RefreshTimestamp();
+                db.AddToTable("STASH", item);
+                MainForm main = Start(show, dialogs);
+                ObjectListView stashList = Dialogs.Get<ObjectListView>(main, "stashListView");
+                StashItemDataClass listed = stashList.Objects.Cast<StashItemDataClass>().Single(x => x.RecID == item.RecID);
+
+                stashList.SelectedObjects = new[] { listed };
+                typeof(MainForm).GetField("currentTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, 12.5);
+                Dialogs.Call(main, "createCueStashStripButton_Click", null, EventArgs.Empty);
+
+                CueDataClass cue = db.AllCues(show, false).Single();
+                Assert.Equal(new object[] { item.Name, item.RecID, 12.5f, 14f, 4f }, new object[] { cue.Name, cue.StashID, cue.IgnitionTime, cue.BreakTime, cue.Duration });
+                Assert.Contains(Dialogs.Get<ObjectListView>(main, "cuesListView").Objects.Cast<CueDataClass>(), x => x.RecID == cue.RecID);
+                // On the timeline: it can be selected there.
+                CueControls.CueContainer timeline = Dialogs.Get<CueControls.CueContainer>(main, "cueContainer");
+                timeline.SetSelectedCues(new System.Collections.Generic.List<CueDataClass>() { cue }, false);
+                Assert.Equal(cue.RecID, timeline.GetSelectedCues().Single().RecID);
+                Assert.True(Dialogs.WaitFor(() => Dialogs.Get<ToolStripStatusLabel>(main, "itemTotalLabel").Text == "Total: 1"));
+                Assert.Equal(2, stashList.Objects.Cast<StashItemDataClass>().Single(x => x.RecID == item.RecID).Available);
+                Assert.Empty(dialogs.messages);
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void ClosingSavesWindowSizeSplittersAndColumnsAndTheNextStartRestoresThem()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                MainForm main = Start(show, dialogs);
+                main.Size = new Size(1100, 760);
+                Dialogs.Get<SplitContainer>(main, "mainSplitContainer").SplitterDistance = 300;
+                Dialogs.Get<SplitContainer>(main, "itemsSplitContainer").SplitterDistance = 600;
+                Dialogs.Get<OLVColumn>(main, "cueNameColumn").Width = 222;
+                Size size = main.Size;
+                Close(main);
+
+                main = Start(show, dialogs);
+                Assert.Equal(new object[] { size, 300, 600, 222 }, new object[] { main.Size,
+                    Dialogs.Get<SplitContainer>(main, "mainSplitContainer").SplitterDistance,
+                    Dialogs.Get<SplitContainer>(main, "itemsSplitContainer").SplitterDistance,
+                    Dialogs.Get<OLVColumn>(main, "cueNameColumn").Width });
+                Close(main);
+            }
+        }
+    }
+}
