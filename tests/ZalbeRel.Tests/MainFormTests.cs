@@ -31,6 +31,8 @@ namespace ZalbeRel.Tests
             Dialogs.Setting("CurrentShowID", show.RecID);
             main.Show();
             Assert.True(Dialogs.WaitFor(() => main.Text == "ZalbeRel - " + show.Name && !Dialogs.Get<bool>(main, "startingUp")), main.Text + string.Join("; ", dialogs.messages));
+            // A change made while the first cue totals are counted is not counted again, so the test waits for them.
+            Assert.True(Dialogs.WaitFor(() => Dialogs.Get<bool>(main, "finishedCalculatingCueTotals") && !Dialogs.Get<bool>(main, "updatingCueTotals")));
             return main;
         }
 
@@ -46,6 +48,8 @@ namespace ZalbeRel.Tests
             CueManager.Manager.cuesUpdated = Without(CueManager.Manager.cuesUpdated, main);
             CueManager.Manager.cuesSelectionChanged = Without(CueManager.Manager.cuesSelectionChanged, main);
             db.dataChanged = Without(db.dataChanged, main);
+            // The sync would go on announcing changes through this test's window context.
+            typeof(DataSyncManager).GetField("uiContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sync, null);
         }
 
         private static T Without<T>(T handlers, object target) where T : class
@@ -91,7 +95,8 @@ namespace ZalbeRel.Tests
                 CueControls.CueContainer timeline = Dialogs.Get<CueControls.CueContainer>(main, "cueContainer");
                 timeline.SetSelectedCues(new System.Collections.Generic.List<CueDataClass>() { cue }, false);
                 Assert.Equal(cue.RecID, timeline.GetSelectedCues().Single().RecID);
-                Assert.True(Dialogs.WaitFor(() => Dialogs.Get<ToolStripStatusLabel>(main, "itemTotalLabel").Text == "Total: 1"));
+                ToolStripStatusLabel total = Dialogs.Get<ToolStripStatusLabel>(main, "itemTotalLabel");
+                Assert.True(Dialogs.WaitFor(() => total.Text == "Total: 1"), total.Text);
                 Assert.Equal(2, stashList.Objects.Cast<StashItemDataClass>().Single(x => x.RecID == item.RecID).Available);
                 Assert.Empty(dialogs.messages);
                 Close(main);
