@@ -120,7 +120,7 @@ namespace ZalbeRel
             // x 10 and field 2 at x 190.
             int xStart = currentFieldNumber % 2 == 0 ? column2X : column1X;
             label.Location = new Point(xStart, currentY);
-            label.Size = new Size(100, 13);
+            label.Size = new Size(100, 16);
             toolStripContainer.ContentPanel.Controls.Add(label);
         }
 
@@ -161,7 +161,7 @@ namespace ZalbeRel
             int xStart = column1X;
             button.Location = new Point(xStart, currentY + 16);
             button.TextAlign = ContentAlignment.MiddleLeft;
-            button.Size = new Size(340, 20);
+            button.Size = new Size(340, 22);
             button.TabIndex = currentTabIndex;
             button.Click += itemButton_Click;
             // The wide button uses up a second field number, so with the shared increment in the
@@ -668,9 +668,9 @@ namespace ZalbeRel
                     }
                 }
             }
-            cue.CalculateBreakTime();
             cue.Duration = TimeDateClass.TimeStringToSeconds(durationTextBox.Text);
             cue.Delay = TimeDateClass.TimeStringToSeconds(delayTextBox.Text);
+            cue.CalculateBreakTime();
             cue.Shots = int.Parse(shotsTextBox.Text);
             cue.Description = descriptionTextBox.Text;
             cue.Caliber = int.Parse(caliberTextBox.Text);

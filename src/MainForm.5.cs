@@ -66,6 +66,7 @@ namespace ZalbeRel
                     }
                 }
             }
+            UpdateStashTotals();
         }
  
         private void PrintStashReport()
@@ -652,6 +653,7 @@ namespace ZalbeRel
                         if (isNew)
                         {
                             // There is a new item that needs to be added into the controls list
+                            record.UpdateAvailable();
                             addList.Add(record);
                         }
                     }
@@ -905,6 +907,7 @@ namespace ZalbeRel
                 stepsListView.Sort(stepAreaColumn, SortOrder.Ascending);
 
                 Application.DoEvents();
+                UpdateStepsTotals();
             });
         }
 

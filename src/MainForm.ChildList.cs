@@ -320,6 +320,7 @@ namespace ZalbeRel
                     currentShow.CalculateDuration();
                     SetShowInfoLook();
                     UpdateStashListData();
+                    UpdateCueTotals();
                 }
             }
         }
@@ -387,6 +388,7 @@ namespace ZalbeRel
             Settings.Default.SettingAutoNumberMax = 12;
             Settings.Default.Save();
             SetAutoNumberLook();
+            UpdateCueTotalsValues();
         }
 
         private void autoNumber24MenuItem_Click(object sender, EventArgs e)
@@ -394,6 +396,7 @@ namespace ZalbeRel
             Settings.Default.SettingAutoNumberMax = 24;
             Settings.Default.Save();
             SetAutoNumberLook();
+            UpdateCueTotalsValues();
         }
 
         private void autoNumberStripSplitButton_ButtonClick(object sender, EventArgs e)
@@ -401,6 +404,7 @@ namespace ZalbeRel
             Settings.Default.SettingAutoNumberCues = !Settings.Default.SettingAutoNumberCues;
             Settings.Default.Save();
             SetAutoNumberLook();
+            UpdateCueTotalsValues();
         }
 
         #endregion
