@@ -17,24 +17,12 @@ namespace ZalbeRel.Tests
     public class DatabaseTests
     {
         private readonly DatabaseManager db = DatabaseManager.Instance;
-        private readonly ShowDataClass show;
+        private readonly ShowDataClass show = Dialogs.NewShow();
 
         public DatabaseTests()
         {
-            show = new ShowDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Test Show" };
-            show.RefreshTimestamp();
-            db.AddToTable("SHOW", show);
-            DataSyncManager.Instance.currentShow = show;
-            DataSyncManager.Instance.currentShowRecID = show.RecID;
-            Setting("SettingAutoNumberCues", true);
-            Setting("SettingAutoNumberMax", 12);
-        }
-
-        // Properties.Settings is internal to the program.
-        private static void Setting(string name, object value)
-        {
-            PropertyInfo settings = typeof(DatabaseManager).Assembly.GetType("ZalbeRel.Properties.Settings").GetProperty("Default");
-            settings.PropertyType.GetProperty(name).SetValue(settings.GetValue(null), value);
+            Dialogs.Setting("SettingAutoNumberCues", true);
+            Dialogs.Setting("SettingAutoNumberMax", 12);
         }
 
         private CueDataClass Cue(string name, float time, int cueType = 0, float duration = 1)
@@ -151,7 +139,7 @@ namespace ZalbeRel.Tests
             db.UpdateTable("CUE", dmx);
 
             Assert.Equal(Tuple.Create(3, 1), db.GetNextAvailableAreaAndCue(false));
-            Setting("SettingAutoNumberMax", 24);
+            Dialogs.Setting("SettingAutoNumberMax", 24);
             Assert.Equal(Tuple.Create(2, 13), db.GetNextAvailableAreaAndCue(false));
             // A reserved pair counts as used; an unreserved one does not.
             Assert.Equal(Tuple.Create(2, 13), db.GetNextAvailableAreaAndCue(true));
@@ -159,7 +147,7 @@ namespace ZalbeRel.Tests
             CueDataClass added = db.AddNewCue(null, 0);
             Assert.Equal(Tuple.Create(2, 14), Tuple.Create(added.Area, added.Cue));
 
-            Setting("SettingAutoNumberCues", false);
+            Dialogs.Setting("SettingAutoNumberCues", false);
             Assert.Equal(0, db.AddNewCue(null, 0).Cue);
         }
 

@@ -31,7 +31,7 @@ namespace ZalbeRel.Tests
         {
             firingCube.Start();
             dmxCube.Start();
-            Setting("CubeAddresses", new StringCollection()
+            Dialogs.Setting("CubeAddresses", new StringCollection()
             {
                 "127.0.0.1:" + firingCube.port + "|BravovoShow|Test Cube|0",
                 "127.0.0.1:" + dmxCube.port + "|DMX|Test DMX|1"
@@ -48,13 +48,6 @@ namespace ZalbeRel.Tests
         {
             firingCube.Stop();
             dmxCube.Stop();
-        }
-
-        // Properties.Settings is internal to the program.
-        public static void Setting(string name, object value)
-        {
-            Type settings = typeof(SocketsManager).Assembly.GetType("ZalbeRel.Properties.Settings");
-            ((ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Public | BindingFlags.Static).GetValue(null))[name] = value;
         }
 
         /// <summary>
@@ -214,8 +207,8 @@ namespace ZalbeRel.Tests
         [Fact]
         public void ManualFiringRepeatsCodesWhileHeldAndGreysTrackedPresses()
         {
-            CubesFixture.Setting("ManualFiringModuleId", "mPxIUtd0CihBWKdYahUM");
-            CubesFixture.Setting("TrackPresses", true);
+            Dialogs.Setting("ManualFiringModuleId", "mPxIUtd0CihBWKdYahUM");
+            Dialogs.Setting("TrackPresses", true);
             CueLogManager.Manager.ResetCues();
             using (ManualFiringForm form = new ManualFiringForm())
             {

@@ -21,15 +21,7 @@ namespace ZalbeRel.Tests
     public class ReportTests
     {
         private readonly DatabaseManager db = DatabaseManager.Instance;
-        private readonly ShowDataClass show;
-
-        public ReportTests()
-        {
-            show = new ShowDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Report Show" };
-            show.RefreshTimestamp();
-            db.AddToTable("SHOW", show);
-            DataSyncManager.Instance.currentShow = show;
-        }
+        private readonly ShowDataClass show = Dialogs.NewShow();
 
         private CueDataClass Cue(int area, int number, string position, string moduleID = "mPxIUtd0CihBWKdYahUM", string stashID = null)
         {

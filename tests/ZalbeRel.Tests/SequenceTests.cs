@@ -166,7 +166,7 @@ namespace ZalbeRel.Tests
                     form.ShowDialog();
                 }
                 Assert.Equal("1/7@3.5+1=50 1/1@0+2=200red 1/2@2+1.5=100", Segments(DatabaseManager.Instance.AllSegments(sequence, false)));
-                Assert.Single(DatabaseManager.Instance.AllSegments(sequence, true).Where(x => x.WasDeleted));
+                Assert.Single(DatabaseManager.Instance.AllSegments(sequence, true), x => x.WasDeleted);
             }
         }
 
@@ -218,6 +218,9 @@ namespace ZalbeRel.Tests
             Dialogs.Call(main, "UpdateData");
             Dialogs.Call(main, "itemTabStripButton_Click", Dialogs.Get<ToolStripButton>(main, "dmxStripButton"), EventArgs.Empty);
             Dialogs.Call(main, "stashTabStripButton_Click", Dialogs.Get<ToolStripButton>(main, "sequenceStripButton"), EventArgs.Empty);
+            // The lists' selection events from loading are raised (and skipped) before the test selects, as a
+            // user's first click comes after the window has been idle.
+            Idle();
             return main;
         }
 
