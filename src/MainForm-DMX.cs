@@ -736,7 +736,7 @@ namespace ZalbeRel
 
                 finishedCalculatingDMXTotals = false;
                 dmxTotalCalculationErrored = false;
-                Application.DoEvents();
+                // No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
 
                 if (!dmxListView.IsDisposed)
                 {
@@ -753,7 +753,6 @@ namespace ZalbeRel
                 List<CueDataClass> items = e.Argument as List<CueDataClass>;
                 foreach (CueDataClass item in items)
                 {
-                    Application.DoEvents();
 
                     // A null worker means it was aborted and replaced, so this run stops without
                     // counting further.
@@ -769,7 +768,6 @@ namespace ZalbeRel
                         AddDMXToTotals(item);
                     }
 
-                    Application.DoEvents();
                 }
             }
             catch (Exception ex)

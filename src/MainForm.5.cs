@@ -506,7 +506,7 @@ namespace ZalbeRel
                 finishedCalculatingStashTotals = false;
                 stashTotalCalculationErrored = false;
 
-                Application.DoEvents();
+                // No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
 
                 if (!stashListView.IsDisposed)
                 {
@@ -527,7 +527,6 @@ namespace ZalbeRel
 
                 foreach (StashItemDataClass item in items)
                 {
-                    Application.DoEvents();
 
                     // The worker field can be set to null by UpdateStashTotals or
                     // stashListView_Filter while a run is still going. Checking for null here, as
@@ -543,7 +542,6 @@ namespace ZalbeRel
                         AddStashItemToTotals(item);
                     }
 
-                    Application.DoEvents();
                 }
             }
             catch (Exception)

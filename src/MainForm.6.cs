@@ -746,7 +746,7 @@ namespace ZalbeRel
 					DataSyncManager.Instance.pauseOnlineChanges = true;
 					finishedCalculatingStepsTotals = false;
 					stepsTotalCalculationErrored = false;
-					Application.DoEvents();
+					// No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
 					bool flag2 = !stepsListView.IsDisposed;
 					if (flag2)
 					{
@@ -762,7 +762,6 @@ namespace ZalbeRel
 					var list = new List<string>();
 					foreach (var cueDataClass in cues)
 					{
-						Application.DoEvents();
 						bool flag3 = stepsBackgroundWorker == null || stepsBackgroundWorker.CancellationPending;
 						if (flag3)
 						{
@@ -783,7 +782,6 @@ namespace ZalbeRel
 							}
 							AddStepCueToTotals(cueDataClass);
 						}
-						Application.DoEvents();
 					}
 					stepTotals = list.Count<string>();
 				}

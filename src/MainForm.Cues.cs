@@ -532,7 +532,7 @@ namespace ZalbeRel
                 DataSync.DataSyncManager.Instance.pauseOnlineChanges = true;
                 finishedCalculatingCueTotals = false;
                 cueTotalCalculationErrored = false;
-                Application.DoEvents();
+                // No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
 
                 if (!cuesListView.IsDisposed)
                 {
@@ -549,7 +549,6 @@ namespace ZalbeRel
 
                 foreach (var item in objects)
                 {
-                    Application.DoEvents();
                     // The loop stops if the worker was replaced or cancellation was requested.
                     if ((cueBackgroundWorker == null) || (cueBackgroundWorker.CancellationPending == true))
                     {
@@ -561,7 +560,6 @@ namespace ZalbeRel
                     {
                         AddCueToTotals(item);
                     }
-                    Application.DoEvents();
                 }
             }
             catch (Exception)

@@ -344,7 +344,7 @@ namespace ZalbeRel
 				DataSyncManager.Instance.pauseOnlineChanges = true;
 				finishedCalculatingTotals = false;
 				totalCalculationErrored = false;
-				Application.DoEvents();
+				// No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
 
 				segmentsListView.Invoke((MethodInvoker)delegate
 				{
@@ -357,7 +357,6 @@ namespace ZalbeRel
 				List<SegmentDataClass> segs = e.Argument as List<SegmentDataClass>;
 				foreach (SegmentDataClass segment in segs)
 				{
-					Application.DoEvents();
 					// This exits early when the worker has been cancelled or the field has already
 					// been cleared by UpdateTotals.
 					if (backgroundWorker == null || backgroundWorker.CancellationPending == true)
@@ -374,7 +373,6 @@ namespace ZalbeRel
 						durationTotal = endTime;
 					}
 
-					Application.DoEvents();
 				}
 			}
 			catch (Exception)

@@ -547,7 +547,7 @@ namespace ZalbeRel
                 finishedCalculatingTotals = false;
                 totalCalculationErrored = false;
 
-                Application.DoEvents();
+                // No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
 
                 stashListView.Invoke((MethodInvoker)delegate
                 {
@@ -561,7 +561,6 @@ namespace ZalbeRel
                 List<StashItemDataClass> items = e.Argument as List<StashItemDataClass>;
                 foreach (StashItemDataClass stashItem in items)
                 {
-                    Application.DoEvents();
                     // If is user cancel do not complete
                     if (backgroundWorker == null || backgroundWorker.CancellationPending)
                     {
@@ -575,7 +574,6 @@ namespace ZalbeRel
                         AddStashItemToTotals(stashItem);
                     }
 
-                    Application.DoEvents();
                 }
                
             }
