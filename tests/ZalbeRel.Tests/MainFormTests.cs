@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
@@ -123,6 +124,39 @@ namespace ZalbeRel.Tests
                     Dialogs.Get<SplitContainer>(main, "itemsSplitContainer").SplitterDistance,
                     Dialogs.Get<OLVColumn>(main, "cueNameColumn").Width });
                 Close(main);
+            }
+        }
+
+        [Fact]
+        public void MusicSettingsSetWhereTheMusicStartsAndRemovingTheMusicClearsIt()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                string song = OnlineFileManager.filePathForShow(show);
+                Directory.CreateDirectory(Path.GetDirectoryName(song));
+                File.Copy(MusicTests.mp3, song, true);
+                show.HaveMusic = true;
+                show.MusicDuration = 2;
+                show.CalculateDuration();
+                db.UpdateTable("SHOW", show);
+                MainForm main = Start(show, dialogs);
+
+                dialogs.On<MusicEntryForm>(form =>
+                {
+                    Dialogs.Get<TextBox>(form, "musicStartTextBox").Text = "0:00:02.50";
+                    Dialogs.Click(form, "okButton");
+                });
+                Dialogs.Get<ToolStripButton>(main, "editMusicStripButton").PerformClick();
+                Assert.Equal(2.5f, db.ShowByRecID(show.RecID).MusicStart);
+
+                Dialogs.Get<ToolStripButton>(main, "deleteMusicStripButton").PerformClick();
+                ShowDataClass saved = db.ShowByRecID(show.RecID);
+                Assert.Equal(new object[] { false, 0f, 0f, false, false }, new object[] { saved.HaveMusic, saved.MusicDuration, saved.MusicStart, File.Exists(song),
+                    Dialogs.Get<ToolStripButton>(main, "deleteMusicStripButton").Enabled });
+                Assert.Equal(new[] { "Remove Music: Remove the current music for this show?" }, dialogs.messages);
+                Close(main);
+                MusicManager.Manager.ShutDownAudio();
             }
         }
     }

@@ -20,7 +20,7 @@ namespace ZalbeRel.Tests
     {
         private readonly MusicManager music = MusicManager.Manager;
         private readonly ShowDataClass show = new ShowDataClass() { RecID = Guid.NewGuid().ToString() };
-        private static readonly string mp3 = Path.Combine(Path.GetDirectoryName(typeof(MusicTests).Assembly.Location), "Music", "tone.mp3");
+        internal static readonly string mp3 = Path.Combine(Path.GetDirectoryName(typeof(MusicTests).Assembly.Location), "Music", "tone.mp3");
 
         public MusicTests()
         {
