@@ -252,5 +252,19 @@ namespace ZalbeRel.Tests
 
             Assert.Equal(new object[] { "Test DMX", CubeType.DMX, "1.0.0" }, new object[] { cube.Name, cube.Type, cube.CurrentVersion });
         }
+
+        [Fact]
+        public void DistanceTestCountsTheFiringCubesAnswers()
+        {
+            using (DistanceTestForm form = new DistanceTestForm())
+            {
+                form.Show();
+                Dialogs.Click(form, "startStopButton");
+                CubesFixture.Wait(() => Dialogs.Get<Label>(form, "countLabel").Text == "Answered 2 of 2", 8000);
+                Assert.StartsWith("Answered in ", Dialogs.Get<Label>(form, "statusLabel").Text);
+                Dialogs.Click(form, "startStopButton");
+                Assert.Equal("Start", Dialogs.Get<Button>(form, "startStopButton").Text);
+            }
+        }
     }
 }

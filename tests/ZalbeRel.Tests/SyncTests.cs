@@ -25,6 +25,13 @@ namespace ZalbeRel.Tests
         private readonly DataSyncManager sync = DataSyncManager.Instance;
         private readonly DatabaseManager db = DatabaseManager.Instance;
 
+        public SyncTests()
+        {
+            // A list window counting its totals pauses online changes until the count is done; one that
+            // another test closed mid-count leaves them paused.
+            sync.pauseOnlineChanges = false;
+        }
+
         /// <summary>
         /// Sync checking a test started ends with it: the timer stops and the last sends are done
         /// before the next test, which may delete or reopen the shared database (a read then would
@@ -62,6 +69,8 @@ namespace ZalbeRel.Tests
         /// </summary>
         private void StartSecondDataFolder(string email)
         {
+            // Another program: nothing of this one's pauses its online changes.
+            sync.pauseOnlineChanges = false;
             sync.currentShow = null;
             db.DeleteDatabase();
             db.OpenDatabase();
@@ -126,6 +135,26 @@ namespace ZalbeRel.Tests
             }
             Assert.False(sync.SignIn("nobody" + Guid.NewGuid().ToString("N") + "@example.com", Password));
             Assert.Equal(databaseID, sync.onlineDbId);
+        }
+
+        [Fact]
+        public void ChangingAccountSignsInToTheOtherAccountAndDropsTheLocalDatabaseButAWrongPasswordKeepsTheFirst()
+        {
+            NewAccount();
+            string firstDatabase = sync.onlineDbId;
+            db.OpenDatabase();
+            ShowDataClass show = NewCurrentShow();
+            string other = "other" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Assert.True(sync.CreateAccount("Other User", other, Password), sync.signInError);
+
+            Assert.False(sync.ChangeAccount(other, "not the password"));
+            Assert.Equal(new object[] { firstDatabase, show.RecID }, new object[] { sync.onlineDbId, db.ShowByRecID(show.RecID)?.RecID });
+
+            Assert.True(sync.ChangeAccount(other, Password));
+            Assert.NotEqual(firstDatabase, sync.onlineDbId);
+            Assert.Equal(other, sync.email);
+            Assert.Null(sync.currentShow);
+            Assert.Null(db.ShowByRecID(show.RecID));
         }
 
         [Fact]
