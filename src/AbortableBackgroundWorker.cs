@@ -4,18 +4,33 @@ using System.Threading;
 namespace ZalbeRel
 {
     /// <summary>
-    /// A BackgroundWorker whose running work can be stopped at once with Abort.
+    /// A BackgroundWorker whose running work can be stopped at once with Abort. Only work still running is
+    /// aborted: once it ends, its pool thread goes on to other work, which Abort must leave alone.
     /// </summary>
     public class AbortableBackgroundWorker : BackgroundWorker
     {
+        private readonly object threadLock = new object();
         private Thread workerThread;
 
         protected override void OnDoWork(DoWorkEventArgs e)
         {
-            workerThread = Thread.CurrentThread;
             try
             {
-                base.OnDoWork(e);
+                lock (threadLock)
+                {
+                    workerThread = Thread.CurrentThread;
+                }
+                try
+                {
+                    base.OnDoWork(e);
+                }
+                finally
+                {
+                    lock (threadLock)
+                    {
+                        workerThread = null;
+                    }
+                }
             }
             catch (ThreadAbortException)
             {
@@ -26,10 +41,13 @@ namespace ZalbeRel
 
         public void Abort()
         {
-            if (workerThread != null)
+            lock (threadLock)
             {
-                workerThread.Abort();
-                workerThread = null;
+                if (workerThread != null)
+                {
+                    workerThread.Abort();
+                    workerThread = null;
+                }
             }
         }
     }

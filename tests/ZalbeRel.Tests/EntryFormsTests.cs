@@ -137,5 +137,26 @@ namespace ZalbeRel.Tests
                 form.Close();
             }
         }
+
+        private class TotalsWorker : AbortableBackgroundWorker
+        {
+            public void RunHere()
+            {
+                OnDoWork(new System.ComponentModel.DoWorkEventArgs(null));
+            }
+        }
+
+        /// <summary>
+        /// The lists abort their last totals worker before starting the next; by then a finished worker's pool
+        /// thread runs other work (such as the sync), which must go on.
+        /// </summary>
+        [Fact]
+        public void AbortingATotalsWorkerThatHasFinishedLeavesItsThreadAlone()
+        {
+            TotalsWorker worker = new TotalsWorker();
+            worker.RunHere();
+            worker.Abort();
+            System.Threading.Thread.Sleep(50);
+        }
     }
 }
