@@ -165,6 +165,7 @@ namespace ZalbeRel
                     currentShow.CalculateDuration();
                     SetShowInfoLook();
                     UpdateStashListData();
+                    UpdateDMXTotals();
                 }
             }
         }

@@ -210,6 +210,8 @@ namespace ZalbeRel.Tests
         /// </summary>
         private MainForm MainWindow()
         {
+            // As at a start of the program: a sync shutdown an earlier test ran would keep the totals from counting.
+            DataSyncManager.Instance.isShuttingDown = false;
             DataSyncManager.Instance.currentShow = null;
             MainForm main = new MainForm();
             DataSyncManager.Instance.currentShow = show;
@@ -379,6 +381,8 @@ namespace ZalbeRel.Tests
                     Assert.Equal("Delete DMX Items: Are you sure you want to delete the selected DMX item?", dialogs.messages.Single());
                     Assert.Equal(new[] { 13 }, DatabaseManager.Instance.AllCues(show).Select(x => x.DMXChannel));
                     Assert.Equal(new[] { 13 }, list.Objects.Cast<CueDataClass>().Select(x => x.DMXChannel));
+                    ToolStripStatusLabel total = Dialogs.Get<ToolStripStatusLabel>(main, "itemTotalLabel");
+                    Assert.True(Dialogs.WaitFor(() => total.Text == "Total: 1"), total.Text);
                 }
             }
             finally
