@@ -97,7 +97,12 @@ namespace ZalbeRel
                 Image waveimage = WaveImage(300, 10);
                 // The stored image is always 300 pixels high at zoom 10, independent of the
                 // on-screen zoom, so a 60-second track gives a 601-pixel-wide image.
-                waveimage.Save(OnlineFileManager.imagePathForShow(currentShow), System.Drawing.Imaging.ImageFormat.Png);
+                // Through a file stream, so that the path's backslashes are mapped under Mono as for the music file
+                // (the image library takes a path as it is).
+                using (FileStream imageFile = File.Create(OnlineFileManager.imagePathForShow(currentShow)))
+                {
+                    waveimage.Save(imageFile, System.Drawing.Imaging.ImageFormat.Png);
+                }
 
                 // Cleared first so the flag stays false when offline or when the upload call
                 // throws before the next line runs.
