@@ -11,6 +11,7 @@ using ZalbeRel.Database;
 using ZalbeRel.DataModel;
 using ZalbeRel.DataSync;
 using ZalbeRel.Managers;
+using ZalbeRel.Network;
 
 namespace ZalbeRel.Tests
 {
@@ -196,6 +197,26 @@ namespace ZalbeRel.Tests
             }
             return previous;
         }
+
+        /// <summary>
+        /// Takes a closed window's handlers off the program's managers, which keep them for the life of the
+        /// program (its one main window lives as long as the program).
+        /// </summary>
+        public static void Unsubscribe(Form window)
+        {
+            foreach (object manager in new object[] { DatabaseManager.Instance, CueManager.Manager, StepFireManager.Manager, SocketsManager.Manager, MasterStashManager.Manager })
+            {
+                foreach (FieldInfo field in manager.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => typeof(Delegate).IsAssignableFrom(x.FieldType)))
+                {
+                    Delegate handlers = (Delegate)field.GetValue(manager);
+                    foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(x => x.Target == window))
+                    {
+                        handlers = Delegate.Remove(handlers, handler);
+                    }
+                    field.SetValue(manager, handlers);
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -241,8 +262,8 @@ namespace ZalbeRel.Tests
                 Assert.Null(DataSyncManager.Instance.currentShow);
                 Assert.True(DatabaseManager.Instance.ShowByRecID(recID).WasDeleted);
             }
-            DatabaseManager.Instance.dataChanged -= main.dataChanged;
             main.Dispose();
+            Dialogs.Unsubscribe(main);
         }
 
         private static StashItemDataClass EnterStashItem(Dialogs dialogs, string recID, bool duplicate, Action<StashItemEntryForm> edit)

@@ -38,29 +38,16 @@ namespace ZalbeRel.Tests
         }
 
         /// <summary>
-        /// Closes the window with the sync stopped, and takes the closed window's handlers off the managers, which
-        /// the program never needs (its one window lives as long as the program).
+        /// Closes the window with the sync stopped, and takes the closed window's handlers off the managers.
         /// </summary>
         private void Close(MainForm main)
         {
             sync.ShutDownEverything(null);
             Assert.True(Dialogs.WaitFor(() => !sync.active));
             main.Close();
-            CueManager.Manager.cuesUpdated = Without(CueManager.Manager.cuesUpdated, main);
-            CueManager.Manager.cuesSelectionChanged = Without(CueManager.Manager.cuesSelectionChanged, main);
-            db.dataChanged = Without(db.dataChanged, main);
+            Dialogs.Unsubscribe(main);
             // The sync would go on announcing changes through this test's window context.
             typeof(DataSyncManager).GetField("uiContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sync, null);
-        }
-
-        private static T Without<T>(T handlers, object target) where T : class
-        {
-            Delegate all = handlers as Delegate;
-            foreach (Delegate handler in all?.GetInvocationList() ?? new Delegate[0])
-            {
-                all = handler.Target == target ? Delegate.Remove(all, handler) : all;
-            }
-            return all as T;
         }
 
         private ShowDataClass SignedInWithAShow()

@@ -226,25 +226,10 @@ namespace ZalbeRel.Tests
             return main;
         }
 
-        /// <summary>
-        /// Disposes the window and takes its handlers off the program's managers, which keep them
-        /// for the life of the program.
-        /// </summary>
         private static void Close(MainForm main)
         {
             main.Dispose();
-            foreach (object manager in new object[] { DatabaseManager.Instance, CueManager.Manager, StepFireManager.Manager, SocketsManager.Manager, MasterStashManager.Manager })
-            {
-                foreach (FieldInfo field in manager.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => typeof(Delegate).IsAssignableFrom(x.FieldType)))
-                {
-                    Delegate handlers = (Delegate)field.GetValue(manager);
-                    foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(x => x.Target == main))
-                    {
-                        handlers = Delegate.Remove(handlers, handler);
-                    }
-                    field.SetValue(manager, handlers);
-                }
-            }
+            Dialogs.Unsubscribe(main);
         }
 
         [Fact]

@@ -25,13 +25,6 @@ namespace ZalbeRel.Tests
         private readonly DataSyncManager sync = DataSyncManager.Instance;
         private readonly DatabaseManager db = DatabaseManager.Instance;
 
-        public SyncTests()
-        {
-            // A list window counting its totals pauses online changes until the count is done; one that
-            // another test closed mid-count leaves them paused.
-            sync.pauseOnlineChanges = false;
-        }
-
         /// <summary>
         /// Sync checking a test started ends with it: the timer stops and the last sends are done
         /// before the next test, which may delete or reopen the shared database (a read then would
@@ -69,7 +62,8 @@ namespace ZalbeRel.Tests
         /// </summary>
         private void StartSecondDataFolder(string email)
         {
-            // Another program: nothing of this one's pauses its online changes.
+            // Another program: nothing of this one's pauses its online changes (a list window that another test
+            // closed while it counted its totals leaves them paused).
             sync.pauseOnlineChanges = false;
             sync.currentShow = null;
             db.DeleteDatabase();
