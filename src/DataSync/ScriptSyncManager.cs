@@ -56,11 +56,11 @@ namespace ZalbeRel.DataSync
 
                         foreach (CueDataClass cue in cubeCues)
                         {
-                            // Once an area has a non-All cue, later cues for that area on this
-                            // device are skipped. All-type cues never block an area.
+                            // An All or Rapid cue fires its whole area, so later cues for that area on
+                            // this device are skipped. A By Cue cue fires only its own cue.
                             if (!(firedAreas.Contains(cue.Area)))
                             {
-                                if (cue.FiringType != FiringType.All)
+                                if (cue.FiringType != FiringType.Cue)
                                 {
                                     firedAreas.Add(cue.Area);
                                 }

@@ -135,9 +135,9 @@ namespace ZalbeRel.Tests
         {
             NewCurrentShow();
             Cue(1, 1, 1);
-            Cue(2, 1, 2);                               // area 1 already has a cue: not sent
-            Cue(3, 2, 5, firing: FiringType.All);       // an All cue does not close its area
-            Cue(4, 2, 1);
+            Cue(2, 1, 2);                               // a By Cue cue leaves its area open
+            Cue(3, 2, 5, firing: FiringType.All);       // an All cue closes its area
+            Cue(4, 2, 1);                               // not sent
             Cue(5, 3, 1, CueType.Step, stepID: "s1", stepOrder: 1);
             CueDataClass light = Cue(2, 0, 0, CueType.DMX);
             light.DMXUniverse = 1; light.DMXChannel = 3; light.DMXValue = 255; light.Duration = 2;
@@ -149,7 +149,7 @@ namespace ZalbeRel.Tests
             ScriptSyncManager.Manager.UploadScriptToDevices();
 
             // Generic module codes: 25776 + area * 256 + cue; All Fire is cue 14.
-            Assert.Equal(new[] { "SD-S", "SI|1,26033", "SI|3,26302", "SI|4,26289", "SD-E" }, cubes.firingCube.Received());
+            Assert.Equal(new[] { "SD-S", "SI|1,26033", "SI|2,26034", "SI|3,26302", "SD-E" }, cubes.firingCube.Received());
             Assert.Equal(new[] { "SD-S", "SI|2,2,3,255", "SD-E" }, cubes.dmxCube.Received());
             Assert.True(SocketsManager.Manager.GetConnectedSockets().All(x => x.scriptUploaded));
         }
