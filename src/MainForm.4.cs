@@ -137,7 +137,11 @@ namespace ZalbeRel
         {
             MusicEntryForm mef = new MusicEntryForm();
             mef.show = currentShow;
-            mef.ShowDialog(this);
+            mef.musicStartTextBox.KeyPress += timeTextBox_KeyPress;
+            if (mef.ShowDialog(this) == DialogResult.OK)
+            {
+                SetShowInfoLook();
+            }
         }
 
         private void musicStripButton_Click(object sender, EventArgs e)

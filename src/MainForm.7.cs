@@ -277,7 +277,8 @@ namespace ZalbeRel
 
         private void ScriptPause()
         {
-            if (currentShow.HaveMusic)
+            // Before the music has started (MusicStart) there is no audio to pause.
+            if (currentShow.HaveMusic && musicPlaying)
             {
                 musicPlaying = MusicManager.Manager.PlayPause();
                 // With music, the show's play state follows whatever PlayPause reports for the
@@ -377,6 +378,7 @@ namespace ZalbeRel
                         cue.RefreshTimestamp();
                         DatabaseManager.Instance.UpdateTable("CUE", cue);
                     }
+                    UpdateStashListData();
                 }
 
                 UpdateTimelineData();

@@ -103,7 +103,7 @@ namespace ZalbeRel
         private System.Windows.Forms.Label musicLengthLabel;
         private System.Windows.Forms.Label musicLengthValueLabel;
         private System.Windows.Forms.Label musicStartLabel;
-        private System.Windows.Forms.TextBox musicStartTextBox;
+        internal System.Windows.Forms.TextBox musicStartTextBox;
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
     }

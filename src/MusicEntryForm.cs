@@ -29,6 +29,7 @@ namespace ZalbeRel
             // Empty text counts as zero, as in the cue entry's time fields.
             string text = musicStartTextBox.Text.Length == 0 ? "0" : musicStartTextBox.Text;
             show.MusicStart = TimeDateClass.TimeStringToSeconds(text);
+            show.CalculateDuration();
             DataSyncManager.Instance.SaveCurrentShow();
             DialogResult = DialogResult.OK;
             Close();

@@ -71,22 +71,22 @@ namespace ZalbeRel.DataModel
             if (theCues.Count > 0)
             {
                 CueDataClass lastCue = theCues[theCues.Count - 1];
-                // Example: ignition 120 plus duration 5 gives 125. With 100 s of music, Duration
-                // becomes 125.
+                // Example: ignition 120 plus duration 5 gives 125. With 100 s of music starting at
+                // 0 s, Duration becomes 125; starting at 30 s, the music ends at 130.
                 float cueEndTime = lastCue.IgnitionTime + lastCue.Duration;
 
-                if (cueEndTime > MusicDuration)
+                if (cueEndTime > MusicStart + MusicDuration)
                 {
                     Duration = cueEndTime;
                 }
                 else
                 {
-                    Duration = MusicDuration;
+                    Duration = MusicStart + MusicDuration;
                 }
             }
             else
             {
-                Duration = MusicDuration;
+                Duration = MusicStart + MusicDuration;
             }
         }
     }

@@ -129,13 +129,18 @@ namespace ZalbeRel.Tests
                 db.UpdateTable("SHOW", show);
                 MainForm main = Start(show, dialogs);
 
+                KeyPressEventArgs letter = new KeyPressEventArgs('a');
                 dialogs.On<MusicEntryForm>(form =>
                 {
+                    Dialogs.Call(Dialogs.Get<TextBox>(form, "musicStartTextBox"), "OnKeyPress", letter);
                     Dialogs.Get<TextBox>(form, "musicStartTextBox").Text = "0:00:02.50";
                     Dialogs.Click(form, "okButton");
                 });
                 Dialogs.Get<ToolStripButton>(main, "editMusicStripButton").PerformClick();
-                Assert.Equal(2.5f, db.ShowByRecID(show.RecID).MusicStart);
+                Assert.True(letter.Handled);
+                // The music ends at its start plus its length.
+                Assert.Equal(new object[] { 2.5f, 4.5f, "0:00:04.50" }, new object[] { db.ShowByRecID(show.RecID).MusicStart, db.ShowByRecID(show.RecID).Duration,
+                    Dialogs.Get<Label>(main, "showDurationLabel").Text });
 
                 Dialogs.Get<ToolStripButton>(main, "deleteMusicStripButton").PerformClick();
                 ShowDataClass saved = db.ShowByRecID(show.RecID);
