@@ -16,6 +16,7 @@ namespace ZalbeRel
     {
         private Label nameLabel;
         private TextBox nameTextBox;
+        private CheckBox stepFireCheckBox;
         private Button newButton;
         private ListView showsListView;
         private ColumnHeader nameColumn;
@@ -45,6 +46,8 @@ namespace ZalbeRel
             List<ShowDataClass> shows = DatabaseManager.Instance.AllShows(false);
             foreach (ShowDataClass show in shows)
             {
+                // The stored duration is not recalculated when the open show's cues change unsaved.
+                show.CalculateDuration();
                 ListViewItem item = new ListViewItem(new string[] { show.Name, show.DurationString(), show.Status() });
                 item.Tag = show;
                 showsListView.Items.Add(item);
@@ -76,10 +79,12 @@ namespace ZalbeRel
             ShowDataClass show = new ShowDataClass();
             show.RecID = Guid.NewGuid().ToString();
             show.Name = nameTextBox.Text.Trim();
+            show.StepFire = stepFireCheckBox.Checked;
             show.RefreshTimestamp();
             DatabaseManager.Instance.AddToTable("SHOW", show);
             DataSyncManager.Instance.CheckForUpdatedShows();
             nameTextBox.Text = "";
+            stepFireCheckBox.Checked = false;
             UpdateShowsList(show);
         }
 
@@ -151,6 +156,7 @@ namespace ZalbeRel
         {
             this.nameLabel = new Label();
             this.nameTextBox = new TextBox();
+            this.stepFireCheckBox = new CheckBox();
             this.newButton = new Button();
             this.showsListView = new ListView();
             this.nameColumn = new ColumnHeader();
@@ -170,8 +176,15 @@ namespace ZalbeRel
             // nameTextBox
             // 
             this.nameTextBox.Location = new System.Drawing.Point(85, 12);
-            this.nameTextBox.Size = new System.Drawing.Size(250, 20);
+            this.nameTextBox.Size = new System.Drawing.Size(170, 20);
             this.nameTextBox.TabIndex = 0;
+            // 
+            // stepFireCheckBox
+            // 
+            this.stepFireCheckBox.Location = new System.Drawing.Point(263, 12);
+            this.stepFireCheckBox.Size = new System.Drawing.Size(78, 20);
+            this.stepFireCheckBox.TabIndex = 1;
+            this.stepFireCheckBox.Text = "Step Fire";
             // 
             // newButton
             // 
@@ -232,7 +245,7 @@ namespace ZalbeRel
             // 
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(432, 337);
-            this.Controls.AddRange(new Control[] { this.nameLabel, this.nameTextBox, this.newButton, this.showsListView, this.openButton, this.deleteButton, this.cancelButton });
+            this.Controls.AddRange(new Control[] { this.nameLabel, this.nameTextBox, this.stepFireCheckBox, this.newButton, this.showsListView, this.openButton, this.deleteButton, this.cancelButton });
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;

@@ -234,30 +234,52 @@ namespace ZalbeRel.Tests
         [Fact]
         public void ShowIsCreatedOpenedAndDeleted()
         {
+            string stepName = "Step Fired " + Guid.NewGuid();
             string name = "Created " + Guid.NewGuid();
             DataSyncManager.Instance.currentShow = null;
             MainForm main = new MainForm();
+            ToolStripButton stepsTab = Dialogs.Get<ToolStripButton>(main, "stepsStripButton");
             using (Dialogs dialogs = new Dialogs())
             {
                 dialogs.On<ShowsForm>(form =>
                 {
                     Dialogs.Click(form, "newButton");
+                    Dialogs.Get<CheckBox>(form, "stepFireCheckBox").Checked = true;
+                    Dialogs.Get<TextBox>(form, "nameTextBox").Text = stepName;
+                    Dialogs.Click(form, "newButton");
                     Dialogs.Get<TextBox>(form, "nameTextBox").Text = name;
                     Dialogs.Click(form, "newButton");
-                    SelectShow(form, name);
+                    SelectShow(form, stepName);
                     Dialogs.Click(form, "openButton");
                 });
                 Dialogs.Call(main, "showsMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "Missing Field: The Name field is required for a Show to be considered valid." }, dialogs.messages);
-                Assert.Equal("ZalbeRel - " + name, main.Text);
-                string recID = DataSyncManager.Instance.currentShow.RecID;
+                Assert.Equal("ZalbeRel - " + stepName, main.Text);
+                Assert.True(stepsTab.Available);
 
                 dialogs.On<ShowsForm>(form =>
                 {
                     SelectShow(form, name);
+                    Dialogs.Click(form, "openButton");
+                });
+                Dialogs.Call(main, "showsMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("ZalbeRel - " + name, main.Text);
+                Assert.False(stepsTab.Available);
+                string recID = DataSyncManager.Instance.currentShow.RecID;
+                // A cue saved without the show: the show's stored duration is stale, the listed one is not.
+                CueDataClass cue = new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = recID, Name = "Late", IgnitionTime = 20, Duration = 1 };
+                cue.RefreshTimestamp();
+                DatabaseManager.Instance.AddToTable("CUE", cue);
+
+                string listed = null;
+                dialogs.On<ShowsForm>(form =>
+                {
+                    listed = Dialogs.Get<ListView>(form, "showsListView").Items.Cast<ListViewItem>().First(x => x.Text == name).SubItems[1].Text;
+                    SelectShow(form, name);
                     Dialogs.Click(form, "deleteButton");
                 });
                 Dialogs.Call(main, "showsMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("0:00:21.00", listed);
                 Assert.Equal("ZalbeRel", main.Text);
                 Assert.Null(DataSyncManager.Instance.currentShow);
                 Assert.True(DatabaseManager.Instance.ShowByRecID(recID).WasDeleted);
