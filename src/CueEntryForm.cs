@@ -572,7 +572,7 @@ namespace ZalbeRel
             duplicateRecord = false;
             if (recordChanged)
             {
-                if (Validate())
+                if (ValidateRecord())
                 {
                     SaveRecord();
                     cue = new CueDataClass(null);
@@ -589,7 +589,7 @@ namespace ZalbeRel
 
         public void DuplicateRecord()
         {
-            if (Validate())
+            if (ValidateRecord())
             {
                 if (recordChanged)
                 {
@@ -751,7 +751,7 @@ namespace ZalbeRel
                     DuplicateRecord();
                     break;
                 case 3:
-                    if (Validate())
+                    if (ValidateRecord())
                     {
                         SaveRecord();
                         DialogResult = DialogResult.OK;

@@ -297,7 +297,7 @@ namespace ZalbeRel
 			duplicateRecord = false;
 			// Pending edits are saved to their own cue before a new cue replaces them.
 			if (recordChanged) {
-				if (this.Validate()) {
+				if (this.ValidateRecord()) {
 					SaveRecord();
 					cue = new CueDataClass((CueDataClass)null);
 				}
@@ -312,7 +312,7 @@ namespace ZalbeRel
 
 		public void DuplicateRecord()
 		{
-			if (this.Validate()) {
+			if (this.ValidateRecord()) {
 				if (recordChanged) {
 					SaveRecord();
 				}
@@ -393,7 +393,7 @@ namespace ZalbeRel
 				DuplicateRecord();
 				break;
 			case 3:
-				if (this.Validate()) {
+				if (this.ValidateRecord()) {
 					SaveRecord();
 					DialogResult = DialogResult.OK;
 					Close();

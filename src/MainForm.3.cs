@@ -80,6 +80,7 @@ namespace ZalbeRel
 				UpdateStashListData();
                 masterStashListView.RebuildColumns();
 				SetUpMasterStashColumns();
+				SetAutoNumberLook();
             }
 		}
 		

@@ -101,6 +101,7 @@ namespace ZalbeRel
 					currentShow.CalculateDuration();
 					SetShowInfoLook();
 					UpdateStashListData();
+					UpdateStepsTotals();
 				}
 			}
 		}

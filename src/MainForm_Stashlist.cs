@@ -193,6 +193,8 @@ namespace ZalbeRel
                 editStashStripButton.Visible = show;
                 deleteStashStripButton.Visible = show;
                 printStashStripButton.Visible = show;
+                duplicateStashMenuItem.Visible = show;
+                deleteStashMenuItem.Visible = show;
                 printStashMenuItem.Visible = show;
 
                 stashStripSeparator.Visible = show;

@@ -286,7 +286,7 @@ namespace ZalbeRel {
 			}
 			switch (MenuItemTag) {
 				case 1: //Save
-					if (this.Validate()) {
+					if (this.ValidateRecord()) {
 						SaveRecord();
 						this.DialogResult = DialogResult.OK;
 						this.Close();

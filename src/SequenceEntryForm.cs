@@ -592,7 +592,7 @@ namespace ZalbeRel
 		{
 			// Unsaved edits are saved before duplicating. Clearing the segment IDs afterwards
 			// makes the next save insert them as new rows under the new sequence.
-			if (this.Validate())
+			if (this.ValidateRecord())
 			{
 				if (recordChanged == true)
 				{
@@ -617,7 +617,7 @@ namespace ZalbeRel
 			duplicateRecord = false;
 			if (recordChanged)
 			{
-				if (this.Validate())
+				if (this.ValidateRecord())
 				{
 					SaveRecord();
 					sequence = new SequenceDataClass(null);

@@ -686,6 +686,9 @@ namespace ZalbeRel
                     }
 
                     stashListView.RemoveObject(stashItem);
+                    UpdateTotals();
+                    // The main window's stash panel learns of the delete as of an edit.
+                    ZalbeRel.Database.DatabaseManager.Instance.dataChanged?.Invoke("STASH", new List<StashItemDataClass>() { stashItem });
                 }
             }
             else if (stashListView.SelectedItems.Count > 0)
@@ -695,12 +698,16 @@ namespace ZalbeRel
                 string msg = "Are you sure you want to delete the selected Stash Items?";
                 if (MessageBox.Show(msg, "Delete Stash Items", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
+                    List<StashItemDataClass> deleted = new List<StashItemDataClass>();
                     foreach (OLVListItem item in stashListView.SelectedItems)
                     {
                         StashItemDataClass stashItem = (StashItemDataClass)item.RowObject;
                         ZalbeRel.Database.DatabaseManager.Instance.MarkStashItemDeleted(stashItem);
                         stashListView.RemoveObject(stashItem);
+                        deleted.Add(stashItem);
                     }
+                    UpdateTotals();
+                    ZalbeRel.Database.DatabaseManager.Instance.dataChanged?.Invoke("STASH", deleted);
 
                     // Synced once after all deletions rather than once per item.
                     if(DataSyncManager.Instance.internetAvailable)

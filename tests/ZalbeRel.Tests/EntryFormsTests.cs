@@ -76,6 +76,7 @@ namespace ZalbeRel.Tests
                 {
                     Type(form, "durationTextBox", "0:00:01.00");
                     Save(form);
+                    Dialogs.Get<ToolStripMenuItem>(form, "saveMenuItem").PerformClick();   // right-click > Save
                     Dialogs.Get<ComboBox>(form, "fireTypeComboBox").Text = "All";
                     Type(form, "nameTextBox", "Salute");
                     Save(form);
@@ -84,7 +85,7 @@ namespace ZalbeRel.Tests
                     Assert.Empty(DatabaseManager.Instance.AllCues(show));
                     dialogs.answer = DialogResult.Yes;
                 });
-                Assert.Equal(new[] { "Missing Field", "Use All Fire?", "Use Rapid Fire?", "Use Rapid Fire?" }, dialogs.messages.Select(x => x.Split(':')[0]));
+                Assert.Equal(new[] { "Missing Field", "Missing Field", "Use All Fire?", "Use Rapid Fire?", "Use Rapid Fire?" }, dialogs.messages.Select(x => x.Split(':')[0]));
                 Assert.Equal("Missing Field: The Name field is required for a Cue to be considered valid.", dialogs.messages[0]);
                 Assert.Equal(FiringType.Rapid, DatabaseManager.Instance.CueByRecID(entry.cue.RecID).FiringType);
             }

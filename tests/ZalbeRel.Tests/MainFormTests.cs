@@ -92,7 +92,76 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
-        public void ClosingSavesWindowSizeSplittersAndColumnsAndTheNextStartRestoresThem()
+        public void StepFireShowListsItsStepCuesOnTheStepsTabAndDeletingOneRecountsTheTotal()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                show.StepFire = true;
+                db.UpdateTable("SHOW", show);
+                string step = Guid.NewGuid().ToString();
+                CueDataClass[] cues = Enumerable.Range(1, 2).Select(i => new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = show.RecID, Name = "Step Cue " + i,
+                    CueType = (int)CueType.Step, StepID = step, StepOrder = 1, Area = 1, Cue = i }).ToArray();
+                foreach (CueDataClass cue in cues)
+                {
+                    cue.RefreshTimestamp();
+                    db.AddToTable("CUE", cue);
+                }
+                MainForm main = Start(show, dialogs);
+                Dialogs.Get<ToolStripButton>(main, "stepsStripButton").PerformClick();
+                ObjectListView steps = Dialogs.Get<ObjectListView>(main, "stepsListView");
+                ToolStripStatusLabel total = Dialogs.Get<ToolStripStatusLabel>(main, "itemTotalLabel");
+                Assert.True(Dialogs.WaitFor(() => total.Text == "Total: 2"), total.Text);
+
+                steps.SelectedObjects = steps.Objects.Cast<CueDataClass>().Where(x => x.RecID == cues[0].RecID).ToList();
+                Dialogs.Get<ToolStripButton>(main, "deleteItemStripButton").PerformClick();
+                Assert.Equal(new[] { cues[1].RecID }, db.AllStepCues(show, false).Select(x => x.RecID));
+                Assert.True(Dialogs.WaitFor(() => total.Text == "Total: 1"), total.Text);
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void StashPanelKeepsItsMenuAfterFindFireworkAndDropsItemsDeletedInTheStashWindow()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                string[] deleted = new string[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Deleted " + Guid.NewGuid(), Stock = 2 };
+                    item.RefreshTimestamp();
+                    db.AddToTable("STASH", item);
+                    deleted[i] = item.RecID;
+                }
+                MainForm main = Start(show, dialogs);
+                Dialogs.Get<ToolStripButton>(main, "findFireworkStripButton").PerformClick();
+                Dialogs.Get<ToolStripButton>(main, "stashStripButton").PerformClick();
+                Assert.True(Dialogs.Get<ToolStripMenuItem>(main, "duplicateStashMenuItem").Available && Dialogs.Get<ToolStripMenuItem>(main, "deleteStashMenuItem").Available);
+
+                string[] counts = new string[2];
+                dialogs.On<StashItemListForm>(form =>
+                {
+                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
+                    Label count = Dialogs.Get<Label>(form, "countTotalLabel");
+                    Dialogs.WaitFor(() => count.Text.Length > 0);
+                    counts[0] = count.Text;
+                    list.SelectedObjects = list.Objects.Cast<StashItemDataClass>().Where(x => deleted.Contains(x.RecID)).ToList();
+                    Dialogs.Call(form, "DeleteStashItem");
+                    Dialogs.WaitFor(() => count.Text != counts[0]);
+                    counts[1] = count.Text;
+                    form.Close();
+                });
+                Dialogs.Call(main, "stashMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal((int.Parse(counts[0]) - 2).ToString(), counts[1]);
+                Assert.DoesNotContain(Dialogs.Get<ObjectListView>(main, "stashListView").Objects.Cast<StashItemDataClass>(), x => deleted.Contains(x.RecID));
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void ClosingSavesWindowSizeSplittersAndColumnsTheNextStartRestoresThemAndResetPutsBackTheDefaults()
         {
             using (Dialogs dialogs = new Dialogs())
             {
@@ -105,11 +174,16 @@ namespace ZalbeRel.Tests
                 Size size = main.Size;
                 Close(main);
 
+                Dialogs.Setting("SettingAutoNumberCues", true);
                 main = Start(show, dialogs);
                 Assert.Equal(new object[] { size, 300, 600, 222 }, new object[] { main.Size,
                     Dialogs.Get<SplitContainer>(main, "mainSplitContainer").SplitterDistance,
                     Dialogs.Get<SplitContainer>(main, "itemsSplitContainer").SplitterDistance,
                     Dialogs.Get<OLVColumn>(main, "cueNameColumn").Width });
+                ToolStripSplitButton autoNumber = Dialogs.Get<ToolStripSplitButton>(main, "autoNumberStripSplitButton");
+                Assert.Equal("Auto Number: Yes", autoNumber.Text);
+                Dialogs.Call(main, "resetScreenSettingsToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(new object[] { false, "Auto Number: No" }, new object[] { Dialogs.Setting("SettingAutoNumberCues"), autoNumber.Text });
                 Close(main);
             }
         }
