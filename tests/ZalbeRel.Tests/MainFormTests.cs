@@ -189,7 +189,7 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
-        public void MusicSettingsSetWhereTheMusicStartsAndRemovingTheMusicClearsIt()
+        public void MusicSettingsSetWhereTheMusicStartsPauseBeforeThatLeavesItUnplayedAndRemovingTheMusicClearsIt()
         {
             using (Dialogs dialogs = new Dialogs())
             {
@@ -215,6 +215,14 @@ namespace ZalbeRel.Tests
                 // The music ends at its start plus its length.
                 Assert.Equal(new object[] { 2.5f, 4.5f, "0:00:04.50" }, new object[] { db.ShowByRecID(show.RecID).MusicStart, db.ShowByRecID(show.RecID).Duration,
                     Dialogs.Get<Label>(main, "showDurationLabel").Text });
+
+                // Play, then Pause before the music's start: the show pauses and the music was never started.
+                ToolStripButton play = Dialogs.Get<ToolStripButton>(main, "playStripButton");
+                play.PerformClick();
+                Assert.True(Dialogs.Get<bool>(main, "showPlaying"));
+                play.PerformClick();
+                Assert.Equal(new object[] { false, false }, new object[] { Dialogs.Get<bool>(main, "showPlaying"), Dialogs.Get<bool>(main, "musicPlaying") });
+                Dialogs.Call(main, "ScriptStop");
 
                 Dialogs.Get<ToolStripButton>(main, "deleteMusicStripButton").PerformClick();
                 ShowDataClass saved = db.ShowByRecID(show.RecID);
