@@ -134,6 +134,12 @@ namespace ZalbeRel.Tests
         public void Dispose()
         {
             timer.Dispose();
+            // The program leaves its closed dialogs to the collector; Mono's finalizer takes each off its owner and lays
+            // the owner out on the finalizer thread, which fails (and ends the run) once a test has closed that main window.
+            foreach (Form form in handled)
+            {
+                GC.SuppressFinalize(form);
+            }
             SynchronizationContext.SetSynchronizationContext(testContext);
             WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
             error?.Throw();
