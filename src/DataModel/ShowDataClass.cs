@@ -67,6 +67,8 @@ namespace ZalbeRel.DataModel
         public void CalculateDuration()
         {
             List<CueDataClass> theCues = ZalbeRel.Database.DatabaseManager.Instance.AllCues(this, false);
+            // The music plays from MusicStart for MusicDuration.
+            float musicEndTime = MusicStart + MusicDuration;
 
             if (theCues.Count > 0)
             {
@@ -75,18 +77,18 @@ namespace ZalbeRel.DataModel
                 // 0 s, Duration becomes 125; starting at 30 s, the music ends at 130.
                 float cueEndTime = lastCue.IgnitionTime + lastCue.Duration;
 
-                if (cueEndTime > MusicStart + MusicDuration)
+                if (cueEndTime > musicEndTime)
                 {
                     Duration = cueEndTime;
                 }
                 else
                 {
-                    Duration = MusicStart + MusicDuration;
+                    Duration = musicEndTime;
                 }
             }
             else
             {
-                Duration = MusicStart + MusicDuration;
+                Duration = musicEndTime;
             }
         }
     }
