@@ -89,7 +89,9 @@ namespace ZalbeRel.Managers
         {
             active = false;
             automattedScriptRunning = false;
-            // Nulling currentCues means the timer tick must not run before FireStep sets it again.
+            // The running step's timer is stopped first, since its tick must not run before
+            // FireStep sets currentCues again.
+            stepTimer?.Dispose();
             currentCues = null;
             countdownCue = null;
             stepTimer = null;
@@ -108,6 +110,8 @@ namespace ZalbeRel.Managers
 
         private void GetAutomattedStartTime()
         {
+            // Set again on every arm, so an earlier show's start time is not kept.
+            automattedScriptTime = 0;
             if (DataSyncManager.Instance.currentShow.HaveMusic)
             {
                 automattedScriptTime = DataSyncManager.Instance.currentShow.MusicStart;
@@ -117,9 +121,9 @@ namespace ZalbeRel.Managers
             List<CueDataClass> nonStepCues = DatabaseManager.Instance.AllNonStepCues(DataSyncManager.Instance.currentShow);
             CueDataClass firstNonStepCue = nonStepCues.FirstOrDefault();
 
-            // An automated start time of zero is never lowered, so with no music set the first
-            // non-step cue cannot move it.
-            if (firstNonStepCue != null && firstNonStepCue.IgnitionTime < automattedScriptTime)
+            // Without music the first non-step cue sets the start; with music the earlier of the
+            // two does. With neither, the start stays at zero.
+            if (firstNonStepCue != null && (!DataSyncManager.Instance.currentShow.HaveMusic || firstNonStepCue.IgnitionTime < automattedScriptTime))
             {
                 automattedScriptTime = firstNonStepCue.IgnitionTime;
             }
@@ -146,8 +150,9 @@ namespace ZalbeRel.Managers
                 if(currentCues.Count > 0)
                 {
                     stepTime = DateTime.Now;
-                    // A new timer is made on each step; the previous one is only stopped by its
-                    // own last cue.
+                    // A new timer is made on each step; the previous one is stopped and released
+                    // first, so only one timer runs the step.
+                    stepTimer?.Dispose();
                     stepTimer = new System.Windows.Forms.Timer();
                     stepTimer.Interval = 10;
                     stepTimer.Tick += new EventHandler(stepTimerFired);
@@ -192,6 +197,9 @@ namespace ZalbeRel.Managers
             CueDataClass cueToFire = currentCues.FirstOrDefault(x => x.Status == FiringStatusEnum.notFired && currentTime >= x.IgnitionTime);
             if(cueToFire != null)
             {
+                // Marked fired before CleanUpCues below, so the last cue ends up in clean-up with
+                // its step.
+                cueToFire.Status = FiringStatusEnum.fired;
                 // Fire Cue
                 if (cueToFire != currentCues.Last())
                 {
@@ -211,10 +219,7 @@ namespace ZalbeRel.Managers
                     CleanUpCues(currentCues);
                     countdownCue = null;
                 }
-                // The fired status is set after CleanUpCues, so the last cue ends up marked fired,
-                // not cleanUp.
                 FiringManager.Manager.Send(cueToFire.Code());
-                cueToFire.Status = FiringStatusEnum.fired;
                 DatabaseManager.Instance.UpdateTable("CUE", cueToFire);
                 
                 stepCuesChanged(new List<CueDataClass> { cueToFire });

@@ -204,6 +204,61 @@ namespace ZalbeRel.Tests
             Assert.Equal("26035", cubes.firingCube.Fired().Last());
         }
 
+        private int stepTicks;
+        private DateTime? scriptStarted;
+
+        // Step firing with MainForm's handlers stood in for: step ticks are counted, the automated script's start is timed.
+        private StepFireManager Steps()
+        {
+            StepFireManager steps = StepFireManager.Manager;
+            steps.stepChanged = more => stepTicks++;
+            steps.stepCuesChanged = changed => { };
+            steps.runAutomattedScript = () => scriptStarted = DateTime.Now;
+            return steps;
+        }
+
+        [Fact]
+        public void StepPressedAgainLeavesOneTimerAndAShowWithoutMusicStartsItsScriptWithTheFirstTimelineCue()
+        {
+            NewCurrentShow();
+            Cue(0, 1, 1, CueType.Step, stepID: "s1", stepOrder: 1);
+            Cue(0.8f, 1, 2, CueType.Step, stepID: "s1", stepOrder: 1);
+            Cue(0.5f, 2, 1);
+            StepFireManager steps = Steps();
+
+            steps.ArmStepFire();
+            DateTime pressed = DateTime.Now;
+            steps.FireStep();
+            CubesFixture.Pump(100);
+            steps.FireStep();                    // again, before the step's last cue
+            CubesFixture.Wait(() => cubes.firingCube.Fired().Count == 2);
+            Assert.True(scriptStarted - pressed >= TimeSpan.FromSeconds(0.5), "script started " + (scriptStarted - pressed));
+
+            stepTicks = 0;
+            CubesFixture.Pump(200);
+            Assert.Equal(0, stepTicks);          // no timer left running once the step is done
+        }
+
+        [Fact]
+        public void ArmingAgainDuringAStepStopsItsTimer()
+        {
+            NewCurrentShow();
+            Cue(0, 1, 1, CueType.Step, stepID: "s1", stepOrder: 1);
+            Cue(0.4f, 1, 2, CueType.Step, stepID: "s1", stepOrder: 1);
+            StepFireManager steps = Steps();
+            steps.ArmStepFire();
+            steps.FireStep();
+            CubesFixture.Wait(() => cubes.firingCube.Fired().Count == 1);
+
+            steps.ArmStepFire();
+            scriptStarted = null;
+            stepTicks = 0;
+            CubesFixture.Pump(700);
+
+            Assert.Equal(new object[] { 0, null, "Armed!" }, new object[] { stepTicks, scriptStarted, steps.stepStatus });
+            Assert.Equal(new[] { "26033" }, cubes.firingCube.Fired());
+        }
+
         [Fact]
         public void ManualFiringRepeatsCodesWhileHeldAndGreysTrackedPresses()
         {
