@@ -49,6 +49,11 @@ namespace ZalbeRel
                     hardwareComboBox.SelectedIndex = this.hardware.IndexOf(module);
                 }
             }
+            // A saved module that no longer exists gives way to the first one, so a module is
+            // always set.
+            if (hardwareComboBox.SelectedIndex < 0 && hardware.Count > 0) {
+                hardwareComboBox.SelectedIndex = 0;
+            }
             this.AreaSetup();
             NumberButtonLook();
             SpecialButtonsLook();

@@ -291,6 +291,21 @@ namespace ZalbeRel.Tests
             }
         }
 
+        [Fact]
+        public void ManualFiringOpensOnTheFirstModuleWhenTheSavedOneIsGone()
+        {
+            Dialogs.Setting("ManualFiringModuleId", "a deleted module");
+            FiringManager.Manager.module = null;          // as the program starts
+            using (ManualFiringForm form = new ManualFiringForm())
+            {
+                form.Show();
+                Assert.Equal(0, Dialogs.Get<ComboBox>(form, "hardwareComboBox").SelectedIndex);
+                Hold((Button)form.Controls.Find("fire2Button", true).Single());
+                Assert.Contains(FiringManager.Manager.module.IRCode(1, 2).ToString(), cubes.firingCube.Fired());
+                form.Close();
+            }
+        }
+
         private static void Hold(Button button)
         {
             MethodInfo raise = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
