@@ -437,6 +437,52 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void CuesImportedAgainByRecIDKeepTheFieldsTheFileDoesNotMap()
+        {
+            ShowDataClass show = Dialogs.NewShow();
+            CueDataClass cue = DatabaseManager.Instance.AddNewCue(null, 4);
+            cue.Name = "Step One";
+            cue.Delay = 1.5f;
+            cue.CueType = (int)CueType.Step;
+            cue.StepID = "s1";
+            cue.StepOrder = 3;
+            DatabaseManager.Instance.UpdateTable("CUE", cue);
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "RecID,Name,Area,Cue,IgnitionTime,Duration\n" + cue.RecID + ",Step One Renamed,1,1,6,2\n");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Assert.Equal(DialogResult.OK, ImportCues(dialogs, show, path, form => { }));
+            }
+            CueDataClass imported = DatabaseManager.Instance.AllCues(show).Single();
+            Assert.Equal(new object[] { "Step One Renamed", 6f, 2f, 1.5f, 7.5f, (int)CueType.Step, 3 },
+                new object[] { imported.Name, imported.IgnitionTime, imported.Duration, imported.Delay, imported.BreakTime, imported.CueType, imported.StepOrder });
+        }
+
+        [Fact]
+        public void NewStashItemsFilledFromTheMasterStashKeepTheFilesDurationAndStock()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            foreach (string name in new[] { "Comet " + tag, "Mine " + tag })
+            {
+                DataSyncManager.Instance.UpdateMasterStashItem(new OnlineMasterStashDataClass() { Name = name, Duration = 3, Delay = 1 }).Wait();
+            }
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "Name,Duration,Stock\nComet " + tag + ",6,4\nMine " + tag + ",0,2\n");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                dialogs.On<CSVImportForm>(form =>
+                {
+                    Dialogs.Get<CheckBox>(form, "masterStashCheckBox").Checked = true;
+                    Dialogs.Click(form, "importButton");
+                });
+                ImportManager.ImportStash(path);
+            }
+            // The catalogue's delay; the file's duration unless it is 0, and the file's stock.
+            Assert.Equal(new[] { "Comet|6|4|1", "Mine|3|2|1" }, DatabaseManager.Instance.AllStashItems(false).Where(x => x.Name.EndsWith(tag))
+                .Select(x => x.Name.Split(' ')[0] + "|" + x.Duration + "|" + x.Stock + "|" + x.Delay));
+        }
+
+        [Fact]
         public void FieldSettingsChangeTheFieldsAndColumnsShown()
         {
             string[] names = { "SettingShowCueFields", "SettingShowDMXFields", "SettingChildStashListColumns", "SettingStashListColumns" };
