@@ -57,8 +57,9 @@ namespace ZalbeRel.DataSync
         }
 
         /// <summary>
-        /// Uploads run one after another. uploadList is never cleared here, so a later call sends
-        /// every earlier file again.
+        /// Uploads run one after another. uploadList is cleared once every file is sent, so a later
+        /// call sends only the files added since (a file removed in between, such as deleted music,
+        /// would fail every later upload).
         /// </summary>
         public async Task uploadFiles()
         {
@@ -79,7 +80,8 @@ namespace ZalbeRel.DataSync
                     // Reset on each run, so completion is judged only against files finished in
                     // this run.
                     uploadedList = new List<string>();
-                    foreach (string fileName in uploadList)
+                    // A copy is walked, since another upload can add names while this one awaits.
+                    foreach (string fileName in uploadList.ToArray())
                     {
                         var fileTransferUtilityRequest = new TransferUtilityUploadRequest
                         {
@@ -90,6 +92,7 @@ namespace ZalbeRel.DataSync
                         fileTransferUtilityRequest.UploadProgressEvent += new EventHandler<UploadProgressArgs>(uploadDisplayProgress);
                         await fileTransferUtility.UploadAsync(fileTransferUtilityRequest);
                     }
+                    uploadList.Clear();
                 }
                 catch (AmazonS3Exception s3Exception)
                 {
@@ -132,10 +135,10 @@ namespace ZalbeRel.DataSync
         }
 
         /// <summary>
-        /// The download is started but not awaited. Completion and errors arrive only through
-        /// downloadProgress, and the catch sees only exceptions thrown synchronously.
+        /// Progress arrives through downloadProgress; the returned task ends with the download, and
+        /// an S3 error (such as a missing key) is caught here.
         /// </summary>
-        public void downloadFile(string outputPath, string fileName)
+        public async Task downloadFile(string outputPath, string fileName)
         {
             credentials = new CognitoAWSCredentials("YOUR_COGNITO_IDENTITY_POOL_ID", bucketRegion);
 
@@ -154,7 +157,7 @@ namespace ZalbeRel.DataSync
                     FilePath = outputPath,
                 };
                 fileTransferUtilityRequest.WriteObjectProgressEvent += new EventHandler<Amazon.S3.Model.WriteObjectProgressArgs>(displayProgress);
-                fileTransferUtility.DownloadAsync(fileTransferUtilityRequest);
+                await fileTransferUtility.DownloadAsync(fileTransferUtilityRequest);
             }
             catch (AmazonS3Exception s3Exception)
             {
@@ -181,14 +184,15 @@ namespace ZalbeRel.DataSync
             await uploadFiles();
         }
 
-        public void downloadFileForShow(ShowDataClass show)
+        public Task downloadFileForShow(ShowDataClass show)
         {
             // Shows without music have nothing to download, so no request is made.
             if (show.HaveMusic)
             {
                 string outputPath = filePathForShow(show);
-                this.downloadFile(outputPath, fileNameForShow(show));
+                return this.downloadFile(outputPath, fileNameForShow(show));
             }
+            return Task.CompletedTask;
         }
 
         // Delete from S3
@@ -259,6 +263,11 @@ namespace ZalbeRel.DataSync
         public static void copyFileForShow(string sourcePath, ShowDataClass show)
         {
             string tmpPath = filePath(fileNameForShow(show));
+            // The show's own music chosen again is already in place (deleting it would lose it).
+            if (Path.GetFullPath(sourcePath) == Path.GetFullPath(tmpPath))
+            {
+                return;
+            }
 
             // Delete first so that an existing copy never survives if the copy fails. File.Delete
             // on a missing file does not throw.

@@ -69,6 +69,17 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void TheShowsOwnMusicFileChosenAgainIsKept()
+        {
+            string songPath = AddMusic(mp3);
+            music.ShutDownAudio();
+            byte[] song = File.ReadAllBytes(songPath);
+
+            OnlineFileManager.copyFileForShow(songPath, show);
+            Assert.Equal(song, File.ReadAllBytes(songPath));
+        }
+
+        [Fact]
         public void AddedMusicGivesItsLengthAndWaveform()
         {
             // As MainForm.WaveImage: prepare to read the length, shut down, render at zoom 10.

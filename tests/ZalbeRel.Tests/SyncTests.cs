@@ -233,6 +233,38 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public async Task MusicUploadsStartedTogetherOrAfterAShowsMusicWasDeletedAllArrive()
+        {
+            Assert.True(sync.internetAvailable, "The S3 stand-in server does not answer; start it with stubs/s3/start-s3.sh");
+            NewAccount();
+            ShowDataClass[] shows = { NewCurrentShow(), NewCurrentShow(), NewCurrentShow() };
+            Directory.CreateDirectory(Path.GetDirectoryName(OnlineFileManager.filePathForShow(shows[0])));
+            foreach (ShowDataClass show in shows)
+            {
+                File.WriteAllBytes(OnlineFileManager.filePathForShow(show), new byte[] { 1, 2, 3 });
+            }
+
+            // The second show's upload starts while the first one's is under way.
+            Task first = OnlineFileManager.Instance.uploadFile(OnlineFileManager.fileNameForShow(shows[0]));
+            await OnlineFileManager.Instance.uploadFile(OnlineFileManager.fileNameForShow(shows[1]));
+            await first;
+            // The first show's music is deleted, as Delete Music does, before the third show's goes up.
+            OnlineFileManager.deleteFile(OnlineFileManager.fileNameForShow(shows[0]));
+            await OnlineFileManager.Instance.uploadFile(OnlineFileManager.fileNameForShow(shows[2]));
+
+            foreach (ShowDataClass show in shows)
+            {
+                string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mp3");
+                await OnlineFileManager.Instance.downloadFile(copy, OnlineFileManager.fileNameForShow(show));
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(copy));
+            }
+            // A file that is not online: the download ends, with nothing written.
+            string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mp3");
+            await OnlineFileManager.Instance.downloadFile(missing, "none.mp3");
+            Assert.False(File.Exists(missing));
+        }
+
+        [Fact]
         public async Task MusicUploadedForAShowIsDownloadedInASecondDataFolder()
         {
             Assert.True(sync.internetAvailable, "The S3 stand-in server does not answer; start it with stubs/s3/start-s3.sh");
