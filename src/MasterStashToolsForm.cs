@@ -15,7 +15,8 @@ namespace ZalbeRel {
 		/// </summary>
 		public object dataClass;
 
-		private List<OnlineMasterStashDataClass> onlineList;
+		// Empty until the entries arrive, so the buttons have a list to work on before then.
+		private List<OnlineMasterStashDataClass> onlineList = new List<OnlineMasterStashDataClass>();
 
 		public MasterStashToolsForm() {
 			InitializeComponent();
@@ -43,8 +44,8 @@ namespace ZalbeRel {
 
 		/// <summary>
 		/// Keeps one entry per name. An entry with a nonzero Duration wins over one with zero
-		/// Duration. When Durations are equal, an entry with a UPC longer than 3 characters wins;
-		/// otherwise the earlier one stays.
+		/// Duration. Otherwise (equal Durations, or two different nonzero ones) an entry with a UPC
+		/// longer than 3 characters wins; otherwise the earlier one stays.
 		/// </summary>
 		private void deleteDuplicatesButton_Click(object sender, System.EventArgs e) {
 			List<OnlineMasterStashDataClass> dedupedList = new List<OnlineMasterStashDataClass>();
@@ -61,7 +62,7 @@ namespace ZalbeRel {
 							dedupedList.Add(item);
 						} else if (dupe.Duration > 0 && item.Duration == 0) {
 							DataSyncManager.Instance.DeleteOnlineMasterStashEntry(item.RecID);
-						} else if (dupe.Duration == item.Duration) {
+						} else {
 							if (dupe.UPC != null && dupe.UPC.Count() > 3) {
 								DataSyncManager.Instance.DeleteOnlineMasterStashEntry(item.RecID);
 							} else if (item.UPC != null && item.UPC.Count() > 3) {
@@ -79,16 +80,20 @@ namespace ZalbeRel {
 			}
 			listView.Items.Clear();
 			listView.Objects = dedupedList;
+			// The deleted entries leave the list a later dedupe works on.
+			onlineList = dedupedList;
 		}
 
 		/// <summary>
-		/// Deletes the online entry for each selected row.
+		/// Deletes the online entry for each selected row, and takes it off the list.
 		/// </summary>
 		private void deleteButton_Click(object sender, System.EventArgs e) {
 			foreach (var item in listView.SelectedObjects) {
 				OnlineMasterStashDataClass stash = item as OnlineMasterStashDataClass;
 				DataSyncManager.Instance.DeleteOnlineMasterStashEntry(stash.RecID);
+				onlineList.Remove(stash);
 			}
+			listView.RemoveObjects(listView.SelectedObjects);
 		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using BrightIdeasSoftware;
 using Xunit;
 using ZalbeRel.Database;
 using ZalbeRel.DataModel;
@@ -230,6 +231,42 @@ namespace ZalbeRel.Tests
             await sync.DeleteOnlineMasterStashEntry(edited.RecID);
             await MasterStashManager.Manager.SearchMasterStashAsync(edited.Name);
             Assert.Empty(results);
+        }
+
+        [Fact]
+        public async Task MasterStashToolsDeleteDuplicatesAndSelectedEntriesOnlineAndFromTheirList()
+        {
+            NewAccount();
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (MasterStashToolsForm form = new MasterStashToolsForm() { dataClass = new OnlineMasterStashDataClass() })
+            {
+                // Pressed before the entries have arrived: nothing to do yet.
+                Dialogs.Call(form, "deleteDuplicatesButton_Click", null, EventArgs.Empty);
+                // One name twice with different durations: the entry with a UPC stays.
+                foreach (OnlineMasterStashDataClass entry in new[] {
+                    new OnlineMasterStashDataClass() { Name = "Twin " + tag, Duration = 3 },
+                    new OnlineMasterStashDataClass() { Name = "Twin " + tag, Duration = 5, UPC = "UPC" + tag },
+                    new OnlineMasterStashDataClass() { Name = "Single " + tag, Duration = 2 } })
+                {
+                    await sync.UpdateMasterStashItem(entry);
+                }
+                form.Show();
+                Func<Task<string[]>> online = async () => (await sync.AllOnlineMasterStashEntries()).Where(x => x.Name != null && x.Name.EndsWith(tag))
+                    .Select(x => x.Name.Split(' ')[0] + "|" + x.Duration).OrderBy(x => x).ToArray();
+                ObjectListView list = Dialogs.Get<ObjectListView>(form, "listView");
+                Func<string[]> listed = () => list.Objects.Cast<OnlineMasterStashDataClass>().Where(x => x.Name != null && x.Name.EndsWith(tag))
+                    .Select(x => x.Name.Split(' ')[0] + "|" + x.Duration).OrderBy(x => x).ToArray();
+
+                Dialogs.Click(form, "deleteDuplicatesButton");
+                Assert.Equal(new[] { "Single|2", "Twin|5" }, await online());
+                Assert.Equal(new[] { "Single|2", "Twin|5" }, listed());
+
+                list.SelectedObject = list.Objects.Cast<OnlineMasterStashDataClass>().Single(x => x.Name == "Single " + tag);
+                Dialogs.Click(form, "deleteButton");
+                Dialogs.Click(form, "deleteDuplicatesButton");
+                Assert.Equal(new[] { "Twin|5" }, await online());
+                Assert.Equal(new[] { "Twin|5" }, listed());
+            }
         }
 
         [Fact]
