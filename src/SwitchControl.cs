@@ -40,7 +40,7 @@ namespace ZalbeRel
                 bodyPath.AddArc(Width - diameter - margin, margin, diameter, diameter, 270, 180);
                 bodyPath.CloseFigure();
 
-                Pen pen = new Pen(Color.Black);
+                Pen pen = Pens.Black;
                 graphics.DrawPath(pen, bodyPath);
 
                 Brush brush = Checked ? Brushes.DarkGray : Brushes.LightGray;

@@ -64,12 +64,17 @@ namespace ZalbeRel
 
         /// <summary>
         /// The passed list becomes the control's own list, so later changes by either side are
-        /// shared. Clear acts on the previous list before it is replaced.
+        /// shared. Clear acts on the previous list before it is replaced, unless the same list is
+        /// passed again. The selection is taken from the new elements' Selected flags.
         /// </summary>
         public void SetElements(List<TimelineElementClass> timelineElements)
         {
-            elements.Clear();
+            if (timelineElements != elements)
+            {
+                elements.Clear();
+            }
             elements = timelineElements;
+            selectedElements = elements.FindAll(c => c.Selected == true);
             Refresh();
         }
 
@@ -80,6 +85,7 @@ namespace ZalbeRel
             SolidBrush backgroundBrush = new SolidBrush(Color.Black);
 
             pevent.Graphics.FillRectangle(backgroundBrush, pevent.ClipRectangle);
+            backgroundBrush.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -126,12 +132,12 @@ namespace ZalbeRel
                     }
                 }
 
-                // Every element advances the row even without overlap. The next row wraps to the
-                // top once it would pass the bottom edge.
+                // Every element advances the row even without overlap. The next row wraps back
+                // below the header once it would pass the bottom edge.
                 startingY = startingY + elementHeight + 1;
                 if (startingY + elementHeight > Size.Height)
                 {
-                    startingY = 0;
+                    startingY = emptyAreaHeight;
                 }
 
 
@@ -145,7 +151,10 @@ namespace ZalbeRel
                 Rectangle shadowRect = rectangle;
                 shadowRect.X += 2;
                 shadowRect.Y += 2;
-                graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.Black)), shadowRect);
+                using (SolidBrush shadowBrush = new SolidBrush(Color.FromArgb(100, Color.Black)))
+                {
+                    graphics.FillRectangle(shadowBrush, shadowRect);
+                }
 
                 e.Graphics.FillRectangle(backgroundBrush, rectangle);
 
@@ -155,7 +164,10 @@ namespace ZalbeRel
                 // The delay part starts at the element's left edge, e.g. Delay 4 at zoom 10 covers
                 // the first 40 px.
                 delayRect.Width = (int)(element.Delay * zoomLevel);
-                graphics.FillRectangle(new SolidBrush(colors.Item3), delayRect);
+                using (SolidBrush delayBrush = new SolidBrush(colors.Item3))
+                {
+                    graphics.FillRectangle(delayBrush, delayRect);
+                }
 
 
                 if (element.Selected)
@@ -181,12 +193,14 @@ namespace ZalbeRel
 
                 cancelElements.Add(element);
 
+                backgroundBrush.Dispose();
+                foregroundBrush.Dispose();
             }
 
 
             // Draw the Effect timeline
             Rectangle header = new Rectangle(0, 1, Width, 8);
-            e.Graphics.FillRectangle(new SolidBrush(Color.DimGray), header);
+            e.Graphics.FillRectangle(Brushes.DimGray, header);
 
             header.X = header.X;
             header.Y = header.Y;
@@ -196,7 +210,12 @@ namespace ZalbeRel
             System.Drawing.Color frameColor = System.Drawing.Color.FromArgb(128, Color.DarkGray);
 
 
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(frameColor, 1), header.X, header.Y, header.Width, header.Height);
+            using (Pen headerPen = new System.Drawing.Pen(frameColor, 1))
+            {
+                e.Graphics.DrawRectangle(headerPen, header.X, header.Y, header.Width, header.Height);
+            }
+            framePen.Dispose();
+            selectPen.Dispose();
 
             foreach (TimelineElementClass element in elements)
             {
@@ -211,7 +230,7 @@ namespace ZalbeRel
 
                 elementTimeRectangle.Width = (int)System.Convert.ToSingle((element.Duration - element.Delay) * zoomLevel);
 
-                e.Graphics.FillRectangle(new SolidBrush(Color.Black), elementTimeRectangle); 
+                e.Graphics.FillRectangle(Brushes.Black, elementTimeRectangle); 
             }
         }
 
@@ -422,7 +441,11 @@ namespace ZalbeRel
             foreach (TimelineElementClass element in elements)
             {
                 element.Selected = select;
-                selectedElements.Add(element);
+                // Deselecting leaves the selection empty.
+                if (select)
+                {
+                    selectedElements.Add(element);
+                }
             }
 
             SelectionsChanged();

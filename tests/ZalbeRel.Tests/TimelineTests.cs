@@ -9,6 +9,7 @@ using ZalbeRel.Database;
 using ZalbeRel.DataModel;
 using ZalbeRel.DataSync;
 using ZalbeRel.Managers;
+using ZalbeRel.Timeline;
 
 namespace ZalbeRel.Tests
 {
@@ -30,6 +31,25 @@ namespace ZalbeRel.Tests
             public void DragTo(double time, int y = 24) => OnMouseMove(At(time, y));
             public void Release() => OnMouseUp(At(0, 0));
             public bool DrawnAt(int x, int y = 26)
+            {
+                using (Bitmap bitmap = new Bitmap(Width, Height))
+                {
+                    DrawToBitmap(bitmap, new Rectangle(0, 0, Width, Height));
+                    return bitmap.GetPixel(x, y).ToArgb() != Color.Black.ToArgb();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sequence entry form's timeline, 60 px high: rows 11 px apart from y 16, below the header.
+        /// </summary>
+        class SegmentTimeline : TimelineControl
+        {
+            public SegmentTimeline() { Size = new Size(400, 60); zoomLevel = 10; getStatusColors = e => Tuple.Create(Color.Blue, Color.White, Color.Green); }
+            MouseEventArgs At(double time, int y) => new MouseEventArgs(MouseButtons.Left, 1, (int)(time * zoomLevel), y, 0);
+            public void Press(double time, int y) => OnMouseDown(At(time, y));
+            public void DragTo(double time, int y) => OnMouseMove(At(time, y));
+            public bool DrawnAt(int x, int y)
             {
                 using (Bitmap bitmap = new Bitmap(Width, Height))
                 {
@@ -217,6 +237,34 @@ namespace ZalbeRel.Tests
             Assert.Equal(20.27, TimeOf(second), 3);
             Assert.Equal(20.54, TimeOf(third), 3);
             Assert.Equal(first.RecID, CueManager.Manager.FirstCueForArea(5, show.RecID).RecID);
+        }
+
+        // Segments 5 s long, 6 s apart, as SequenceEntryForm.UpdateTimelineData makes them from its list.
+        static List<TimelineElementClass> Segments(params bool[] selected) => selected.Select((s, i) =>
+            new TimelineElementClass() { Name = "Segment " + i, StartTime = i * 6, Duration = 5, Selected = s }).ToList();
+
+        [Fact]
+        public void SegmentTimelineSetAgainKeepsItsElementsWrapsRowsBelowTheHeaderAndDragsTheNewSelection()
+        {
+            SegmentTimeline segments = new SegmentTimeline();
+            List<TimelineElementClass> elements = Segments(false, false, false, false, false);
+            segments.SetElements(elements);
+            segments.SetElements(elements);
+            Assert.Equal(5, elements.Count);
+            // The fifth row passes the bottom edge and starts again at y 16.
+            Assert.True(segments.DrawnAt(265, 21));
+
+            segments.Press(1, 20);
+            // The list set anew with the same segment selected, as after adding a segment.
+            List<TimelineElementClass> again = Segments(true, false, false, false, false);
+            segments.SetElements(again);
+            segments.DrawnAt(0, 0);
+            List<TimelineElementClass> updated = null;
+            segments.elementsUpdated += moved => updated = moved;
+            segments.Press(1, 20);
+            segments.DragTo(3, 20);
+            Assert.Same(again[0], updated.Single());
+            Assert.Equal(2f, again[0].StartTime);
         }
 
         [Fact]
