@@ -154,11 +154,12 @@ namespace ZalbeRel.Managers
                     csv.Read();
                     csv.ReadHeader();
                     // If there is no data row, this Read returns false and the dictionary is
-                    // filled from whatever GetField returns for an empty record.
+                    // filled from whatever TryGetField gives for an empty record; a field missing
+                    // from a short row is null.
                     csv.Read();
                     foreach (string head in csv.HeaderRecord)
                     {
-                        var field = csv.GetField(head);
+                        csv.TryGetField(head, out string field);
                         row[head] = field;
                     }
                     return row;
@@ -197,7 +198,8 @@ namespace ZalbeRel.Managers
                         Dictionary<string, object> record = new Dictionary<string, object>();
                         foreach (string head in csv.HeaderRecord)
                         {
-                            var field = csv.GetField(head);
+                            // A field missing from a short row is null.
+                            csv.TryGetField(head, out string field);
                             record[head] = field;
                         }
 
@@ -241,11 +243,11 @@ namespace ZalbeRel.Managers
                         
                         foreach (CSVMappingClass map in mapping)
                         {
-                            var field = csv.GetField(map.InputName);
+                            csv.TryGetField(map.InputName, out string field);
 
-                            // Any failure for one column (no Field, an unknown property, a parse
-                            // error) leaves that property at its default, and the rest of the row
-                            // still loads.
+                            // Any failure for one column (a field missing from a short row, no
+                            // Field, an unknown property, a parse error) leaves that property at its
+                            // default, and the rest of the row still loads.
                             try
                             {
                                 Type type = record.GetType();

@@ -446,16 +446,18 @@ namespace ZalbeRel.Tests
             cue.CueType = (int)CueType.Step;
             cue.StepID = "s1";
             cue.StepOrder = 3;
+            cue.Description = "kept";
             DatabaseManager.Instance.UpdateTable("CUE", cue);
             string path = Path.GetTempFileName();
-            File.WriteAllText(path, "RecID,Name,Area,Cue,IgnitionTime,Duration\n" + cue.RecID + ",Step One Renamed,1,1,6,2\n");
+            // The row leaves out its last field.
+            File.WriteAllText(path, "RecID,Name,Area,Cue,IgnitionTime,Duration,Description\n" + cue.RecID + ",Step One Renamed,1,1,6,2\n");
             using (Dialogs dialogs = new Dialogs())
             {
                 Assert.Equal(DialogResult.OK, ImportCues(dialogs, show, path, form => { }));
             }
             CueDataClass imported = DatabaseManager.Instance.AllCues(show).Single();
-            Assert.Equal(new object[] { "Step One Renamed", 6f, 2f, 1.5f, 7.5f, (int)CueType.Step, 3 },
-                new object[] { imported.Name, imported.IgnitionTime, imported.Duration, imported.Delay, imported.BreakTime, imported.CueType, imported.StepOrder });
+            Assert.Equal(new object[] { "Step One Renamed", 6f, 2f, 1.5f, 7.5f, (int)CueType.Step, 3, "kept" },
+                new object[] { imported.Name, imported.IgnitionTime, imported.Duration, imported.Delay, imported.BreakTime, imported.CueType, imported.StepOrder, imported.Description });
         }
 
         [Fact]
