@@ -466,10 +466,13 @@ namespace ZalbeRel.Tests
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             foreach (string name in new[] { "Comet " + tag, "Mine " + tag })
             {
-                DataSyncManager.Instance.UpdateMasterStashItem(new OnlineMasterStashDataClass() { Name = name, Duration = 3, Delay = 1 }).Wait();
+                DataSyncManager.Instance.UpdateMasterStashItem(new OnlineMasterStashDataClass() { Name = name, Duration = 3, Delay = 1, UPC = name + " UPC" }).Wait();
             }
             string path = Path.GetTempFileName();
             File.WriteAllText(path, "Name,Duration,Stock\nComet " + tag + ",6,4\nMine " + tag + ",0,2\n");
+            // Then a row without its Name field adds stock to the item with its UPC.
+            string more = Path.GetTempFileName();
+            File.WriteAllText(more, "UPC,Stock,Name\nComet " + tag + " UPC,5\n");
             using (Dialogs dialogs = new Dialogs())
             {
                 dialogs.On<CSVImportForm>(form =>
@@ -478,9 +481,11 @@ namespace ZalbeRel.Tests
                     Dialogs.Click(form, "importButton");
                 });
                 ImportManager.ImportStash(path);
+                dialogs.On<CSVImportForm>(form => Dialogs.Click(form, "importButton"));
+                ImportManager.ImportStash(more);
             }
             // The catalogue's delay; the file's duration unless it is 0, and the file's stock.
-            Assert.Equal(new[] { "Comet|6|4|1", "Mine|3|2|1" }, DatabaseManager.Instance.AllStashItems(false).Where(x => x.Name.EndsWith(tag))
+            Assert.Equal(new[] { "Comet|6|9|1", "Mine|3|2|1" }, DatabaseManager.Instance.AllStashItems(false).Where(x => x.Name.EndsWith(tag))
                 .Select(x => x.Name.Split(' ')[0] + "|" + x.Duration + "|" + x.Stock + "|" + x.Delay));
         }
 
