@@ -270,11 +270,12 @@ namespace ZalbeRel
 		private void stepsListView_CellEditStarting(object sender, CellEditEventArgs e)
 		{
 			var cueDataClass = (CueDataClass)e.RowObject;
-			// Editing the row that is already selected keeps the current selection and skips the
-			// setup below, including the time key filter and the custom editors.
-			ignoreStepsListSelectionChange = (e.ListViewItem == lastSelectedStep);
-			if (!ignoreStepsListSelectionChange)
+			// Editing the row that is already selected keeps the current selection: only the
+			// selection below is skipped, the checks, the time key filter and the custom editors
+			// after it still apply.
+			if (e.ListViewItem != lastSelectedStep)
 			{
+				ignoreStepsListSelectionChange = false;
 				lastSelectedStep = e.ListViewItem;
 				if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
 				{
@@ -287,159 +288,159 @@ namespace ZalbeRel
 				stepsListView.SelectedObjects = list;
 				SetStepsCommandsLook();
 				CueManager.Manager.SetSelectedCues(list, UpdateCueInterface.CueArea);
-				bool flag = e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn;
-				if (flag)
+			}
+			bool flag = e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn;
+			if (flag)
+			{
+				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
+				// Only the first cue of a grouped area owns its ignition time and firing type,
+				// so edits on the other cues in that area are cancelled.
+				bool flag2 = cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue;
+				if (flag2)
 				{
-					var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
-					// Only the first cue of a grouped area owns its ignition time and firing type,
-					// so edits on the other cues in that area are cancelled.
-					bool flag2 = cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue;
-					if (flag2)
+					bool flag3 = cueDataClass.RecID != cueDataClass2.RecID;
+					if (flag3)
 					{
-						bool flag3 = cueDataClass.RecID != cueDataClass2.RecID;
-						if (flag3)
-						{
-							e.Cancel = true;
-							return;
-						}
+						e.Cancel = true;
+						return;
 					}
 				}
-				bool flag4 = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn;
-				if (flag4)
+			}
+			bool flag4 = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn;
+			if (flag4)
+			{
+				var textBox = (TextBox)e.Control;
+				// The handler is removed again in CellEditFinishing; without that, each edit
+				// would add one more handler to a reused editor.
+				textBox.KeyPress += timeTextBox_KeyPress;
+			}
+			else
+			{
+				bool flag5 = e.Column == stepAreaColumn || e.Column == stepCueColumn;
+				if (!flag5)
 				{
-					var textBox = (TextBox)e.Control;
-					// The handler is removed again in CellEditFinishing; without that, each edit
-					// would add one more handler to a reused editor.
-					textBox.KeyPress += timeTextBox_KeyPress;
-				}
-				else
-				{
-					bool flag5 = e.Column == stepAreaColumn || e.Column == stepCueColumn;
-					if (!flag5)
+					bool flag6 = e.Column == stepFiringTypeColumn;
+					if (flag6)
 					{
-						bool flag6 = e.Column == stepFiringTypeColumn;
-						if (flag6)
+						var comboBox = new ComboBox();
+						comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+						comboBox.FlatStyle = FlatStyle.Flat;
+						comboBox.Items.Add("Cue");
+						comboBox.Items.Add("All");
+						comboBox.Items.Add("Rapid");
+						// The combo order Cue, All, Rapid must match the FiringType
+						// values, because the index is cast back in CellEditFinishing.
+						// Negative values show as Cue.
+						int num = (int)cueDataClass.FiringType;
+						bool flag7 = num < 0;
+						if (flag7)
+						{
+							num = 0;
+						}
+						comboBox.SelectedIndex = num;
+						comboBox.Bounds = e.CellBounds;
+						e.Control = comboBox;
+					}
+					else
+					{
+						bool flag8 = e.Column == stepModuleColumn;
+						if (flag8)
 						{
 							var comboBox = new ComboBox();
 							comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 							comboBox.FlatStyle = FlatStyle.Flat;
-							comboBox.Items.Add("Cue");
-							comboBox.Items.Add("All");
-							comboBox.Items.Add("Rapid");
-							// The combo order Cue, All, Rapid must match the FiringType
-							// values, because the index is cast back in CellEditFinishing.
-							// Negative values show as Cue.
-							int num = (int)cueDataClass.FiringType;
-							bool flag7 = num < 0;
-							if (flag7)
+							modules = DatabaseManager.Instance.AllHardware();
+							// The drop-down grows to the widest module name, but is never
+							// narrower than the cell.
+							int num2 = e.CellBounds.Width;
+							foreach (var hardwareDataClass in modules)
 							{
-								num = 0;
+								int width = TextRenderer.MeasureText(hardwareDataClass.Name, comboBox.Font).Width;
+								bool flag9 = width >= num2;
+								if (flag9)
+								{
+									num2 = width;
+								}
+								comboBox.Items.Add(hardwareDataClass.Name);
+								bool flag10 = cueDataClass.ModuleName() == hardwareDataClass.Name;
+								if (flag10)
+								{
+									comboBox.SelectedItem = hardwareDataClass.Name;
+								}
 							}
-							comboBox.SelectedIndex = num;
 							comboBox.Bounds = e.CellBounds;
+							comboBox.DropDownWidth = num2;
 							e.Control = comboBox;
+						}
+					}
+				}
+				else
+				{
+					var upDown = (IntUpDown)e.Control;
+					// Area and cue ranges depend on the module type. Types not listed keep the
+					// editor's existing limits.
+					switch (cueDataClass.Module().moduleType())
+					{
+					case ModuleType.generic4:
+					case ModuleType.happinessDB12R:
+					case ModuleType.emyplayBT12C:
+					case ModuleType.remoteMS12Q:
+					case ModuleType.bc12R:
+						bool flag11 = e.Column == stepAreaColumn;
+						if (flag11)
+						{
+							upDown.Minimum = decimal.One;
+							upDown.Maximum = 99m;
 						}
 						else
 						{
-							bool flag8 = e.Column == stepModuleColumn;
-							if (flag8)
-							{
-								var comboBox = new ComboBox();
-								comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-								comboBox.FlatStyle = FlatStyle.Flat;
-								modules = DatabaseManager.Instance.AllHardware();
-								// The drop-down grows to the widest module name, but is never
-								// narrower than the cell.
-								int num2 = e.CellBounds.Width;
-								foreach (var hardwareDataClass in modules)
-								{
-									int width = TextRenderer.MeasureText(hardwareDataClass.Name, comboBox.Font).Width;
-									bool flag9 = width >= num2;
-									if (flag9)
-									{
-										num2 = width;
-									}
-									comboBox.Items.Add(hardwareDataClass.Name);
-									bool flag10 = cueDataClass.ModuleName() == hardwareDataClass.Name;
-									if (flag10)
-									{
-										comboBox.SelectedItem = hardwareDataClass.Name;
-									}
-								}
-								comboBox.Bounds = e.CellBounds;
-								comboBox.DropDownWidth = num2;
-								e.Control = comboBox;
-							}
+							upDown.Minimum = decimal.One;
+							upDown.Maximum = 12m;
 						}
-					}
-					else
-					{
-						var upDown = (IntUpDown)e.Control;
-						// Area and cue ranges depend on the module type. Types not listed keep the
-						// editor's existing limits.
-						switch (cueDataClass.Module().moduleType())
+						break;
+					case ModuleType.bilusocnDC24A:
+						bool flag13 = e.Column == stepAreaColumn;
+						if (flag13)
 						{
-						case ModuleType.generic4:
-						case ModuleType.happinessDB12R:
-						case ModuleType.emyplayBT12C:
-						case ModuleType.remoteMS12Q:
-						case ModuleType.bc12R:
-							bool flag11 = e.Column == stepAreaColumn;
-							if (flag11)
-							{
-								upDown.Minimum = decimal.One;
-								upDown.Maximum = 99m;
-							}
-							else
-							{
-								upDown.Minimum = decimal.One;
-								upDown.Maximum = 12m;
-							}
-							break;
-						case ModuleType.bilusocnDC24A:
-							bool flag13 = e.Column == stepAreaColumn;
-							if (flag13)
-							{
-								upDown.Minimum = decimal.Zero;
-								upDown.Maximum = 9m;
-							}
-							else
-							{
-								upDown.Minimum = decimal.One;
-								upDown.Maximum = 24m;
-							}
-							break;
-						case ModuleType.happinessDC24R:
-						case ModuleType.happinessDC24R_2:
-							bool flag12 = e.Column == stepAreaColumn;
-							if (flag12)
-							{
-								upDown.Minimum = decimal.One;
-								upDown.Maximum = 99m;
-							}
-							else
-							{
-								upDown.Minimum = decimal.One;
-								upDown.Maximum = 24m;
-							}
-							break;
-						case ModuleType.stageliDC24W:
-							bool flag14 = e.Column == stepAreaColumn;
-							if (flag14)
-							{
-								upDown.Minimum = decimal.Zero;
-								upDown.Maximum = 99m;
-							}
-							else
-							{
-								upDown.Minimum = decimal.One;
-								upDown.Maximum = 24m;
-							}
-							break;
+							upDown.Minimum = decimal.Zero;
+							upDown.Maximum = 9m;
 						}
-						// Selects the current digits so that typing replaces the value.
-						upDown.Select(0, 4);
+						else
+						{
+							upDown.Minimum = decimal.One;
+							upDown.Maximum = 24m;
+						}
+						break;
+					case ModuleType.happinessDC24R:
+					case ModuleType.happinessDC24R_2:
+						bool flag12 = e.Column == stepAreaColumn;
+						if (flag12)
+						{
+							upDown.Minimum = decimal.One;
+							upDown.Maximum = 99m;
+						}
+						else
+						{
+							upDown.Minimum = decimal.One;
+							upDown.Maximum = 24m;
+						}
+						break;
+					case ModuleType.stageliDC24W:
+						bool flag14 = e.Column == stepAreaColumn;
+						if (flag14)
+						{
+							upDown.Minimum = decimal.Zero;
+							upDown.Maximum = 99m;
+						}
+						else
+						{
+							upDown.Minimum = decimal.One;
+							upDown.Maximum = 24m;
+						}
+						break;
 					}
+					// Selects the current digits so that typing replaces the value.
+					upDown.Select(0, 4);
 				}
 			}
 		}

@@ -80,26 +80,27 @@ namespace ZalbeRel
         private void cuesListView_CellEditStarting(object sender, BrightIdeasSoftware.CellEditEventArgs e)
         {
             var cue = (CueDataClass)e.RowObject;
-            // Editing a cell in the row already selected needs no selection change, so the rest of
-            // the setup, including the column limits below, is skipped.
-            ignoreCueListSelectionChange = (e.ListViewItem == lastSelectedCue);
-            if (ignoreCueListSelectionChange)
-                return;
-            lastSelectedCue = e.ListViewItem;
-            // While a script is running or paused, the current selection is cleared before the
-            // edited cue is selected.
-            if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
-                cuesListView.SelectedObjects = new List<object>();
+            // Editing a cell in the row already selected needs no selection change, so only the
+            // selection below is skipped; the checks and editors after it still apply.
+            if (e.ListViewItem != lastSelectedCue)
+            {
+                ignoreCueListSelectionChange = false;
+                lastSelectedCue = e.ListViewItem;
+                // While a script is running or paused, the current selection is cleared before
+                // the edited cue is selected.
+                if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
+                    cuesListView.SelectedObjects = new List<object>();
 
-            var selectedCues = new List<CueDataClass>();
-            selectedCues.Add(cue);
-            ignoreCueListSelectionChange = true;
-            cuesListView.Focus();
-            cuesListView.SelectedObjects = selectedCues;
-            SetCuesCommandsLook();
-            // The cue-area interface is told about the new selection; the list itself was already
-            // updated above.
-            CueManager.Manager.SetSelectedCues(selectedCues, UpdateCueInterface.CueArea);
+                var selectedCues = new List<CueDataClass>();
+                selectedCues.Add(cue);
+                ignoreCueListSelectionChange = true;
+                cuesListView.Focus();
+                cuesListView.SelectedObjects = selectedCues;
+                SetCuesCommandsLook();
+                // The cue-area interface is told about the new selection; the list itself was
+                // already updated above.
+                CueManager.Manager.SetSelectedCues(selectedCues, UpdateCueInterface.CueArea);
+            }
             // For cues whose firing type is not Cue, the ignition time and firing type can be
             // edited only on the first cue of the area, because the area fires as one unit.
             if ((e.Column == cueIgnitionTimeColumn) || (e.Column == cueFiringTypeColumn))

@@ -210,15 +210,16 @@ namespace ZalbeRel.Managers
 
         public static string GetNumbers(string input)
         {
-            // Keeps only the digits, so signs and decimal points are dropped. "-1.5" becomes "15".
-            return new string(input.Where(c => Char.IsDigit(c)).ToArray());
+            // Keeps only the digits and the minus sign, so decimal points are dropped. "-1.5"
+            // becomes "-15".
+            return new string(input.Where(c => Char.IsDigit(c) || c == '-').ToArray());
         }
 
         public static string GetNumbersWithDecimal(string input)
         {
-            // Keeps digits and dots. "$1,234.50" becomes "1234.50", and a value with two dots,
-            // such as "1.2.3", fails later in ChangeType.
-            return new string(input.Where(c => Char.IsDigit(c) || c == '.').ToArray());
+            // Keeps digits, dots and the minus sign. "$1,234.50" becomes "1234.50", and a value
+            // with two dots, such as "1.2.3", fails later in ChangeType.
+            return new string(input.Where(c => Char.IsDigit(c) || c == '.' || c == '-').ToArray());
         }
 
         /// <summary>
@@ -380,9 +381,10 @@ namespace ZalbeRel.Managers
                         foreach (PropertyInfo existingProp in existingProps)
                         {
                             PropertyInfo recProp = record.GetType().GetProperty(existingProp.Name);
-                            // Every property is compared, not just the mapped ones, so an unmapped
-                            // non-string property overwrites the stored value with its default.
-                            if (!Equals(existingProp.GetValue(existing), recProp.GetValue(record)))
+                            // Only properties that have a column mapping can change, so unmapped
+                            // fields keep their stored values.
+                            bool haveMapping = mappings.FirstOrDefault(x => x.Field == existingProp.Name) != null;
+                            if (haveMapping && !Equals(existingProp.GetValue(existing), recProp.GetValue(record)))
                             {
                                 if (existingProp.PropertyType == typeof(String))
                                 {
@@ -399,6 +401,8 @@ namespace ZalbeRel.Managers
                                 }
                             }
                         }
+                        // The break time follows the ignition time and delay kept or changed above.
+                        existing.CalculateBreakTime();
                         existing.RefreshTimestamp();
                         DatabaseManager.Instance.UpdateCue(existing, null);
                         changed.Add(existing);
@@ -444,8 +448,8 @@ namespace ZalbeRel.Managers
 
             foreach (StashItemDataClass record in records)
             {
-                // Throws if a row has no Name, because Name is dereferenced here before any check.
-                string searchName = record.Name.Replace("'", "''");
+                // A row without a Name searches for an empty name.
+                string searchName = record.Name?.Replace("'", "''");
                 string queryString = "WasDeleted = False AND ";
                 // Match order: RecID first, then Name or UPC, then Name alone. Name matching
                 // ignores case.
@@ -516,7 +520,7 @@ namespace ZalbeRel.Managers
                 else
                 {
                     // Saved because a catalog match replaces the whole record, which would lose
-                    // the file's duration.
+                    // the file's duration and stock.
                     float currentDuration = record.Duration;
                     StashItemDataClass newRecord = record;
                     // New items are flagged for review unless they are filled from the online
@@ -527,14 +531,14 @@ namespace ZalbeRel.Managers
                         OnlineMasterStashDataClass foundMaster = await DataSyncManager.Instance.OnlineMasterStashByStashItem(record);
                         if (foundMaster != null)
                         {
-                            // The catalog record takes the place of the imported row entirely.
-                            // Only the duration is carried over, and only when the file's value is
-                            // 0.
+                            // The catalog record takes the place of the imported row. The file's
+                            // stock is carried over, and its duration unless that is 0.
                             newRecord = StashItemDataClass.FromOnlineMasterStash(foundMaster);
-                            if (record.Duration == 0)
+                            if (record.Duration != 0)
                             {
                                 newRecord.Duration = currentDuration;
                             }
+                            newRecord.Stock = record.Stock;
                             newRecord.Review = false;
                         }
                         else

@@ -122,6 +122,44 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void EditingAnotherCellOfTheSelectedRowKeepsAnAllAreasIgnitionTimeToItsFirstCueOnTheCuesAndStepsLists()
+        {
+            foreach (bool steps in new[] { false, true })
+            {
+                object grid = Dialogs.Setting(steps ? "StepsChildListGrid" : "CueChildListGrid", true);
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    ShowDataClass show = SignedInWithAShow();
+                    show.StepFire = steps;
+                    db.UpdateTable("SHOW", show);
+                    string step = Guid.NewGuid().ToString();
+                    CueDataClass[] cues = Enumerable.Range(1, 2).Select(i => new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = show.RecID, Name = "Area Cue " + i,
+                        CueType = steps ? (int)CueType.Step : (int)CueType.Cube, StepID = steps ? step : null, StepOrder = 1, Area = 1, Cue = i, IgnitionTime = 5, FiringType = FiringType.All }).ToArray();
+                    foreach (CueDataClass cue in cues)
+                    {
+                        cue.RefreshTimestamp();
+                        db.AddToTable("CUE", cue);
+                    }
+                    MainForm main = Start(show, dialogs);
+                    if (steps)
+                    {
+                        Dialogs.Get<ToolStripButton>(main, "stepsStripButton").PerformClick();
+                        SequenceTests.Idle();
+                    }
+                    ObjectListView rows = Dialogs.Get<ObjectListView>(main, steps ? "stepsListView" : "cuesListView");
+                    CueDataClass second = rows.Objects.Cast<CueDataClass>().Single(x => x.RecID == cues[1].RecID);
+
+                    // The second cue's row is selected, then its ignition time clicked: that belongs to the area's first cue.
+                    SequenceTests.Select(rows, second);
+                    Assert.Null(SequenceTests.ClickCell(rows, second, Dialogs.Get<OLVColumn>(main, steps ? "stepIgnitionTimeColumn" : "cueIgnitionTimeColumn")));
+                    SequenceTests.Idle();
+                    Close(main);
+                }
+                Dialogs.Setting(steps ? "StepsChildListGrid" : "CueChildListGrid", grid);
+            }
+        }
+
+        [Fact]
         public void StashPanelKeepsItsMenuAfterFindFireworkAndDropsItemsDeletedInTheStashWindow()
         {
             using (Dialogs dialogs = new Dialogs())

@@ -43,17 +43,25 @@ namespace ZalbeRel.Tests
         }
 
         /// <summary>
-        /// Clicks the cell as a mouse would (press and release), types into the editor that opens
-        /// and ends the edit as Enter does.
+        /// Clicks the cell as a mouse would (press and release); the editor that opens, or null.
         /// </summary>
-        private static void EditCell(ObjectListView list, object model, OLVColumn column, string text)
+        internal static Control ClickCell(ObjectListView list, object model, OLVColumn column)
         {
             Rectangle row = list.Items[list.IndexOf(model)].Bounds;
             int x = row.Left + list.Columns.Cast<ColumnHeader>().Where(c => c.DisplayIndex < column.DisplayIndex).Sum(c => c.Width) + 4;
             MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, x, row.Top + row.Height / 2, 0);
+            int controls = list.Controls.Count;
             Raise(list, "OnMouseDown", click);
             Raise(list, "OnMouseUp", click);
-            Control editor = list.Controls.Cast<Control>().Last();
+            return list.Controls.Count > controls ? list.Controls.Cast<Control>().Last() : null;
+        }
+
+        /// <summary>
+        /// Clicks the cell, types into the editor that opens and ends the edit as Enter does.
+        /// </summary>
+        private static void EditCell(ObjectListView list, object model, OLVColumn column, string text)
+        {
+            Control editor = ClickCell(list, model, column);
             if (editor is IntUpDown)
             {
                 ((IntUpDown)editor).Value = int.Parse(text);
@@ -70,12 +78,12 @@ namespace ZalbeRel.Tests
         /// with DoEvents never does): the lists report selection changes then. Done before a form
         /// is closed, so that no change is left to report once its window is gone.
         /// </summary>
-        private static void Idle()
+        internal static void Idle()
         {
             typeof(Application).GetMethod("RaiseIdle", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, new object[] { EventArgs.Empty });
         }
 
-        private static void Select(ObjectListView list, params object[] models)
+        internal static void Select(ObjectListView list, params object[] models)
         {
             list.SelectedObjects = models.ToList();
             Idle();
