@@ -405,52 +405,51 @@ namespace ZalbeRel
 
         /// <summary>
         /// A column with no chosen filter values imposes no condition. Each column that has values
-        /// does overwrite include, though, so the result depends only on the last filtered column
-        /// in this order. For example, a name filter that fails followed by a price filter that
-        /// matches returns true.
+        /// must match as well, so a name filter that fails excludes the item even when a later
+        /// price filter matches.
         /// </summary>
         private bool IncludeStashItem(StashItemDataClass item)
         {
             bool include = true;
             if (stashNameColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashNameColumn.ValuesChosenForFiltering.Contains(item.Name);
+                include &= stashNameColumn.ValuesChosenForFiltering.Contains(item.Name);
             }
             if (stashDurationColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashDurationColumn.ValuesChosenForFiltering.Contains(item.DurationStr());
+                include &= stashDurationColumn.ValuesChosenForFiltering.Contains(item.DurationStr());
             }
             if (stashDelayColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashDelayColumn.ValuesChosenForFiltering.Contains(item.DelayStr());
+                include &= stashDelayColumn.ValuesChosenForFiltering.Contains(item.DelayStr());
             }
             if (stashStockColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashStockColumn.ValuesChosenForFiltering.Contains(item.Stock);
+                include &= stashStockColumn.ValuesChosenForFiltering.Contains(item.Stock);
             }
             if (stashAvailableColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashAvailableColumn.ValuesChosenForFiltering.Contains(item.Available);
+                include &= stashAvailableColumn.ValuesChosenForFiltering.Contains(item.Available);
             }
             if (stashManufacturerColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashManufacturerColumn.ValuesChosenForFiltering.Contains(item.Manufacturer);
+                include &= stashManufacturerColumn.ValuesChosenForFiltering.Contains(item.Manufacturer);
             }
             if (stashPriceColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashPriceColumn.ValuesChosenForFiltering.Contains(item.PriceStr());
+                include &= stashPriceColumn.ValuesChosenForFiltering.Contains(item.PriceStr());
             }
             if (stashCaliberColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashCaliberColumn.ValuesChosenForFiltering.Contains(item.Caliber);
+                include &= stashCaliberColumn.ValuesChosenForFiltering.Contains(item.Caliber);
             }
             if (stashDescriptionColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashDescriptionColumn.ValuesChosenForFiltering.Contains(item.Description);
+                include &= stashDescriptionColumn.ValuesChosenForFiltering.Contains(item.Description);
             }
             if (stashUPCColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashUPCColumn.ValuesChosenForFiltering.Contains(item.UPC);
+                include &= stashUPCColumn.ValuesChosenForFiltering.Contains(item.UPC);
             }
 
             return include;

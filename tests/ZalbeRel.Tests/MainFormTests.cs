@@ -160,6 +160,39 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void StashListingReportListsOnlyTheItemsThatPassEveryColumnFilter()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                string tag = Guid.NewGuid().ToString("N");
+                foreach (string colour in new[] { "Red", "Blue" })
+                {
+                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Comet " + colour + " " + tag, Description = colour, Stock = 2 };
+                    item.RefreshTimestamp();
+                    db.AddToTable("STASH", item);
+                }
+                MainForm main = Start(show, dialogs);
+                // As the column headers' filter menus set them: the blue comet fails the name filter and passes the description filter.
+                OLVColumn[] columns = { Dialogs.Get<OLVColumn>(main, "stashNameColumn"), Dialogs.Get<OLVColumn>(main, "stashDescriptionColumn") };
+                columns[0].ValuesChosenForFiltering = new System.Collections.ArrayList { "Comet Red " + tag };
+                columns[1].ValuesChosenForFiltering = new System.Collections.ArrayList { "Red", "Blue" };
+                Dialogs.Get<ObjectListView>(main, "stashListView").UpdateColumnFiltering();
+
+                Dialogs.Call(main, "stashListingReportToolStripMenuItem_Click", null, EventArgs.Empty);
+                using (ReportViewerForm report = Application.OpenForms.OfType<ReportViewerForm>().Single())
+                {
+                    Assert.Equal(new[] { "Comet Red " + tag }, report.reportRows.Cast<Reporting.StashListingDataClass>().Select(x => x.Name));
+                }
+                foreach (OLVColumn column in columns)
+                {
+                    column.ValuesChosenForFiltering = new System.Collections.ArrayList();
+                }
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void StashPanelKeepsItsMenuAfterFindFireworkAndDropsItemsDeletedInTheStashWindow()
         {
             using (Dialogs dialogs = new Dialogs())
