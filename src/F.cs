@@ -284,13 +284,13 @@ namespace ZalbeRel {
 
                     Settings settings=Settings.Default;
 
-                    Boolean applyFilters=SetupColumnFilters(settings.DMXChildListUniverseFilters,dmxUniverseColumn) ||
-                                         SetupColumnFilters(settings.DMXChildListChannelFilters,dmxChannelColumn) ||
-                                         SetupColumnFilters(settings.DMXChildListValueFilters,dmxValueColumn) ||
-                                         SetupColumnFilters(settings.DMXChildListNameFilters,dmxNameColumn) ||
-                                         SetupColumnFilters(settings.DMXChildListStartTimeFilters,dmxIgnitionColumn) ||
-                                         SetupColumnFilters(settings.DMXChildListDurationFilters,dmxDurationColumn) ||
-                                         SetupColumnFilters(settings.DMXChildListDescFilters,dmxDescColumn) ||
+                    Boolean applyFilters=SetupColumnFilters(settings.DMXChildListUniverseFilters,dmxUniverseColumn) |
+                                         SetupColumnFilters(settings.DMXChildListChannelFilters,dmxChannelColumn) |
+                                         SetupColumnFilters(settings.DMXChildListValueFilters,dmxValueColumn) |
+                                         SetupColumnFilters(settings.DMXChildListNameFilters,dmxNameColumn) |
+                                         SetupColumnFilters(settings.DMXChildListStartTimeFilters,dmxIgnitionColumn) |
+                                         SetupColumnFilters(settings.DMXChildListDurationFilters,dmxDurationColumn) |
+                                         SetupColumnFilters(settings.DMXChildListDescFilters,dmxDescColumn) |
                                          SetupColumnFilters(settings.DMXChildListPositionFilters,dmxPositionColumn);
 
                     if (applyFilters) {

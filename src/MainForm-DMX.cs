@@ -60,15 +60,14 @@ namespace ZalbeRel
                 {
                     Properties.Settings settings = Properties.Settings.Default;
 
-                    // The || short-circuits: once one SetupColumnFilters call returns true, the
-                    // remaining columns are not set up in this pass.
-                    bool changes = (SetupColumnFilters(settings.DMXChildListUniverseFilters, dmxUniverseColumn) ||
-                                    SetupColumnFilters(settings.DMXChildListChannelFilters, dmxChannelColumn) ||
-                                    SetupColumnFilters(settings.DMXChildListValueFilters, dmxValueColumn) ||
-                                    SetupColumnFilters(settings.DMXChildListNameFilters, dmxNameColumn) ||
-                                    SetupColumnFilters(settings.DMXChildListStartTimeFilters, dmxIgnitionColumn) ||
-                                    SetupColumnFilters(settings.DMXChildListDurationFilters, dmxDurationColumn) ||
-                                    SetupColumnFilters(settings.DMXChildListDescFilters, dmxDescColumn) ||
+                    // The | does not short-circuit, so every column's saved filter is set up.
+                    bool changes = (SetupColumnFilters(settings.DMXChildListUniverseFilters, dmxUniverseColumn) |
+                                    SetupColumnFilters(settings.DMXChildListChannelFilters, dmxChannelColumn) |
+                                    SetupColumnFilters(settings.DMXChildListValueFilters, dmxValueColumn) |
+                                    SetupColumnFilters(settings.DMXChildListNameFilters, dmxNameColumn) |
+                                    SetupColumnFilters(settings.DMXChildListStartTimeFilters, dmxIgnitionColumn) |
+                                    SetupColumnFilters(settings.DMXChildListDurationFilters, dmxDurationColumn) |
+                                    SetupColumnFilters(settings.DMXChildListDescFilters, dmxDescColumn) |
                                     SetupColumnFilters(settings.DMXChildListPositionFilters, dmxPositionColumn));
 
                     if (changes)

@@ -877,20 +877,21 @@ namespace ZalbeRel
                     // Column filtering
                     Properties.Settings settings = Properties.Settings.Default;
 
-                    // The || operator short-circuits. As soon as one SetupColumnFilters call
-                    // returns true, the remaining columns' saved filters are not applied.
-                    bool col = SetupColumnFilters(settings.StepsChildListAreaFilters, stepAreaColumn) ||
-                               SetupColumnFilters(settings.StepsChildListCueFilters, stepCueColumn) ||
-                               SetupColumnFilters(settings.StepsChildListModuleFilters, stepModuleColumn) ||
-                               SetupColumnFilters(settings.StepsChildListNameFilters, stepNameColumn) ||
-                               SetupColumnFilters(settings.StepsChildListIgnitionFilters, stepIgnitionTimeColumn) ||
-                               SetupColumnFilters(settings.StepsChildListBreakFilters, stepBreakTimeColumn) ||
-                               SetupColumnFilters(settings.StepsChildListDurationFilters, stepDurationColumn) ||
-                               SetupColumnFilters(settings.StepsChildListDelayFilters, stepDelayColumn) ||
-                               SetupColumnFilters(settings.StepsChildListShotsFilters, stepShotsColumn) ||
-                               SetupColumnFilters(settings.StepsChildListDescFilters, stepDescriptionColumn) ||
-                               SetupColumnFilters(settings.StepsChildListCaliberFilters, stepCaliberColumn) ||
-                               SetupColumnFilters(settings.StepsChildListAngleFilters, stepAngleColumn) ||
+                    // The | operator does not short-circuit, so every column's saved filter is
+                    // applied.
+                    bool col = SetupColumnFilters(settings.StepsChildListAreaFilters, stepAreaColumn) |
+                               SetupColumnFilters(settings.StepsChildListCueFilters, stepCueColumn) |
+                               SetupColumnFilters(settings.StepsChildListModuleFilters, stepModuleColumn) |
+                               SetupColumnFilters(settings.StepsChildListFiringFilters, stepFiringTypeColumn) |
+                               SetupColumnFilters(settings.StepsChildListNameFilters, stepNameColumn) |
+                               SetupColumnFilters(settings.StepsChildListIgnitionFilters, stepIgnitionTimeColumn) |
+                               SetupColumnFilters(settings.StepsChildListBreakFilters, stepBreakTimeColumn) |
+                               SetupColumnFilters(settings.StepsChildListDurationFilters, stepDurationColumn) |
+                               SetupColumnFilters(settings.StepsChildListDelayFilters, stepDelayColumn) |
+                               SetupColumnFilters(settings.StepsChildListShotsFilters, stepShotsColumn) |
+                               SetupColumnFilters(settings.StepsChildListDescFilters, stepDescriptionColumn) |
+                               SetupColumnFilters(settings.StepsChildListCaliberFilters, stepCaliberColumn) |
+                               SetupColumnFilters(settings.StepsChildListAngleFilters, stepAngleColumn) |
                                SetupColumnFilters(settings.StepsChildListPositionFilters, stepPositionColumn);
 
                     if (col)

@@ -210,6 +210,7 @@ namespace ZalbeRel
                     // operands the other way round, evaluation would stop at the first change.
                     changedFilter = SetupColumnFilters(settings.CuesChildListCueFilters, cueCueColumn) || changedFilter;
                     changedFilter = SetupColumnFilters(settings.CuesChildListModuleFilters, cueModuleColumn) || changedFilter;
+                    changedFilter = SetupColumnFilters(settings.CuesChildListFiringFilters, cueFiringTypeColumn) || changedFilter;
                     changedFilter = SetupColumnFilters(settings.CuesChildListNameFilters, cueNameColumn) || changedFilter;
                     changedFilter = SetupColumnFilters(settings.CuesChildListIgnitionFilters, cueIgnitionTimeColumn) || changedFilter;
                     changedFilter = SetupColumnFilters(settings.CuesChildListBreakFilters, cueBreakTimeColumn) || changedFilter;

@@ -260,6 +260,31 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void ColumnFiltersOfTheCueStepAndDMXListsAreAllSavedOnClosingAndBackAtTheNextStart()
+        {
+            string[] columns = { "cueAreaColumn", "cueFiringTypeColumn", "stepAreaColumn", "stepFiringTypeColumn", "stepNameColumn", "dmxUniverseColumn", "dmxNameColumn" };
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                MainForm main = Start(show, dialogs);
+                foreach (string column in columns)
+                {
+                    Dialogs.Get<OLVColumn>(main, column).ValuesChosenForFiltering = new System.Collections.ArrayList { "1" };
+                }
+                Close(main);
+
+                main = Start(show, dialogs);
+                string[] restored = columns.Where(x => Dialogs.Get<OLVColumn>(main, x).ValuesChosenForFiltering.Count == 1).ToArray();
+                foreach (string column in columns)
+                {
+                    Dialogs.Get<OLVColumn>(main, column).ValuesChosenForFiltering = new System.Collections.ArrayList();
+                }
+                Close(main);
+                Assert.Equal(columns, restored);
+            }
+        }
+
+        [Fact]
         public void MusicSettingsSetWhereTheMusicStartsPauseBeforeThatLeavesItUnplayedAndRemovingTheMusicClearsIt()
         {
             using (Dialogs dialogs = new Dialogs())
