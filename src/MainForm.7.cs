@@ -65,7 +65,7 @@ namespace ZalbeRel
                 return;
             }
 
-            IEnumerable<CueDataClass> updateCues = cuesListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime));
+            IEnumerable<CueDataClass> updateCues = cuesListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime)).ToList();
             foreach (CueDataClass cue in updateCues)
             {
                 int currentStatus = cue.Status;
@@ -92,7 +92,7 @@ namespace ZalbeRel
             cuesListView.UpdateObjects(updateCues.ToList());
 
             // DMX cues are kept in their own list and get the same status rule.
-            updateCues = dmxListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime));
+            updateCues = dmxListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime)).ToList();
             foreach (CueDataClass cue in updateCues)
             {
                 int currentStatus = cue.Status;
