@@ -366,9 +366,11 @@ namespace ZalbeRel
             {
                 if (finishedCalculatingSequenceTotals && !sortingSequences)
                 {
-                    // A new timer is created on every qualifying filter event, and the field keeps
-                    // only the latest one.
+                    // A new timer is created on every qualifying filter event in place of the last
+                    // one, firing on the window's thread.
+                    sequenceListViewFilterTimer?.Dispose();
                     sequenceListViewFilterTimer = new Timer(3000);
+                    sequenceListViewFilterTimer.SynchronizingObject = this;
                     sequenceListViewFilterTimer.Elapsed += new ElapsedEventHandler(sequenceListViewFilterUpdatedTimerFired);
                     sequenceListViewFilterTimer.AutoReset = false;
                     sequenceListViewFilterTimer.Start();

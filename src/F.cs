@@ -554,29 +554,30 @@ namespace ZalbeRel {
         }
 
         private void dmxListView_Filter(object sender,FilterEventArgs e) {
-            if (finishedCalculatingDMXTotals) {
+            // A count still running is for the old filter: it is aborted, and the timer below
+            // counts again.
+            if (!finishedCalculatingDMXTotals) {
+                finishedCalculatingDMXTotals=true;
 
-                if (!finishedCalculatingDMXTotals) {
-                    finishedCalculatingDMXTotals=true;
-
-                    if (dmxBackgroundWorker!=null) {
-                        dmxBackgroundWorker.DoWork-=new System.ComponentModel.DoWorkEventHandler(dmxBackgroundWorker_DoWork);
-                        dmxBackgroundWorker.RunWorkerCompleted-=new System.ComponentModel.RunWorkerCompletedEventHandler(dmxBackgroundWorker_RunWorkerCompleted);
-                        dmxBackgroundWorker.Abort();
-                        dmxBackgroundWorker.Dispose();
-                        dmxBackgroundWorker=null;
-                    }
-
-                    updatingDMXTotals=false;
+                if (dmxBackgroundWorker!=null) {
+                    dmxBackgroundWorker.DoWork-=new System.ComponentModel.DoWorkEventHandler(dmxBackgroundWorker_DoWork);
+                    dmxBackgroundWorker.RunWorkerCompleted-=new System.ComponentModel.RunWorkerCompletedEventHandler(dmxBackgroundWorker_RunWorkerCompleted);
+                    dmxBackgroundWorker.Abort();
+                    dmxBackgroundWorker.Dispose();
+                    dmxBackgroundWorker=null;
                 }
 
-                // Each filter pass starts a one-shot timer. Totals are recalculated 1000 ms later
-                // on a thread-pool thread, because System.Timers raises Elapsed off the UI thread.
-                dmxListViewFilterTimer=new System.Timers.Timer(1000);
-                dmxListViewFilterTimer.Elapsed+=dmxListViewFilterUpdatedTimerFired;
-                dmxListViewFilterTimer.AutoReset=false;
-                dmxListViewFilterTimer.Start();
+                updatingDMXTotals=false;
             }
+
+            // Each filter pass starts a one-shot timer in place of the last one. Totals are
+            // recalculated 1000 ms later on the window's thread (SynchronizingObject).
+            dmxListViewFilterTimer?.Dispose();
+            dmxListViewFilterTimer=new System.Timers.Timer(1000);
+            dmxListViewFilterTimer.SynchronizingObject=this;
+            dmxListViewFilterTimer.Elapsed+=dmxListViewFilterUpdatedTimerFired;
+            dmxListViewFilterTimer.AutoReset=false;
+            dmxListViewFilterTimer.Start();
         }
 
         private void dmxSearchTextBox_TextChanged(object sender,EventArgs e) {

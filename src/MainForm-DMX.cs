@@ -293,31 +293,30 @@ namespace ZalbeRel
 
         private void dmxListView_Filter(object sender, FilterEventArgs e)
         {
-            // The inner check repeats the outer condition negated, so its body is never reached;
-            // only the timer is started here.
-            if (finishedCalculatingDMXTotals)
+            // A count still running is for the old filter: it is aborted, and the timer below
+            // counts again.
+            if (!finishedCalculatingDMXTotals)
             {
-                if (!finishedCalculatingDMXTotals)
+                finishedCalculatingDMXTotals = true;
+                if (dmxBackgroundWorker != null)
                 {
-                    finishedCalculatingDMXTotals = true;
-                    if (dmxBackgroundWorker != null)
-                    {
-                        dmxBackgroundWorker.DoWork -= dmxBackgroundWorker_DoWork;
-                        dmxBackgroundWorker.RunWorkerCompleted -= dmxBackgroundWorker_RunWorkerCompleted;
+                    dmxBackgroundWorker.DoWork -= dmxBackgroundWorker_DoWork;
+                    dmxBackgroundWorker.RunWorkerCompleted -= dmxBackgroundWorker_RunWorkerCompleted;
 
-                        dmxBackgroundWorker.Abort();
-                        dmxBackgroundWorker.Dispose();
-                        dmxBackgroundWorker = null;
-                    }
-                    updatingDMXTotals = false;
+                    dmxBackgroundWorker.Abort();
+                    dmxBackgroundWorker.Dispose();
+                    dmxBackgroundWorker = null;
                 }
-                // A new one-shot 1 second timer is created on each filter event, so the totals are
-                // recounted only after the filter has settled.
-                dmxListViewFilterTimer = new System.Timers.Timer(1000);
-                dmxListViewFilterTimer.Elapsed += dmxListViewFilterUpdatedTimerFired;
-                dmxListViewFilterTimer.AutoReset = false;
-                dmxListViewFilterTimer.Start();
+                updatingDMXTotals = false;
             }
+            // A new one-shot 1 second timer replaces the last one on each filter event, so the
+            // totals are recounted only after the filter has settled, on the window's thread.
+            dmxListViewFilterTimer?.Dispose();
+            dmxListViewFilterTimer = new System.Timers.Timer(1000);
+            dmxListViewFilterTimer.SynchronizingObject = this;
+            dmxListViewFilterTimer.Elapsed += dmxListViewFilterUpdatedTimerFired;
+            dmxListViewFilterTimer.AutoReset = false;
+            dmxListViewFilterTimer.Start();
             return;
         }
 

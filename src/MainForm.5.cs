@@ -289,17 +289,15 @@ namespace ZalbeRel
 
         private void stashListView_Filter(object sender, BrightIdeasSoftware.FilterEventArgs e)
         {
-            // Filter events are ignored while the form starts, while a totals run is active, and
-            // while a sort is in progress. Each of these events would otherwise queue another
-            // timer.
-            if (startingUp || !finishedCalculatingStashTotals || sortingStash)
+            // Filter events are ignored while the form starts and while a sort is in progress.
+            if (startingUp || sortingStash)
             {
                 // We want to wait until nothing has been closed or the last sort is complete
                 return;
             }
 
-            // The early return above already covers !finishedCalculatingStashTotals, so this block
-            // is never reached as written.
+            // A totals run still going is for the old filter: it is aborted, and the timer below
+            // counts again.
             if (!finishedCalculatingStashTotals)
             {
                 // cancel any background processing that is still going on
@@ -318,11 +316,12 @@ namespace ZalbeRel
                 updatingStashTotals = false;
             }
 
-            // A new single-shot timer is created for every accepted filter event, and the timer
-            // that was there before is not stopped. Several timers can therefore be pending at
-            // once. The flags checked in the timer handler keep them from starting overlapping
-            // runs.
+            // A new single-shot timer replaces the last one for every accepted filter event, so
+            // only one is pending. It fires on the window's thread, which owns the list and the
+            // worker fields.
+            stashListViewFilterTimer?.Dispose();
             stashListViewFilterTimer = new System.Timers.Timer(3000);
+            stashListViewFilterTimer.SynchronizingObject = this;
             stashListViewFilterTimer.Elapsed += stashListViewFilterUpdatedTimerFired;
             stashListViewFilterTimer.AutoReset = false;
 
@@ -499,9 +498,8 @@ namespace ZalbeRel
                 // Don't allow online changes while the total is working
                 DataSyncManager.Instance.pauseOnlineChanges = true;
 
-                // Clearing this flag makes stashListView_Filter return early for as long as the
-                // run lasts. That stops new filter timers from being started while the totals are
-                // being summed.
+                // Clearing this flag marks the run as going for as long as it lasts, so that a
+                // filter change in stashListView_Filter aborts it and counts again.
                 finishedCalculatingStashTotals = false;
                 stashTotalCalculationErrored = false;
 

@@ -480,7 +480,8 @@ namespace ZalbeRel
         }
 
         /// <summary>
-        /// Runs on a timer thread. It skips the update if totals are already being calculated.
+        /// Runs on the window's thread. It skips the update if totals are already being
+        /// calculated.
         /// </summary>
         public void cueListViewFilterUpdatedTimerFired(object source, ElapsedEventArgs e)
         {
@@ -491,20 +492,19 @@ namespace ZalbeRel
         }
 
         /// <summary>
-        /// Each filter change starts a one-shot 1-second timer to recalculate totals. The timer is
-        /// not restarted while a calculation is still unfinished.
+        /// Each filter change starts a one-shot 1-second timer to recalculate totals, also while a
+        /// calculation is still unfinished, and replaces the timer of the change before.
         /// </summary>
         private void cuesListView_Filter(object sender, FilterEventArgs e)
         {
             if (ignoreCueFilterChange) return;
             // When filtering child list, run the re-calculation after a second
-            if (finishedCalculatingCueTotals == true)
-            {
-                cueListViewFilterTimer = new Timer(1000);
-                cueListViewFilterTimer.Elapsed += new ElapsedEventHandler(cueListViewFilterUpdatedTimerFired);
-                cueListViewFilterTimer.AutoReset = false;
-                cueListViewFilterTimer.Start();
-            }
+            cueListViewFilterTimer?.Dispose();
+            cueListViewFilterTimer = new Timer(1000);
+            cueListViewFilterTimer.SynchronizingObject = this;
+            cueListViewFilterTimer.Elapsed += new ElapsedEventHandler(cueListViewFilterUpdatedTimerFired);
+            cueListViewFilterTimer.AutoReset = false;
+            cueListViewFilterTimer.Start();
         }
 
         private void cuesSearchForText(string searchText)

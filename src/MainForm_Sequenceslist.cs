@@ -418,8 +418,9 @@ namespace ZalbeRel
 
         private void sequenceListView_Filter(object sender, BrightIdeasSoftware.FilterEventArgs e)
         {
-            // Filter events during startup, sorting or before totals finish are ignored.
-            if (!startingUp && finishedCalculatingSequenceTotals && !sortingSequences)
+            // Filter events during startup or sorting are ignored; one during a totals run aborts
+            // it.
+            if (!startingUp && !sortingSequences)
             {
                 if (!finishedCalculatingSequenceTotals)
                 {
@@ -430,9 +431,11 @@ namespace ZalbeRel
 
                     updatingSequenceTotals = false;
                 }
-                // Each filter event creates a new one-shot 3-second timer; earlier timers are not
-                // stopped here.
+                // Each filter event creates a new one-shot 3-second timer in place of the last one,
+                // firing on the window's thread.
+                sequenceListViewFilterTimer?.Dispose();
                 sequenceListViewFilterTimer = new System.Timers.Timer(3000);
+                sequenceListViewFilterTimer.SynchronizingObject = this;
                 sequenceListViewFilterTimer.Elapsed += new ElapsedEventHandler(sequenceListViewFilterUpdatedTimerFired);
                 sequenceListViewFilterTimer.AutoReset = false;
                 sequenceListViewFilterTimer.Start();

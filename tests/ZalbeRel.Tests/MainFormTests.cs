@@ -193,6 +193,33 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void StashFilterChangedWhileItsTotalsAreCountedHasThemCountedAgainForTheNewFilter()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                string tag = Guid.NewGuid().ToString("N");
+                foreach (int count in new[] { 2, 3 })
+                {
+                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Comet " + count + " " + tag, Stock = count };
+                    item.RefreshTimestamp();
+                    db.AddToTable("STASH", item);
+                }
+                MainForm main = Start(show, dialogs);
+                Assert.True(Dialogs.WaitFor(() => Dialogs.Get<bool>(main, "finishedCalculatingStashTotals") && !Dialogs.Get<bool>(main, "updatingStashTotals")));
+
+                // A recount starts as the filter timer starts it; its worker waits for the window's thread, which
+                // takes the next filter change first.
+                Dialogs.Call(main, "UpdateStashTotals");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => !Dialogs.Get<bool>(main, "finishedCalculatingStashTotals"), 10000));
+                Dialogs.Get<ToolStripTextBox>(main, "stashSearchTextBox").Text = "Comet 2 " + tag;
+                ToolStripItem stock = Dialogs.Get<ToolStripItem>(main, "stashTotalStockLabel");
+                Assert.True(Dialogs.WaitFor(() => stock.Text == "Stock: 2"), stock.Text);
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void StashPanelKeepsItsMenuAfterFindFireworkAndDropsItemsDeletedInTheStashWindow()
         {
             using (Dialogs dialogs = new Dialogs())
