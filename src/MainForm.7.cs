@@ -630,7 +630,7 @@ namespace ZalbeRel
         {
             // The playing state is remembered so the show resumes after a playhead drag that
             // paused it.
-            musicWasPlayingOnMouseDown = musicPlaying;
+            musicWasPlayingOnMouseDown = showPlaying;
             if (showPlaying)
             {
                 ScriptPause();
