@@ -71,6 +71,7 @@ namespace ZalbeRel
                 //save waveimage
                 Image wi = WaveImage(300, 10);
                 wi.Save(OnlineFileManager.imagePathForShow(currentShow), System.Drawing.Imaging.ImageFormat.Jpeg);
+                wi.Dispose();
                 // Cleared first so that, when offline, the show stays flagged for a later upload.
                 currentShow.MusicUploaded = false;
                 //if we have connection, upload file for show

@@ -235,10 +235,12 @@ namespace ZalbeRel
 
         private void OpenStashEntry(string stashItemRecID, bool duplicate = false)
         {
-            var sei = new StashItemEntryForm();
-            sei.stashItemRecID = stashItemRecID;
-            sei.duplicateRecord = duplicate;
-            sei.ShowDialog();
+            using (var sei = new StashItemEntryForm())
+            {
+                sei.stashItemRecID = stashItemRecID;
+                sei.duplicateRecord = duplicate;
+                sei.ShowDialog();
+            }
         }
 
         private void DuplicateStashItem()

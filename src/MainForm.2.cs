@@ -277,16 +277,18 @@ namespace ZalbeRel
         /// </summary>
         private async void OpenMasterStashEntry(string stashItemRecID)
         {
-            MasterStashEntryForm popUp = new MasterStashEntryForm();
-            popUp.stashItem = await DataSyncManager.Instance.OnlineMasterStashByID(stashItemRecID);
-
-            DialogResult result = popUp.ShowDialog();
-            if (result == DialogResult.OK)
+            using (MasterStashEntryForm popUp = new MasterStashEntryForm())
             {
-                OnlineMasterStashDataClass editedMasterStashItem = popUp.stashItem;
-                popUp.Close();
+                popUp.stashItem = await DataSyncManager.Instance.OnlineMasterStashByID(stashItemRecID);
 
-                UpdateMasterStashInList(editedMasterStashItem);
+                DialogResult result = popUp.ShowDialog();
+                if (result == DialogResult.OK)
+                {
+                    OnlineMasterStashDataClass editedMasterStashItem = popUp.stashItem;
+                    popUp.Close();
+
+                    UpdateMasterStashInList(editedMasterStashItem);
+                }
             }
         }
 
@@ -914,23 +916,26 @@ namespace ZalbeRel
         /// </summary>
         private void showsMenuItem_Click(object sender, EventArgs e)
         {
-            ShowsForm popUp = new ShowsForm();
-            if (popUp.ShowDialog(this) == DialogResult.OK)
+            using (ShowsForm popUp = new ShowsForm())
             {
-                if (currentShow != null && currentShow.HaveMusic)
+                if (popUp.ShowDialog(this) == DialogResult.OK)
                 {
-                    if (!File.Exists(OnlineFileManager.filePathForShow(currentShow)))
+                    if (currentShow != null && currentShow.HaveMusic)
                     {
-                        MusicManager.Manager.ShutDownAudio();
-                        StatusForm statusPopUp = new StatusForm();
-                        OnlineFileManager.Instance.downloadProgress += statusPopUp.downloadProgress;
-                        OnlineFileManager.Instance.downloadFileForShow(currentShow);
-                        statusPopUp.ShowDialog(this);
-                        OnlineFileManager.Instance.downloadProgress -= statusPopUp.downloadProgress;
-                        UpdateTimelineData();
+                        if (!File.Exists(OnlineFileManager.filePathForShow(currentShow)))
+                        {
+                            MusicManager.Manager.ShutDownAudio();
+                            StatusForm statusPopUp = new StatusForm();
+                            OnlineFileManager.Instance.downloadProgress += statusPopUp.downloadProgress;
+                            OnlineFileManager.Instance.downloadFileForShow(currentShow);
+                            statusPopUp.ShowDialog(this);
+                            OnlineFileManager.Instance.downloadProgress -= statusPopUp.downloadProgress;
+                            statusPopUp.Dispose();
+                            UpdateTimelineData();
+                        }
                     }
+                    UpdateData();
                 }
-                UpdateData();
             }
         }
 

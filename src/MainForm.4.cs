@@ -103,6 +103,7 @@ namespace ZalbeRel
                 {
                     waveimage.Save(imageFile, System.Drawing.Imaging.ImageFormat.Png);
                 }
+                waveimage.Dispose();
 
                 // Cleared first so the flag stays false when offline or when the upload call
                 // throws before the next line runs.
@@ -135,12 +136,14 @@ namespace ZalbeRel
 
         void ShowMusicSettings()
         {
-            MusicEntryForm mef = new MusicEntryForm();
-            mef.show = currentShow;
-            mef.musicStartTextBox.KeyPress += timeTextBox_KeyPress;
-            if (mef.ShowDialog(this) == DialogResult.OK)
+            using (MusicEntryForm mef = new MusicEntryForm())
             {
-                SetShowInfoLook();
+                mef.show = currentShow;
+                mef.musicStartTextBox.KeyPress += timeTextBox_KeyPress;
+                if (mef.ShowDialog(this) == DialogResult.OK)
+                {
+                    SetShowInfoLook();
+                }
             }
         }
 

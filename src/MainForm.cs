@@ -692,7 +692,7 @@ namespace ZalbeRel
                     // it.
                     cueContainer.SortCues();
                 }
-
+                csvImportDialog.Dispose();
             }
 
         }

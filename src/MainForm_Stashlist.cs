@@ -323,10 +323,12 @@ namespace ZalbeRel
         /// </summary>
         void OpenStashEntry(string stashItemRecID, bool duplicate = false)
         {
-            StashItemEntryForm mtegf = new StashItemEntryForm();
-            mtegf.stashItemRecID = stashItemRecID;
-            mtegf.duplicateRecord = duplicate;
-            mtegf.ShowDialog();
+            using (StashItemEntryForm mtegf = new StashItemEntryForm())
+            {
+                mtegf.stashItemRecID = stashItemRecID;
+                mtegf.duplicateRecord = duplicate;
+                mtegf.ShowDialog();
+            }
         }
 
         void DuplicateStashItem()
