@@ -287,9 +287,9 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
-        public void ColumnFiltersOfTheCueStepAndDMXListsAreAllSavedOnClosingAndBackAtTheNextStart()
+        public void ColumnFiltersOfTheStepAndDMXListsAreAllSavedOnClosingAndBackAtTheNextStart()
         {
-            string[] columns = { "cueAreaColumn", "cueFiringTypeColumn", "stepAreaColumn", "stepFiringTypeColumn", "stepNameColumn", "dmxUniverseColumn", "dmxNameColumn" };
+            string[] columns = { "stepAreaColumn", "stepNameColumn", "dmxUniverseColumn", "dmxNameColumn" };
             using (Dialogs dialogs = new Dialogs())
             {
                 ShowDataClass show = SignedInWithAShow();
