@@ -289,17 +289,15 @@ namespace ZalbeRel
 
         private void stashListView_Filter(object sender, BrightIdeasSoftware.FilterEventArgs e)
         {
-            // Filter events are ignored while the form starts, while a totals run is active, and
-            // while a sort is in progress. Each of these events would otherwise queue another
-            // timer.
-            if (startingUp || !finishedCalculatingStashTotals || sortingStash)
+            // Filter events are ignored while the form starts and while a sort is in progress.
+            if (startingUp || sortingStash)
             {
                 // We want to wait until nothing has been closed or the last sort is complete
                 return;
             }
 
-            // The early return above already covers !finishedCalculatingStashTotals, so this block
-            // is never reached as written.
+            // A totals run still going is for the old filter: it is aborted, and the timer below
+            // counts again.
             if (!finishedCalculatingStashTotals)
             {
                 // cancel any background processing that is still going on
@@ -318,11 +316,12 @@ namespace ZalbeRel
                 updatingStashTotals = false;
             }
 
-            // A new single-shot timer is created for every accepted filter event, and the timer
-            // that was there before is not stopped. Several timers can therefore be pending at
-            // once. The flags checked in the timer handler keep them from starting overlapping
-            // runs.
+            // A new single-shot timer replaces the last one for every accepted filter event, so
+            // only one is pending. It fires on the window's thread, which owns the list and the
+            // worker fields.
+            stashListViewFilterTimer?.Dispose();
             stashListViewFilterTimer = new System.Timers.Timer(3000);
+            stashListViewFilterTimer.SynchronizingObject = this;
             stashListViewFilterTimer.Elapsed += stashListViewFilterUpdatedTimerFired;
             stashListViewFilterTimer.AutoReset = false;
 
@@ -405,52 +404,51 @@ namespace ZalbeRel
 
         /// <summary>
         /// A column with no chosen filter values imposes no condition. Each column that has values
-        /// does overwrite include, though, so the result depends only on the last filtered column
-        /// in this order. For example, a name filter that fails followed by a price filter that
-        /// matches returns true.
+        /// must match as well, so a name filter that fails excludes the item even when a later
+        /// price filter matches.
         /// </summary>
         private bool IncludeStashItem(StashItemDataClass item)
         {
             bool include = true;
             if (stashNameColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashNameColumn.ValuesChosenForFiltering.Contains(item.Name);
+                include &= stashNameColumn.ValuesChosenForFiltering.Contains(item.Name);
             }
             if (stashDurationColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashDurationColumn.ValuesChosenForFiltering.Contains(item.DurationStr());
+                include &= stashDurationColumn.ValuesChosenForFiltering.Contains(item.DurationStr());
             }
             if (stashDelayColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashDelayColumn.ValuesChosenForFiltering.Contains(item.DelayStr());
+                include &= stashDelayColumn.ValuesChosenForFiltering.Contains(item.DelayStr());
             }
             if (stashStockColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashStockColumn.ValuesChosenForFiltering.Contains(item.Stock);
+                include &= stashStockColumn.ValuesChosenForFiltering.Contains(item.Stock);
             }
             if (stashAvailableColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashAvailableColumn.ValuesChosenForFiltering.Contains(item.Available);
+                include &= stashAvailableColumn.ValuesChosenForFiltering.Contains(item.Available);
             }
             if (stashManufacturerColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashManufacturerColumn.ValuesChosenForFiltering.Contains(item.Manufacturer);
+                include &= stashManufacturerColumn.ValuesChosenForFiltering.Contains(item.Manufacturer);
             }
             if (stashPriceColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashPriceColumn.ValuesChosenForFiltering.Contains(item.PriceStr());
+                include &= stashPriceColumn.ValuesChosenForFiltering.Contains(item.PriceStr());
             }
             if (stashCaliberColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashCaliberColumn.ValuesChosenForFiltering.Contains(item.Caliber);
+                include &= stashCaliberColumn.ValuesChosenForFiltering.Contains(item.Caliber);
             }
             if (stashDescriptionColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashDescriptionColumn.ValuesChosenForFiltering.Contains(item.Description);
+                include &= stashDescriptionColumn.ValuesChosenForFiltering.Contains(item.Description);
             }
             if (stashUPCColumn.ValuesChosenForFiltering.Count > 0)
             {
-                include = stashUPCColumn.ValuesChosenForFiltering.Contains(item.UPC);
+                include &= stashUPCColumn.ValuesChosenForFiltering.Contains(item.UPC);
             }
 
             return include;
@@ -500,9 +498,8 @@ namespace ZalbeRel
                 // Don't allow online changes while the total is working
                 DataSyncManager.Instance.pauseOnlineChanges = true;
 
-                // Clearing this flag makes stashListView_Filter return early for as long as the
-                // run lasts. That stops new filter timers from being started while the totals are
-                // being summed.
+                // Clearing this flag marks the run as going for as long as it lasts, so that a
+                // filter change in stashListView_Filter aborts it and counts again.
                 finishedCalculatingStashTotals = false;
                 stashTotalCalculationErrored = false;
 
@@ -878,20 +875,21 @@ namespace ZalbeRel
                     // Column filtering
                     Properties.Settings settings = Properties.Settings.Default;
 
-                    // The || operator short-circuits. As soon as one SetupColumnFilters call
-                    // returns true, the remaining columns' saved filters are not applied.
-                    bool col = SetupColumnFilters(settings.StepsChildListAreaFilters, stepAreaColumn) ||
-                               SetupColumnFilters(settings.StepsChildListCueFilters, stepCueColumn) ||
-                               SetupColumnFilters(settings.StepsChildListModuleFilters, stepModuleColumn) ||
-                               SetupColumnFilters(settings.StepsChildListNameFilters, stepNameColumn) ||
-                               SetupColumnFilters(settings.StepsChildListIgnitionFilters, stepIgnitionTimeColumn) ||
-                               SetupColumnFilters(settings.StepsChildListBreakFilters, stepBreakTimeColumn) ||
-                               SetupColumnFilters(settings.StepsChildListDurationFilters, stepDurationColumn) ||
-                               SetupColumnFilters(settings.StepsChildListDelayFilters, stepDelayColumn) ||
-                               SetupColumnFilters(settings.StepsChildListShotsFilters, stepShotsColumn) ||
-                               SetupColumnFilters(settings.StepsChildListDescFilters, stepDescriptionColumn) ||
-                               SetupColumnFilters(settings.StepsChildListCaliberFilters, stepCaliberColumn) ||
-                               SetupColumnFilters(settings.StepsChildListAngleFilters, stepAngleColumn) ||
+                    // The | operator does not short-circuit, so every column's saved filter is
+                    // applied.
+                    bool col = SetupColumnFilters(settings.StepsChildListAreaFilters, stepAreaColumn) |
+                               SetupColumnFilters(settings.StepsChildListCueFilters, stepCueColumn) |
+                               SetupColumnFilters(settings.StepsChildListModuleFilters, stepModuleColumn) |
+                               SetupColumnFilters(settings.StepsChildListFiringFilters, stepFiringTypeColumn) |
+                               SetupColumnFilters(settings.StepsChildListNameFilters, stepNameColumn) |
+                               SetupColumnFilters(settings.StepsChildListIgnitionFilters, stepIgnitionTimeColumn) |
+                               SetupColumnFilters(settings.StepsChildListBreakFilters, stepBreakTimeColumn) |
+                               SetupColumnFilters(settings.StepsChildListDurationFilters, stepDurationColumn) |
+                               SetupColumnFilters(settings.StepsChildListDelayFilters, stepDelayColumn) |
+                               SetupColumnFilters(settings.StepsChildListShotsFilters, stepShotsColumn) |
+                               SetupColumnFilters(settings.StepsChildListDescFilters, stepDescriptionColumn) |
+                               SetupColumnFilters(settings.StepsChildListCaliberFilters, stepCaliberColumn) |
+                               SetupColumnFilters(settings.StepsChildListAngleFilters, stepAngleColumn) |
                                SetupColumnFilters(settings.StepsChildListPositionFilters, stepPositionColumn);
 
                     if (col)

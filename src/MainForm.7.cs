@@ -65,7 +65,7 @@ namespace ZalbeRel
                 return;
             }
 
-            IEnumerable<CueDataClass> updateCues = cuesListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime));
+            IEnumerable<CueDataClass> updateCues = cuesListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime)).ToList();
             foreach (CueDataClass cue in updateCues)
             {
                 int currentStatus = cue.Status;
@@ -92,7 +92,7 @@ namespace ZalbeRel
             cuesListView.UpdateObjects(updateCues.ToList());
 
             // DMX cues are kept in their own list and get the same status rule.
-            updateCues = dmxListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime));
+            updateCues = dmxListView.Objects.Cast<CueDataClass>().Where(x => (x.Status != CueStatus.Complete) && (x.IgnitionTime <= currentTime)).ToList();
             foreach (CueDataClass cue in updateCues)
             {
                 int currentStatus = cue.Status;
@@ -630,7 +630,7 @@ namespace ZalbeRel
         {
             // The playing state is remembered so the show resumes after a playhead drag that
             // paused it.
-            musicWasPlayingOnMouseDown = musicPlaying;
+            musicWasPlayingOnMouseDown = showPlaying;
             if (showPlaying)
             {
                 ScriptPause();

@@ -122,6 +122,104 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void EditingAnotherCellOfTheSelectedRowKeepsAnAllAreasIgnitionTimeToItsFirstCueOnTheCuesAndStepsLists()
+        {
+            foreach (bool steps in new[] { false, true })
+            {
+                object grid = Dialogs.Setting(steps ? "StepsChildListGrid" : "CueChildListGrid", true);
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    ShowDataClass show = SignedInWithAShow();
+                    show.StepFire = steps;
+                    db.UpdateTable("SHOW", show);
+                    string step = Guid.NewGuid().ToString();
+                    CueDataClass[] cues = Enumerable.Range(1, 2).Select(i => new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = show.RecID, Name = "Area Cue " + i,
+                        CueType = steps ? (int)CueType.Step : (int)CueType.Cube, StepID = steps ? step : null, StepOrder = 1, Area = 1, Cue = i, IgnitionTime = 5, FiringType = FiringType.All }).ToArray();
+                    foreach (CueDataClass cue in cues)
+                    {
+                        cue.RefreshTimestamp();
+                        db.AddToTable("CUE", cue);
+                    }
+                    MainForm main = Start(show, dialogs);
+                    if (steps)
+                    {
+                        Dialogs.Get<ToolStripButton>(main, "stepsStripButton").PerformClick();
+                        SequenceTests.Idle();
+                    }
+                    ObjectListView rows = Dialogs.Get<ObjectListView>(main, steps ? "stepsListView" : "cuesListView");
+                    CueDataClass second = rows.Objects.Cast<CueDataClass>().Single(x => x.RecID == cues[1].RecID);
+
+                    // The second cue's row is selected, then its ignition time clicked: that belongs to the area's first cue.
+                    SequenceTests.Select(rows, second);
+                    Assert.Null(SequenceTests.ClickCell(rows, second, Dialogs.Get<OLVColumn>(main, steps ? "stepIgnitionTimeColumn" : "cueIgnitionTimeColumn")));
+                    SequenceTests.Idle();
+                    Close(main);
+                }
+                Dialogs.Setting(steps ? "StepsChildListGrid" : "CueChildListGrid", grid);
+            }
+        }
+
+        [Fact]
+        public void StashListingReportListsOnlyTheItemsThatPassEveryColumnFilter()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                string tag = Guid.NewGuid().ToString("N");
+                foreach (string colour in new[] { "Red", "Blue" })
+                {
+                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Comet " + colour + " " + tag, Description = colour, Stock = 2 };
+                    item.RefreshTimestamp();
+                    db.AddToTable("STASH", item);
+                }
+                MainForm main = Start(show, dialogs);
+                // As the column headers' filter menus set them: the blue comet fails the name filter and passes the description filter.
+                OLVColumn[] columns = { Dialogs.Get<OLVColumn>(main, "stashNameColumn"), Dialogs.Get<OLVColumn>(main, "stashDescriptionColumn") };
+                columns[0].ValuesChosenForFiltering = new System.Collections.ArrayList { "Comet Red " + tag };
+                columns[1].ValuesChosenForFiltering = new System.Collections.ArrayList { "Red", "Blue" };
+                Dialogs.Get<ObjectListView>(main, "stashListView").UpdateColumnFiltering();
+
+                Dialogs.Call(main, "stashListingReportToolStripMenuItem_Click", null, EventArgs.Empty);
+                using (ReportViewerForm report = Application.OpenForms.OfType<ReportViewerForm>().Single())
+                {
+                    Assert.Equal(new[] { "Comet Red " + tag }, report.reportRows.Cast<Reporting.StashListingDataClass>().Select(x => x.Name));
+                }
+                foreach (OLVColumn column in columns)
+                {
+                    column.ValuesChosenForFiltering = new System.Collections.ArrayList();
+                }
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void StashFilterChangedWhileItsTotalsAreCountedHasThemCountedAgainForTheNewFilter()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                string tag = Guid.NewGuid().ToString("N");
+                foreach (int count in new[] { 2, 3 })
+                {
+                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Comet " + count + " " + tag, Stock = count };
+                    item.RefreshTimestamp();
+                    db.AddToTable("STASH", item);
+                }
+                MainForm main = Start(show, dialogs);
+                Assert.True(Dialogs.WaitFor(() => Dialogs.Get<bool>(main, "finishedCalculatingStashTotals") && !Dialogs.Get<bool>(main, "updatingStashTotals")));
+
+                // A recount starts as the filter timer starts it; its worker waits for the window's thread, which
+                // takes the next filter change first.
+                Dialogs.Call(main, "UpdateStashTotals");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => !Dialogs.Get<bool>(main, "finishedCalculatingStashTotals"), 10000));
+                Dialogs.Get<ToolStripTextBox>(main, "stashSearchTextBox").Text = "Comet 2 " + tag;
+                ToolStripItem stock = Dialogs.Get<ToolStripItem>(main, "stashTotalStockLabel");
+                Assert.True(Dialogs.WaitFor(() => stock.Text == "Stock: 2"), stock.Text);
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void StashPanelKeepsItsMenuAfterFindFireworkAndDropsItemsDeletedInTheStashWindow()
         {
             using (Dialogs dialogs = new Dialogs())
@@ -185,6 +283,31 @@ namespace ZalbeRel.Tests
                 Dialogs.Call(main, "resetScreenSettingsToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { false, "Auto Number: No" }, new object[] { Dialogs.Setting("SettingAutoNumberCues"), autoNumber.Text });
                 Close(main);
+            }
+        }
+
+        [Fact]
+        public void ColumnFiltersOfTheStepAndDMXListsAreAllSavedOnClosingAndBackAtTheNextStart()
+        {
+            string[] columns = { "stepAreaColumn", "stepNameColumn", "dmxUniverseColumn", "dmxNameColumn" };
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                MainForm main = Start(show, dialogs);
+                foreach (string column in columns)
+                {
+                    Dialogs.Get<OLVColumn>(main, column).ValuesChosenForFiltering = new System.Collections.ArrayList { "1" };
+                }
+                Close(main);
+
+                main = Start(show, dialogs);
+                string[] restored = columns.Where(x => Dialogs.Get<OLVColumn>(main, x).ValuesChosenForFiltering.Count == 1).ToArray();
+                foreach (string column in columns)
+                {
+                    Dialogs.Get<OLVColumn>(main, column).ValuesChosenForFiltering = new System.Collections.ArrayList();
+                }
+                Close(main);
+                Assert.Equal(columns, restored);
             }
         }
 
