@@ -927,7 +927,9 @@ namespace ZalbeRel
                             MusicManager.Manager.ShutDownAudio();
                             StatusForm statusPopUp = new StatusForm();
                             OnlineFileManager.Instance.downloadProgress += statusPopUp.downloadProgress;
-                            OnlineFileManager.Instance.downloadFileForShow(currentShow);
+                            // The dialog also closes when the download ends without reaching 100 percent (a
+                            // missing file), as it would otherwise stay open with no way to close it.
+                            OnlineFileManager.Instance.downloadFileForShow(currentShow).ContinueWith(task => statusPopUp.downloadProgress(100, true), TaskScheduler.FromCurrentSynchronizationContext());
                             statusPopUp.ShowDialog(this);
                             OnlineFileManager.Instance.downloadProgress -= statusPopUp.downloadProgress;
                             statusPopUp.Dispose();

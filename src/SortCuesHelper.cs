@@ -33,8 +33,8 @@ namespace ZalbeRel {
             if (cueDataClass.Cue < cueDataClass2.Cue) {
                 return -1;
             }
-            // Last tiebreak; a null Name on the first cue throws here.
-            return cueDataClass.Name.CompareTo(cueDataClass2.Name);
+            // Last tiebreak; a cue without a name sorts first.
+            return string.Compare(cueDataClass.Name, cueDataClass2.Name);
         }
     }
 }

@@ -263,12 +263,19 @@ namespace ZalbeRel.Tests
                 Assert.Equal("ZalbeRel - " + stepName, main.Text);
                 Assert.True(stepsTab.Available);
 
+                // A show whose music is not online: the download window closes when the download ends.
+                ShowDataClass withMusic = DatabaseManager.Instance.AllShows(false).First(x => x.Name == name);
+                withMusic.HaveMusic = true;
+                DatabaseManager.Instance.UpdateTable("SHOW", withMusic);
+                bool downloadWindowStuck = false;
                 dialogs.On<ShowsForm>(form =>
                 {
                     SelectShow(form, name);
                     Dialogs.Click(form, "openButton");
                 });
+                dialogs.On<StatusForm>(form => { if (!Dialogs.WaitFor(() => !form.Visible)) { downloadWindowStuck = true; form.Close(); } });
                 Dialogs.Call(main, "showsMenuItem_Click", null, EventArgs.Empty);
+                Assert.False(downloadWindowStuck);
                 Assert.Equal("ZalbeRel - " + name, main.Text);
                 Assert.False(stepsTab.Available);
                 string recID = DataSyncManager.Instance.currentShow.RecID;
