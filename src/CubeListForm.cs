@@ -93,7 +93,8 @@ namespace ZalbeRel
             if (cubeListView.SelectedItem != null)
             {
                 CubeDataClass cube = (CubeDataClass)cubeListView.SelectedItem.RowObject;
-                CubeManager manager = cubeManagers[cubeListView.SelectedIndex];
+                // The row's place in cubes, not on screen (the list may be sorted or filtered).
+                CubeManager manager = cubeManagers[cubes.IndexOf(cube)];
 
                 DrataVexForm cubeForm = new DrataVexForm();
                 cubeForm.cubeManager = manager;

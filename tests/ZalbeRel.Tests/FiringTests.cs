@@ -251,6 +251,28 @@ namespace ZalbeRel.Tests
             CubeDataClass cube = new CubeManager().GetCubeDataFromSocket(SocketsManager.Manager.GetDMXSocketForUniverse(1));
 
             Assert.Equal(new object[] { "Test DMX", CubeType.DMX, "1.0.0" }, new object[] { cube.Name, cube.Type, cube.CurrentVersion });
+
+            // The Cubes List sorted by name either way: the first row opens, and Refresh reads, that row's cube.
+            using (Dialogs dialogs = new Dialogs())
+            using (CubeListForm form = new CubeListForm())
+            {
+                form.Show();
+                BrightIdeasSoftware.ObjectListView list = Dialogs.Get<BrightIdeasSoftware.ObjectListView>(form, "cubeListView");
+                foreach (SortOrder order in new[] { SortOrder.Ascending, SortOrder.Descending })
+                {
+                    list.Sort(Dialogs.Get<BrightIdeasSoftware.OLVColumn>(form, "cubeNameColumn"), order);
+                    list.SelectedIndex = 0;
+                    string shown = ((CubeDataClass)list.SelectedObject).Name;
+                    dialogs.On<DrataVexForm>(details =>
+                    {
+                        Dialogs.Click(details, "refreshButton");
+                        Assert.Equal(shown, Dialogs.Get<Label>(details, "nameValueLabel").Text);
+                        details.Close();
+                    });
+                    Dialogs.Click(form, "openButton");
+                }
+                form.Close();
+            }
         }
 
         [Fact]
