@@ -45,7 +45,8 @@ namespace ZalbeRel
         private bool sorting = false;
 
         /// <summary>
-        /// Holds only the most recently created recount timer, which is the one FormClosing stops.
+        /// Holds only the most recently created recount timer, which is the one FormClosing stops;
+        /// each new one disposes the one before.
         /// </summary>
         System.Timers.Timer listViewFilterTimer;
 
@@ -94,13 +95,15 @@ namespace ZalbeRel
 
         /// <summary>
         /// Returns true only when a non-empty saved list was applied. A null or empty list leaves
-        /// the column unfiltered.
+        /// the column unfiltered. Values are saved as text; a number column gets them back as the
+        /// numbers its rows hold, which the filter and IncludeItem compare them with.
         /// </summary>
         private bool SetupColumnFilters(StringCollection settings, OLVColumn column)
         {
             if ((settings != null) && (settings.Count > 0))
             {
-                column.ValuesChosenForFiltering = settings;
+                bool numbers = column == stashShotsColumn || column == stashStockColumn || column == stashAvailableColumn || column == stashCaliberColumn;
+                column.ValuesChosenForFiltering = numbers ? settings.Cast<string>().Select(x => (object)int.Parse(x)).ToList() : (System.Collections.IList)settings;
                 return true;
             }
             return false;
@@ -127,6 +130,7 @@ namespace ZalbeRel
             if (listViewFilterTimer != null)
             {
                 listViewFilterTimer.Stop();
+                listViewFilterTimer.Dispose();
             }
 
             var settings = Properties.Settings.Default;
@@ -902,8 +906,9 @@ namespace ZalbeRel
 
         public void listViewFilterUpdatedTimerFired(object source, ElapsedEventArgs e)
         {
-            // Elapsed is raised on a thread-pool thread because no SynchronizingObject is set. A
-            // recount starts only if the previous one finished and none is running.
+            // Elapsed is raised on the window's thread (SynchronizingObject), as the list and the
+            // worker fields are the window's. A recount starts only if the previous one finished
+            // and none is running.
             if (finishedCalculatingTotals && !updatingTotals)
             {
                 UpdateTotals();
@@ -913,8 +918,9 @@ namespace ZalbeRel
         private void stashListView_Filter(object sender, FilterEventArgs e)
         {
             // Don't bother calculating the Totals if we are starting up 
-            // or it's only filtered because it's sorting
-            if (!startingUp && finishedCalculatingTotals && !sorting)
+            // or it's only filtered because it's sorting. A recount still running is aborted and
+            // a new one scheduled.
+            if (!startingUp && !sorting)
             {
                 if (!finishedCalculatingTotals)
                 {
@@ -933,7 +939,9 @@ namespace ZalbeRel
                 }
 
                 // Delays the recount by one second. AutoReset false makes each timer fire once.
+                listViewFilterTimer?.Dispose();
                 listViewFilterTimer = new System.Timers.Timer(1000);
+                listViewFilterTimer.SynchronizingObject = this;
                 // Hook up the Elapsed event for the timer. 
                 listViewFilterTimer.Elapsed += listViewFilterUpdatedTimerFired;
                 listViewFilterTimer.AutoReset = false;

@@ -139,6 +139,39 @@ namespace ZalbeRel.Tests
             }
         }
 
+        [Fact]
+        public void StashWindowReopenedWithASavedStockFilterCountsTheRowsItShowsAfterASearchTypedWhileCounting()
+        {
+            int stock = new Random().Next(100000, 900000);
+            foreach (string name in new[] { "Kept A", "Kept B", "Other" })
+            {
+                StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = name + " " + stock, Stock = stock };
+                item.RefreshTimestamp();
+                DatabaseManager.Instance.AddToTable("STASH", item);
+            }
+            object saved = Dialogs.Setting("StashListStockFilters", new System.Collections.Specialized.StringCollection() { stock.ToString() });
+            try
+            {
+                using (new Dialogs())
+                {
+                    StashItemListForm form = new StashItemListForm();
+                    form.Show();
+                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
+                    Assert.Equal(3, list.FilteredObjects.Cast<object>().Count());
+                    // Typed before the first count (of the three rows) has finished.
+                    Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Kept";
+                    Label count = Dialogs.Get<Label>(form, "countTotalLabel");
+                    Assert.True(Dialogs.WaitFor(() => count.Text == "2"), count.Text);
+                    Assert.Equal((2 * stock).ToString(), Dialogs.Get<Label>(form, "stockTotalLabel").Text);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Dialogs.Setting("StashListStockFilters", saved ?? new System.Collections.Specialized.StringCollection());
+            }
+        }
+
         private class TotalsWorker : AbortableBackgroundWorker
         {
             public void RunHere()
