@@ -124,6 +124,7 @@ namespace ZalbeRel
 			this.segmentsListView.ModelCanDrop += new System.EventHandler<BrightIdeasSoftware.ModelDropEventArgs>(this.segmentsListView_ModelCanDrop);
 			this.segmentsListView.ModelDropped += new System.EventHandler<BrightIdeasSoftware.ModelDropEventArgs>(this.segmentsListView_ModelDropped);
 			this.segmentsListView.SelectionChanged += new System.EventHandler(this.segmentsListView_SelectionChanged);
+			this.segmentsListView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.segmentsListView_KeyDown);
 			// 
 			// universeColumn
 			// 
@@ -479,7 +480,7 @@ namespace ZalbeRel
 			// deleteSegmentMenuItem
 			// 
 			this.deleteSegmentMenuItem.Name = "deleteSegmentMenuItem";
-			this.deleteSegmentMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Delete;
+			this.deleteSegmentMenuItem.ShortcutKeyDisplayString = "Del";
 			this.deleteSegmentMenuItem.Size = new System.Drawing.Size(212, 22);
 			this.deleteSegmentMenuItem.Tag = "4";
 			this.deleteSegmentMenuItem.Text = "Delete Segment";

@@ -693,6 +693,18 @@ namespace ZalbeRel
 			SequenceManager.Manager.StopSequence();
 		}
 
+		/// <summary>
+		/// Delete on the list deletes the selected segments, as the menu item shows. It is no
+		/// shortcut of the whole form, so Delete typed in a text box or a cell edits the text.
+		/// </summary>
+		private void segmentsListView_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyData == Keys.Delete && deleteSegmentMenuItem.Enabled)
+			{
+				deleteSegmentButton_Click(sender, e);
+			}
+		}
+
 		private void segmentsListView_SelectionChanged(object sender, EventArgs e)
 		{
 			if (ignoreSelectionChange)

@@ -98,7 +98,7 @@ namespace ZalbeRel
             // 
             this.deleteSequenceMenuItem.Image = global::ZalbeRel.Properties.Resources.trash;
             this.deleteSequenceMenuItem.Name = "deleteSequenceMenuItem";
-            this.deleteSequenceMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Delete;
+            this.deleteSequenceMenuItem.ShortcutKeyDisplayString = "Del";
             this.deleteSequenceMenuItem.Size = new System.Drawing.Size(166, 22);
             this.deleteSequenceMenuItem.Tag = "4";
             this.deleteSequenceMenuItem.Text = "Delete";
@@ -256,6 +256,7 @@ namespace ZalbeRel
             this.sequenceListView.Filter += new System.EventHandler<BrightIdeasSoftware.FilterEventArgs>(this.sequenceListView_Filter);
             this.sequenceListView.SelectionChanged += new System.EventHandler(this.sequenceListView_SelectionChanged);
             this.sequenceListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.sequenceListView_MouseDoubleClick);
+            this.sequenceListView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.sequenceListView_KeyDown);
             // 
             // nameColumn
             // 

@@ -427,6 +427,18 @@ namespace ZalbeRel
             SetSequenceCommandsLook();
         }
 
+        /// <summary>
+        /// Delete on the list deletes the selected sequences, as the menu item shows. It is no
+        /// shortcut of the whole form, so Delete typed in the search box edits the text.
+        /// </summary>
+        private void sequenceListView_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData == Keys.Delete && deleteSequenceMenuItem.Enabled)
+            {
+                DeleteSequenceItem();
+            }
+        }
+
         private void sequenceListView_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (selectionMode)

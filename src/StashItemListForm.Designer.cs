@@ -249,6 +249,7 @@ namespace ZalbeRel
             this.stashListView.Filter += new System.EventHandler<BrightIdeasSoftware.FilterEventArgs>(this.stashListView_Filter);
             this.stashListView.SelectionChanged += new System.EventHandler(this.stashListView_SelectionChanged);
             this.stashListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.stashListView_MouseDoubleClick);
+            this.stashListView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.stashListView_KeyDown);
             // 
             // stashNameColumn
             // 
@@ -551,7 +552,7 @@ namespace ZalbeRel
             // 
             this.deleteStashMenuItem.Image = global::ZalbeRel.Properties.Resources.trash;
             this.deleteStashMenuItem.Name = "deleteStashMenuItem";
-            this.deleteStashMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Delete;
+            this.deleteStashMenuItem.ShortcutKeyDisplayString = "Del";
             this.deleteStashMenuItem.Size = new System.Drawing.Size(166, 22);
             this.deleteStashMenuItem.Tag = "4";
             this.deleteStashMenuItem.Text = "Delete";

@@ -844,6 +844,18 @@ namespace ZalbeRel
             DataSyncManager.Instance.CheckForUpdatedCues();
         }
 
+        /// <summary>
+        /// Delete on the list deletes the selected items, as the menu item shows. It is no
+        /// shortcut of the whole form, so Delete typed in the search box edits the text.
+        /// </summary>
+        private void stashListView_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData == Keys.Delete && deleteStashMenuItem.Enabled)
+            {
+                DeleteStashItem();
+            }
+        }
+
         private void stashListView_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (selectionMode)
