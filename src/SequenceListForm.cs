@@ -304,6 +304,9 @@ namespace ZalbeRel
                 // queued handlers can run here too.
                 Application.DoEvents();
 
+                // Filter events raised from now on are the user's.
+                startingUp = false;
+
             }));
         }
 
@@ -452,8 +455,8 @@ namespace ZalbeRel
         }
 
         /// <summary>
-        /// The timer has no SynchronizingObject, so this runs on a thread-pool thread. It only
-        /// reads flags and stops the timer.
+        /// The timer's SynchronizingObject is the window, so this runs on the window's thread. It
+        /// only reads flags and stops the timer.
         /// </summary>
         public void sequenceListViewFilterUpdatedTimerFired(Object source, System.Timers.ElapsedEventArgs e)
         {
@@ -465,7 +468,7 @@ namespace ZalbeRel
 
         private void sequenceListView_Filter(object sender, FilterEventArgs e)
         {
-            if (!startingUp && finishedCalculatingSequenceTotals && !sortingSequences)
+            if (!startingUp && !sortingSequences)
             {
                 if (!finishedCalculatingSequenceTotals)
                 {
@@ -481,7 +484,9 @@ namespace ZalbeRel
                     updatingSequenceTotals = false;
                 }
 
+                this.sequenceListViewFilterTimer?.Dispose();
                 this.sequenceListViewFilterTimer = new System.Timers.Timer(3000);
+                this.sequenceListViewFilterTimer.SynchronizingObject = this;
                 this.sequenceListViewFilterTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.sequenceListViewFilterUpdatedTimerFired);
                 // With AutoReset false, the timer fires once, 3000 ms after the filter change.
                 this.sequenceListViewFilterTimer.AutoReset = false;
