@@ -48,9 +48,9 @@ namespace ZalbeRel
                     _cue.Area = newAreaAndCue.Item1;
                     _cue.Cue = newAreaAndCue.Item2;
                 }
-                // This snapshot is taken from the assigned value. RevertRecord rebuilds _cue from
-                // it.
-                _cueCopy = new CueDataClass(value);
+                // This snapshot is taken from the record as prepared above, area and cue number
+                // included. RevertRecord rebuilds _cue from it.
+                _cueCopy = new CueDataClass(_cue);
                 SetupFields();
                 SetChangedLook();
             }
@@ -568,8 +568,8 @@ namespace ZalbeRel
 
         public void AddRecord()
         {
-            adding = true;
             duplicateRecord = false;
+            // Pending edits are saved to their own cue before a new cue replaces them.
             if (recordChanged)
             {
                 if (ValidateRecord())
@@ -577,11 +577,17 @@ namespace ZalbeRel
                     SaveRecord();
                     cue = new CueDataClass(null);
                 }
+                else
+                {
+                    // Refused: the form keeps the cue and its edits.
+                    return;
+                }
             }
             else
             {
                 cue = new CueDataClass(null);
             }
+            adding = true;
             // The RecID is cleared so the form holds a record not yet stored.
             _cue.RecID = null;
             SetupFields();
@@ -671,11 +677,12 @@ namespace ZalbeRel
             cue.Duration = TimeDateClass.TimeStringToSeconds(durationTextBox.Text);
             cue.Delay = TimeDateClass.TimeStringToSeconds(delayTextBox.Text);
             cue.CalculateBreakTime();
-            cue.Shots = int.Parse(shotsTextBox.Text);
+            // An emptied number box counts as zero.
+            cue.Shots = shotsTextBox.Text.Length > 0 ? int.Parse(shotsTextBox.Text) : 0;
             cue.Description = descriptionTextBox.Text;
-            cue.Caliber = int.Parse(caliberTextBox.Text);
+            cue.Caliber = caliberTextBox.Text.Length > 0 ? int.Parse(caliberTextBox.Text) : 0;
             cue.Position = positionTextBox.Text;
-            cue.Angle = int.Parse(angleTextBox.Text);
+            cue.Angle = angleTextBox.Text.Length > 0 ? int.Parse(angleTextBox.Text) : 0;
             cue.ShowID = DataSyncManager.Instance.currentShowRecID;
             if (stepEntry)
             {
@@ -705,7 +712,8 @@ namespace ZalbeRel
             }
             // SetAreaFiring brings the other cues of the area in line. Its result is kept in
             // updatedCues for the caller.
-            if (cue.FiringType != _cue.FiringType || (firstCueInArea != null && firstCueInArea.RecID == cue.RecID) || cue.Area != _cue.Area)
+            // cue and _cue are one object, so the firing type and area are compared with the snapshot.
+            if (cue.FiringType != _cueCopy.FiringType || (firstCueInArea != null && firstCueInArea.RecID == cue.RecID) || cue.Area != _cueCopy.Area)
             {
                 updatedCues = CueManager.Manager.SetAreaFiring(cue, cue.FiringType);
             }
@@ -807,9 +815,10 @@ namespace ZalbeRel
         private void timeTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             TextBox textBox = sender as TextBox;
-            // When all the text is selected, it is cleared first, so the typed key replaces it and
-            // the '.' and ':' checks below test the cleared text.
-            if (textBox.SelectionLength == textBox.Text.Length)
+            // When all the text is selected, a typed digit, ':' or '.' clears it first, so the key
+            // replaces it and the '.' and ':' checks below test the cleared text. Other keys leave
+            // it.
+            if (textBox.SelectionLength == textBox.Text.Length && (Char.IsDigit(e.KeyChar) || e.KeyChar == ':' || e.KeyChar == '.'))
             {
                 textBox.Text = "";
             }

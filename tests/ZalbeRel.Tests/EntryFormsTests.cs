@@ -92,6 +92,36 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void CueEntryFormSavesEmptiedNumbersAsZeroAndNewSavesTheEditedCueInPlace()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                CueEntryForm entry = EnterCue(dialogs, null, false, form =>
+                {
+                    Type(form, "nameTextBox", "Willow");
+                    foreach (string field in new[] { "shotsTextBox", "caliberTextBox", "angleTextBox" })
+                    {
+                        Type(form, field, "");
+                    }
+                });
+                CueDataClass stored = DatabaseManager.Instance.CueByRecID(entry.cue.RecID);
+                Assert.Equal(new[] { 0, 0, 0 }, new[] { stored.Shots, stored.Caliber, stored.Angle });
+
+                // New refused for a missing name keeps the cue; then New saves the edits to it.
+                EnterCue(dialogs, stored.RecID, false, form =>
+                {
+                    Type(form, "nameTextBox", "");
+                    Dialogs.Get<ToolStripButton>(form, "newButton").PerformClick();
+                    Type(form, "nameTextBox", "Weeping Willow");
+                    Dialogs.Get<ToolStripButton>(form, "newButton").PerformClick();
+                    Type(form, "nameTextBox", "Comet");
+                });
+                Assert.Equal(new[] { "Comet", "Weeping Willow|" + stored.RecID }, DatabaseManager.Instance.AllCues(show).Select(x => x.Name + (x.Name == "Comet" ? "" : "|" + x.RecID)).OrderBy(x => x));
+                Assert.Equal(new[] { "Missing Field" }, dialogs.messages.Select(x => x.Split(':')[0]));
+            }
+        }
+
+        [Fact]
         public void StepCuesAreSavedIntoTheirStep()
         {
             using (Dialogs dialogs = new Dialogs())
