@@ -51,8 +51,9 @@ namespace ZalbeRel
 						_cue.DMXChannel = 1;
 					}
 				}
-				// RevertRecord rebuilds the cue from this snapshot.
-				_cueCopy = new CueDataClass(value);
+				// RevertRecord rebuilds the cue from this snapshot of the cue as prepared above, so a
+				// new cue reverts to channel 1.
+				_cueCopy = new CueDataClass(_cue);
 				SetupFields();
 				SetChangedLook();
 			}
@@ -421,9 +422,9 @@ namespace ZalbeRel
 		private void timeTextBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			System.Windows.Forms.TextBox textBox = sender as System.Windows.Forms.TextBox;
-			// Any key, Backspace included, first clears a fully selected box so the keystroke
-			// replaces the text.
-			if (textBox.SelectionLength == textBox.Text.Length) {
+			// A typed digit, ':' or '.' first clears a fully selected box so the keystroke replaces
+			// the text; other keys leave it.
+			if (textBox.SelectionLength == textBox.Text.Length && (char.IsDigit(e.KeyChar) || e.KeyChar == ':' || e.KeyChar == '.')) {
 				textBox.Text = "";
 			}
 			if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && (e.KeyChar != ':') && (e.KeyChar != '.')) {

@@ -397,6 +397,10 @@ namespace ZalbeRel.Tests
                     Type(form, "valueTextBox", 30);
                     Press(form, "newButton");
                     Assert.Equal("", Dialogs.Get<TextBox>(form, "nameTextBox").Text);
+                    // Revert takes the new cue back to channel 1.
+                    Type(form, "nameTextBox", "Beam");
+                    Press(form, "revertButton");
+                    Assert.Equal(1, Dialogs.Get<NumericUpDown>(form, "channelTextBox").Value);
                     Type(form, "nameTextBox", "Beam");
                     Type(form, "channelTextBox", 21);
                     // Duplicate saves the new cue first, then edits its copy.
@@ -408,7 +412,7 @@ namespace ZalbeRel.Tests
                 {
                     form.ShowDialog();
                 }
-                Assert.Equal(new[] { "Are you sure you want to revert all of the changes made to this DMX entry?" }, dialogs.messages.Select(x => x.Split(new[] { ": " }, 2, StringSplitOptions.None)[1]));
+                Assert.Equal(Enumerable.Repeat("Are you sure you want to revert all of the changes made to this DMX entry?", 2), dialogs.messages.Select(x => x.Split(new[] { ": " }, 2, StringSplitOptions.None)[1]));
             }
             Assert.Equal(new[] { "Wash|20|30", "Beam|21|0", "Beam|22|0" }, DatabaseManager.Instance.AllCues(show).OrderBy(x => x.DMXChannel).Select(x => x.Name + "|" + x.DMXChannel + "|" + x.DMXValue));
         }
