@@ -198,9 +198,9 @@ namespace ZalbeRel
 				element.Name = segment.Description;
 				element.Delay = 0;
 				element.CalculateEffectTime();
-				// A timeline element shows as selected when a list row with the same RecID is
-				// selected.
-				SegmentDataClass item = (from SegmentDataClass x in segmentsListView.SelectedObjects where x.RecID == segment.RecID select x).FirstOrDefault();
+				// A timeline element shows as selected when its row is selected. Rows are matched
+				// as objects: new and duplicated segments have no RecID yet.
+				SegmentDataClass item = (from SegmentDataClass x in segmentsListView.SelectedObjects where x == segment select x).FirstOrDefault();
 				element.Selected = item != null;
 				elements.Add(element);
 			}
@@ -225,9 +225,9 @@ namespace ZalbeRel
 				foreach (TimelineElementClass element in elements)
 				{
 					SegmentDataClass segment = element.dataObject as SegmentDataClass;
-					// Rows are matched by RecID. A drag updates only the start time, and the list
-					// is re-sorted so that it follows the new times.
-					SegmentDataClass item = (from SegmentDataClass x in segmentsListView.Objects where x.RecID == segment.RecID select x).FirstOrDefault();
+					// Rows are matched as objects, as new segments have no RecID. A drag updates only
+					// the start time, and the list is re-sorted so that it follows the new times.
+					SegmentDataClass item = (from SegmentDataClass x in segmentsListView.Objects where x == segment select x).FirstOrDefault();
 					if (item != null)
 					{
 						item.IgnitionTime = element.StartTime;
@@ -239,6 +239,7 @@ namespace ZalbeRel
 				{
 					segmentsListView.RefreshObjects(segsToUpdate);
 					segmentsListView.Sort();
+					SetChanged();
 				}
 			});
 		}
@@ -257,7 +258,7 @@ namespace ZalbeRel
 					foreach (TimelineElementClass element in selectedElements)
 					{
 						SegmentDataClass segment = element.dataObject as SegmentDataClass;
-						SegmentDataClass item = (from SegmentDataClass x in segmentsListView.Objects where x.RecID == segment.RecID select x).FirstOrDefault();
+						SegmentDataClass item = (from SegmentDataClass x in segmentsListView.Objects where x == segment select x).FirstOrDefault();
 						if (item != null)
 						{
 							segmentsListView.SelectObject(item);
@@ -622,6 +623,11 @@ namespace ZalbeRel
 					SaveRecord();
 					sequence = new SequenceDataClass(null);
 				}
+				else
+				{
+					// Refused: the form keeps the sequence, its segments and its edits.
+					return;
+				}
 			}
 			else
 			{
@@ -640,8 +646,10 @@ namespace ZalbeRel
 			if (result == DialogResult.Yes)
 			{
 				// This restores from the copy taken when `sequence` was last set, and reloads
-				// segments from the database, dropping unsaved segment edits.
-				_sequence = new SequenceDataClass(_sequenceCopy);
+				// segments from the database, dropping unsaved segment edits. A duplicate is made
+				// from the copy again, as the setter does, so that it keeps no RecID of the
+				// original and its segments are reloaded as new ones.
+				_sequence = duplicateRecord ? SequenceDataClass.Duplicate(_sequenceCopy) : new SequenceDataClass(_sequenceCopy);
 				SetupFields();
                 recordChanged = false;
 				SetChangedLook();
@@ -774,9 +782,9 @@ namespace ZalbeRel
 		void timeTextBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			TextBox textBox = sender as TextBox;
-			// When the whole text is selected, any keypress clears it first, so typing replaces
-			// the value.
-			if (textBox.SelectionLength == textBox.Text.Length)
+			// When the whole text is selected, a typed digit, ':' or '.' clears it first, so typing
+			// replaces the value. Other keys leave it.
+			if (textBox.SelectionLength == textBox.Text.Length && (char.IsDigit(e.KeyChar) || e.KeyChar == ':' || e.KeyChar == '.'))
 			{
 				textBox.Text = "";
 			}
@@ -836,6 +844,8 @@ namespace ZalbeRel
 			}
 			segments.Remove(sourceSegment);
 			segmentsListView.Objects = segments;
+			// The timeline's elements take the moved copy.
+			UpdateTimelineData();
 			SetChanged();
 		}
 

@@ -81,6 +81,19 @@ namespace ZalbeRel.Tests
             Idle();
         }
 
+        /// <summary>
+        /// Delete pressed in the control as the message loop hands a key on: to the shortcuts first
+        /// (PreProcessMessage), then, if none took it, to the control itself.
+        /// </summary>
+        private static void PressDelete(Control control)
+        {
+            Message down = Message.Create(control.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
+            if (!control.PreProcessMessage(ref down))
+            {
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { down });
+            }
+        }
+
         private static string Segments(IEnumerable<CueDataClass> segments)
         {
             return string.Join(" ", segments.Select(x => x.DMXUniverse + "/" + x.DMXChannel + "@" + x.IgnitionTime + "+" + x.Duration + "=" + x.DMXValue + x.Description));
@@ -168,6 +181,101 @@ namespace ZalbeRel.Tests
                 Assert.Equal("1/7@3.5+1=50 1/1@0+2=200red 1/2@2+1.5=100", Segments(DatabaseManager.Instance.AllSegments(sequence, false)));
                 Assert.Single(DatabaseManager.Instance.AllSegments(sequence, true), x => x.WasDeleted);
             }
+        }
+
+        [Fact]
+        public void SequenceEntryTakesDeleteInItsTextBoxesAsTextMarksATimelineDragChangedAndKeepsItsSequenceOnARefusedNew()
+        {
+            SequenceDataClass sequence = NewSequence("Fan " + Guid.NewGuid(), 3, 4, 5);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                dialogs.On<SequenceEntryForm>(form =>
+                {
+                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "segmentsListView");
+                    ToolStripButton save = Dialogs.Get<ToolStripButton>(form, "saveButton");
+                    TimelineControl timeline = Dialogs.Get<TimelineControl>(form, "timelineControl");
+                    timeline.Refresh();
+                    Rectangle first = Dialogs.Get<List<TimelineElementClass>>(timeline, "elements")[0].rectangle;
+                    Assert.False(save.Enabled);
+                    Raise(timeline, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, first.Left + 2, first.Top + 2, 0));
+                    Raise(timeline, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, first.Left + 2 + timeline.zoomLevel, first.Top + 2, 0));
+                    Raise(timeline, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, first.Left + 2 + timeline.zoomLevel, first.Top + 2, 0));
+                    Assert.True(save.Enabled);
+
+                    Select(list, list.Objects.Cast<object>().Last());
+                    TextBox name = Dialogs.Get<TextBox>(form, "nameTextBox");
+                    name.Text = "XFan";
+                    name.Select(0, 0);
+                    PressDelete(name);
+                    Assert.Equal("Fan", name.Text);
+                    // A cell being edited: its editor's text.
+                    object row = list.Objects.Cast<object>().First();
+                    Rectangle bounds = list.Items[list.IndexOf(row)].Bounds;
+                    OLVColumn description = Dialogs.Get<OLVColumn>(form, "descriptionColumn");
+                    int x = bounds.Left + list.Columns.Cast<ColumnHeader>().Where(c => c.DisplayIndex < description.DisplayIndex).Sum(c => c.Width) + 4;
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, x, bounds.Top + bounds.Height / 2, 0);
+                    Raise(list, "OnMouseDown", click);
+                    Raise(list, "OnMouseUp", click);
+                    TextBox editor = (TextBox)list.Controls.Cast<Control>().Last();
+                    editor.Text = "xred";
+                    editor.Select(0, 0);
+                    PressDelete(editor);
+                    Assert.Equal("red", editor.Text);
+                    list.FinishCellEdit();
+                    Assert.Equal(3, list.Objects.Cast<object>().Count());
+                    // Delete on the list itself deletes the selected segment.
+                    Select(list, list.Objects.Cast<object>().Last());
+                    PressDelete(list);
+                    Assert.Equal(2, list.Objects.Cast<object>().Count());
+
+                    // New, refused for the missing name, leaves the sequence and its segments in the form.
+                    name.Text = "";
+                    Dialogs.Get<ToolStripButton>(form, "newButton").PerformClick();
+                    Assert.Equal(2, list.Objects.Cast<object>().Count());
+                    name.Text = "Fan";
+                    Idle();
+                    save.PerformClick();
+                });
+                using (SequenceEntryForm form = new SequenceEntryForm() { sequenceRecID = sequence.RecID })
+                {
+                    form.ShowDialog();
+                }
+                Assert.Equal(new[] { "Missing Field: The Name field is required for a Sequence to be considered valid." }, dialogs.messages);
+            }
+            Assert.Equal("Fan", DatabaseManager.Instance.SequenceByRecID(sequence.RecID).Name);
+            Assert.Equal("1/3@1+1=100red 1/4@1+1=101", Segments(DatabaseManager.Instance.AllSegments(sequence, false)));
+        }
+
+        [Fact]
+        public void SequenceDuplicatedFromTheListThenRevertedIsSavedWithCopiesOfTheSegmentsAsDragged()
+        {
+            SequenceDataClass sequence = NewSequence("Ring " + Guid.NewGuid(), 6, 7);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                dialogs.On<SequenceEntryForm>(form =>
+                {
+                    Dialogs.Get<TextBox>(form, "nameTextBox").Text = "Ring copy";
+                    Dialogs.Get<ToolStripButton>(form, "revertButton").PerformClick();
+                    Assert.Equal(2, Dialogs.Get<ObjectListView>(form, "segmentsListView").Objects.Cast<object>().Count());
+                    // The copies have no RecID yet: the second one dragged a second later moves itself.
+                    TimelineControl timeline = Dialogs.Get<TimelineControl>(form, "timelineControl");
+                    timeline.Refresh();
+                    Rectangle second = Dialogs.Get<List<TimelineElementClass>>(timeline, "elements")[1].rectangle;
+                    Raise(timeline, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, second.Left + 2, second.Top + 2, 0));
+                    Raise(timeline, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, second.Left + 2 + timeline.zoomLevel, second.Top + 2, 0));
+                    Raise(timeline, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, second.Left + 2 + timeline.zoomLevel, second.Top + 2, 0));
+                    Dialogs.Get<TextBox>(form, "nameTextBox").Text = "Ring copy";
+                    Idle();
+                    Dialogs.Get<ToolStripButton>(form, "saveButton").PerformClick();
+                });
+                using (SequenceEntryForm form = new SequenceEntryForm() { sequenceRecID = sequence.RecID, duplicateRecord = true })
+                {
+                    form.ShowDialog();
+                }
+            }
+            SequenceDataClass copy = DatabaseManager.Instance.AllSequenceItems(false).Single(x => x.Name == "Ring copy");
+            Assert.Equal("1/6@0+1=100 1/7@1+1=101", Segments(DatabaseManager.Instance.AllSegments(sequence, false)));
+            Assert.Equal("1/6@0+1=100 1/7@2+1=101", Segments(DatabaseManager.Instance.AllSegments(copy, false)));
         }
 
         [Fact]
