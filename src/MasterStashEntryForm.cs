@@ -241,17 +241,17 @@ namespace ZalbeRel {
 
 		/// <summary>
 		/// Shots and Caliber are parsed with Int32.Parse, which relies on the number KeyPress
-		/// filter keeping those fields to digits.
+		/// filter keeping those fields to digits; an emptied field counts as zero.
 		/// </summary>
 		public void SaveRecord() {
 			this._stashItem.Name = nameTextBox.Text;
 			this._stashItem.Duration = TimeDateClass.TimeStringToSeconds(durationTextBox.Text);
 			this._stashItem.Delay = TimeDateClass.TimeStringToSeconds(delayTextBox.Text);
-			this._stashItem.Shots = Int32.Parse(shotsTextBox.Text);
+			this._stashItem.Shots = shotsTextBox.Text.Length > 0 ? Int32.Parse(shotsTextBox.Text) : 0;
 			this._stashItem.Description = descriptionTextBox.Text;
 			this._stashItem.UPC = UPCTextBox.Text;
 			this._stashItem.Manufacturer = manufacturerTextBox.Text;
-			this._stashItem.Caliber = Int32.Parse(caliberTextBox.Text);
+			this._stashItem.Caliber = caliberTextBox.Text.Length > 0 ? Int32.Parse(caliberTextBox.Text) : 0;
 			this._stashItem.UserID = DataSyncManager.Instance.userID;
 			this._stashItem.RefreshTimestamp();
 
@@ -311,12 +311,12 @@ namespace ZalbeRel {
 		}
 
 		/// <summary>
-		/// When the whole text is selected, it is cleared first so the typed character replaces the
-		/// value.
+		/// When the whole text is selected, a typed digit, ':' or '.' clears it first so the
+		/// character replaces the value; other keys leave it.
 		/// </summary>
 		private void timeTextBox_KeyPress(object sender, KeyPressEventArgs e) {
 			var textBox = sender as TextBox;
-			if (textBox.SelectionLength == textBox.Text.Length) {
+			if (textBox.SelectionLength == textBox.Text.Length && (Char.IsDigit(e.KeyChar) || e.KeyChar == ':' || e.KeyChar == '.')) {
 				textBox.Text = "";
 			}
 			if (!Char.IsControl(e.KeyChar)

@@ -217,6 +217,9 @@ namespace ZalbeRel.Tests
                 // The form's fields are made in code without names.
                 TextBox name = (TextBox)typeof(MasterStashEntryForm).GetField("nameTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 name.Text = "Emerald" + tag + " Peony Shell";
+                // Emptied number fields are saved as zero.
+                Dialogs.Get<TextBox>(form, "shotsTextBox").Text = "";
+                Dialogs.Get<TextBox>(form, "caliberTextBox").Text = "";
                 form.SaveRecord();
 
                 await MasterStashManager.Manager.SearchMasterStashAsync("emerald" + tag);
@@ -224,6 +227,7 @@ namespace ZalbeRel.Tests
             MasterStashDataClass edited = Assert.Single(results);
             Assert.Equal(found.RecID, edited.RecID);
             Assert.Equal(sync.userID, edited.UserID);
+            Assert.Equal(new[] { 0, 0 }, new[] { edited.Shots, edited.Caliber });
             Assert.Equal(found.UPC, (await sync.OnlineMasterStashByStashItem(new StashItemDataClass() { UPC = found.UPC })).UPC);
 
             // Deleted as MasterStashToolsForm deletes an entry: gone from the search.
