@@ -304,6 +304,9 @@ namespace ZalbeRel
                 // queued handlers can run here too.
                 Application.DoEvents();
 
+                // Filter events raised from now on are the user's.
+                startingUp = false;
+
             }));
         }
 
@@ -427,6 +430,18 @@ namespace ZalbeRel
             SetSequenceCommandsLook();
         }
 
+        /// <summary>
+        /// Delete on the list deletes the selected sequences, as the menu item shows. It is no
+        /// shortcut of the whole form, so Delete typed in the search box edits the text.
+        /// </summary>
+        private void sequenceListView_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData == Keys.Delete && deleteSequenceMenuItem.Enabled)
+            {
+                DeleteSequenceItem();
+            }
+        }
+
         private void sequenceListView_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (selectionMode)
@@ -440,8 +455,8 @@ namespace ZalbeRel
         }
 
         /// <summary>
-        /// The timer has no SynchronizingObject, so this runs on a thread-pool thread. It only
-        /// reads flags and stops the timer.
+        /// The timer's SynchronizingObject is the window, so this runs on the window's thread. It
+        /// only reads flags and stops the timer.
         /// </summary>
         public void sequenceListViewFilterUpdatedTimerFired(Object source, System.Timers.ElapsedEventArgs e)
         {
@@ -453,7 +468,7 @@ namespace ZalbeRel
 
         private void sequenceListView_Filter(object sender, FilterEventArgs e)
         {
-            if (!startingUp && finishedCalculatingSequenceTotals && !sortingSequences)
+            if (!startingUp && !sortingSequences)
             {
                 if (!finishedCalculatingSequenceTotals)
                 {
@@ -469,7 +484,9 @@ namespace ZalbeRel
                     updatingSequenceTotals = false;
                 }
 
+                this.sequenceListViewFilterTimer?.Dispose();
                 this.sequenceListViewFilterTimer = new System.Timers.Timer(3000);
+                this.sequenceListViewFilterTimer.SynchronizingObject = this;
                 this.sequenceListViewFilterTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.sequenceListViewFilterUpdatedTimerFired);
                 // With AutoReset false, the timer fires once, 3000 ms after the filter change.
                 this.sequenceListViewFilterTimer.AutoReset = false;

@@ -92,6 +92,36 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void CueEntryFormSavesEmptiedNumbersAsZeroAndNewSavesTheEditedCueInPlace()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                CueEntryForm entry = EnterCue(dialogs, null, false, form =>
+                {
+                    Type(form, "nameTextBox", "Willow");
+                    foreach (string field in new[] { "shotsTextBox", "caliberTextBox", "angleTextBox" })
+                    {
+                        Type(form, field, "");
+                    }
+                });
+                CueDataClass stored = DatabaseManager.Instance.CueByRecID(entry.cue.RecID);
+                Assert.Equal(new[] { 0, 0, 0 }, new[] { stored.Shots, stored.Caliber, stored.Angle });
+
+                // New refused for a missing name keeps the cue; then New saves the edits to it.
+                EnterCue(dialogs, stored.RecID, false, form =>
+                {
+                    Type(form, "nameTextBox", "");
+                    Dialogs.Get<ToolStripButton>(form, "newButton").PerformClick();
+                    Type(form, "nameTextBox", "Weeping Willow");
+                    Dialogs.Get<ToolStripButton>(form, "newButton").PerformClick();
+                    Type(form, "nameTextBox", "Comet");
+                });
+                Assert.Equal(new[] { "Comet", "Weeping Willow|" + stored.RecID }, DatabaseManager.Instance.AllCues(show).Select(x => x.Name + (x.Name == "Comet" ? "" : "|" + x.RecID)).OrderBy(x => x));
+                Assert.Equal(new[] { "Missing Field" }, dialogs.messages.Select(x => x.Split(':')[0]));
+            }
+        }
+
+        [Fact]
         public void StepCuesAreSavedIntoTheirStep()
         {
             using (Dialogs dialogs = new Dialogs())
@@ -136,6 +166,39 @@ namespace ZalbeRel.Tests
                 Dialogs.WaitFor(() => Dialogs.Get<Label>(form, "stockTotalLabel").Text == "5");
                 Assert.Equal(new[] { "2", "0:00:20.00", "3.00", "5", "5" }, totals.Select(x => Dialogs.Get<Label>(form, x).Text));
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void StashWindowReopenedWithASavedStockFilterCountsTheRowsItShowsAfterASearchTypedWhileCounting()
+        {
+            int stock = new Random().Next(100000, 900000);
+            foreach (string name in new[] { "Kept A", "Kept B", "Other" })
+            {
+                StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = name + " " + stock, Stock = stock };
+                item.RefreshTimestamp();
+                DatabaseManager.Instance.AddToTable("STASH", item);
+            }
+            object saved = Dialogs.Setting("StashListStockFilters", new System.Collections.Specialized.StringCollection() { stock.ToString() });
+            try
+            {
+                using (new Dialogs())
+                {
+                    StashItemListForm form = new StashItemListForm();
+                    form.Show();
+                    ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
+                    Assert.Equal(3, list.FilteredObjects.Cast<object>().Count());
+                    // Typed before the first count (of the three rows) has finished.
+                    Dialogs.Get<TextBox>(form, "searchTextBox").Text = "Kept";
+                    Label count = Dialogs.Get<Label>(form, "countTotalLabel");
+                    Assert.True(Dialogs.WaitFor(() => count.Text == "2"), count.Text);
+                    Assert.Equal((2 * stock).ToString(), Dialogs.Get<Label>(form, "stockTotalLabel").Text);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Dialogs.Setting("StashListStockFilters", saved ?? new System.Collections.Specialized.StringCollection());
             }
         }
 
