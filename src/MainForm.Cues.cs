@@ -452,10 +452,11 @@ namespace ZalbeRel
 
         bool IncludeByColumn(BrightIdeasSoftware.OLVColumn column, string value)
         {
-            // A column with no chosen filter values lets every value through.
+            // A column with no chosen filter values lets every value through. The chosen values
+            // are the column's own (numbers for a number column) or, restored, their text.
             if (column.ValuesChosenForFiltering.Count > 0)
             {
-                return column.ValuesChosenForFiltering.Contains(value);
+                return column.ValuesChosenForFiltering.Cast<object>().Any(x => x.ToString() == value);
             }
 
             return true;

@@ -39,7 +39,10 @@ namespace ZalbeRel
         {
             if(settings != null && settings.Count > 0)
             {
-                column.ValuesChosenForFiltering = settings;
+                // A stash number column gets its saved text back as the numbers its rows hold,
+                // which IncludeStashItem compares them with.
+                bool numbers = column == stashShotsColumn || column == stashStockColumn || column == stashAvailableColumn || column == stashCaliberColumn;
+                column.ValuesChosenForFiltering = numbers ? settings.Cast<string>().Select(x => (object)int.Parse(x)).ToList() : (System.Collections.IList)settings;
                 return true;
             }
             return false;
@@ -48,8 +51,8 @@ namespace ZalbeRel
         StringCollection FillFilterSettings(OLVColumn column)
         {
             StringCollection newSC = new StringCollection();
-            // Filter values are stored as strings, so restored values are strings whatever the
-            // column's type.
+            // Filter values are stored as strings; SetupColumnFilters turns a stash number column's
+            // back into numbers.
             foreach(Object o in column.ValuesChosenForFiltering)
             {
                 newSC.Add(o.ToString());

@@ -697,11 +697,14 @@ namespace BrightIdeasSoftware
             if (UseFiltering && clicked != null && clicked.UseFiltering)
             {
                 ToolStripMenuItem filterItem = new ToolStripMenuItem("Filter '" + clicked.Text + "'");
-                foreach (string value in objects.Cast<object>().Select(m => clicked.GetText(m)).Distinct().OrderBy(v => v))
+                // One item for each shown text; choosing it adds the column's value (a number for a number column).
+                foreach (IGrouping<string, object> rows in objects.Cast<object>().GroupBy(m => clicked.GetText(m)).OrderBy(g => g.Key))
                 {
-                    ToolStripMenuItem valueItem = new ToolStripMenuItem(value.Length == 0 ? "(blank)" : value);
-                    valueItem.Checked = ContainsText(clicked.ValuesChosenForFiltering, value);
-                    valueItem.Click += (s, e) => ToggleFilterValue(clicked, value);
+                    string text = rows.Key;
+                    object value = clicked.GetValue(rows.First());
+                    ToolStripMenuItem valueItem = new ToolStripMenuItem(text.Length == 0 ? "(blank)" : text);
+                    valueItem.Checked = ContainsText(clicked.ValuesChosenForFiltering, text);
+                    valueItem.Click += (s, e) => ToggleFilterValue(clicked, value, text);
                     filterItem.DropDownItems.Add(valueItem);
                 }
                 ToolStripMenuItem clearItem = new ToolStripMenuItem("Show all");
@@ -747,19 +750,19 @@ namespace BrightIdeasSoftware
             return true;
         }
 
-        private void ToggleFilterValue(OLVColumn column, string value)
+        private void ToggleFilterValue(OLVColumn column, object value, string text)
         {
             ArrayList values = new ArrayList();
             foreach (object chosen in column.ValuesChosenForFiltering)
             {
-                if (chosen == null || chosen.ToString() != value)
+                if (chosen == null || chosen.ToString() != text)
                 {
                     values.Add(chosen);
                 }
             }
             if (values.Count == column.ValuesChosenForFiltering.Count)
             {
-                values.Add(value);
+                values.Add(value ?? text);
             }
             column.ValuesChosenForFiltering = values;
             UpdateColumnFiltering();

@@ -166,15 +166,18 @@ namespace ZalbeRel.Tests
             {
                 ShowDataClass show = SignedInWithAShow();
                 string tag = Guid.NewGuid().ToString("N");
+                int stock = new Random().Next(100000, 900000);
                 foreach (string colour in new[] { "Red", "Blue" })
                 {
-                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Comet " + colour + " " + tag, Description = colour, Stock = 2 };
+                    StashItemDataClass item = new StashItemDataClass() { RecID = Guid.NewGuid().ToString(), Name = "Comet " + colour + " " + tag, Description = colour, Stock = stock };
                     item.RefreshTimestamp();
                     db.AddToTable("STASH", item);
                 }
+                // A stock filter saved at the last closing comes back with the window.
+                Dialogs.Setting("StashChildListStockFilters", new System.Collections.Specialized.StringCollection() { stock.ToString() });
                 MainForm main = Start(show, dialogs);
                 // As the column headers' filter menus set them: the blue comet fails the name filter and passes the description filter.
-                OLVColumn[] columns = { Dialogs.Get<OLVColumn>(main, "stashNameColumn"), Dialogs.Get<OLVColumn>(main, "stashDescriptionColumn") };
+                OLVColumn[] columns = { Dialogs.Get<OLVColumn>(main, "stashNameColumn"), Dialogs.Get<OLVColumn>(main, "stashDescriptionColumn"), Dialogs.Get<OLVColumn>(main, "stashStockColumn") };
                 columns[0].ValuesChosenForFiltering = new System.Collections.ArrayList { "Comet Red " + tag };
                 columns[1].ValuesChosenForFiltering = new System.Collections.ArrayList { "Red", "Blue" };
                 Dialogs.Get<ObjectListView>(main, "stashListView").UpdateColumnFiltering();
@@ -243,13 +246,25 @@ namespace ZalbeRel.Tests
                 {
                     ObjectListView list = Dialogs.Get<ObjectListView>(form, "stashListView");
                     Label count = Dialogs.Get<Label>(form, "countTotalLabel");
-                    Dialogs.WaitFor(() => count.Text.Length > 0);
-                    counts[0] = count.Text;
-                    list.SelectedObjects = list.Objects.Cast<StashItemDataClass>().Where(x => deleted.Contains(x.RecID)).ToList();
-                    Dialogs.Call(form, "DeleteStashItem");
-                    Dialogs.WaitFor(() => count.Text != counts[0]);
-                    counts[1] = count.Text;
-                    form.Close();
+                    // The first count is polled, not waited for here: this handler can be run by the DoEvents of
+                    // the count's own worker (through Invoke), which then waits for it.
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    Timer firstCount = new Timer() { Interval = 50 };
+                    firstCount.Tick += delegate
+                    {
+                        if (count.Text.Length == 0 && DateTime.Now < end)
+                        {
+                            return;
+                        }
+                        firstCount.Dispose();
+                        counts[0] = count.Text;
+                        list.SelectedObjects = list.Objects.Cast<StashItemDataClass>().Where(x => deleted.Contains(x.RecID)).ToList();
+                        Dialogs.Call(form, "DeleteStashItem");
+                        Dialogs.WaitFor(() => count.Text != counts[0]);
+                        counts[1] = count.Text;
+                        form.Close();
+                    };
+                    firstCount.Start();
                 });
                 Dialogs.Call(main, "stashMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal((int.Parse(counts[0]) - 2).ToString(), counts[1]);
