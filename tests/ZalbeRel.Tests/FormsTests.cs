@@ -273,7 +273,15 @@ namespace ZalbeRel.Tests
                     SelectShow(form, name);
                     Dialogs.Click(form, "openButton");
                 });
-                dialogs.On<StatusForm>(form => { if (!Dialogs.WaitFor(() => !form.Visible)) { downloadWindowStuck = true; form.Close(); } });
+                dialogs.On<StatusForm>(form =>
+                {
+                    // Closed here only if the program leaves it open for ten seconds. Not waited for in this handler:
+                    // the dialog's progress update (DoEvents) can run it, and closes the dialog after it.
+                    System.Windows.Forms.Timer stuck = new System.Windows.Forms.Timer() { Interval = 10000 };
+                    stuck.Tick += delegate { stuck.Dispose(); downloadWindowStuck = true; form.Close(); };
+                    form.FormClosed += delegate { stuck.Dispose(); };
+                    stuck.Start();
+                });
                 Dialogs.Call(main, "showsMenuItem_Click", null, EventArgs.Empty);
                 Assert.False(downloadWindowStuck);
                 Assert.Equal("ZalbeRel - " + name, main.Text);
