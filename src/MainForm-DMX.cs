@@ -585,9 +585,9 @@ namespace ZalbeRel
         private void timeTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             TextBox box = sender as TextBox;
-            // When all of the text is selected the box is cleared first, so the typed key starts a
-            // fresh value.
-            if (box.SelectionLength == box.Text.Length)
+            // When all of the text is selected a typed digit, ':' or '.' clears the box first, so
+            // the key starts a fresh value; other keys leave it.
+            if (box.SelectionLength == box.Text.Length && (char.IsDigit(e.KeyChar) || e.KeyChar == ':' || e.KeyChar == '.'))
             {
                 box.Text = "";
             }
