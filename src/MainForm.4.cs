@@ -80,6 +80,10 @@ namespace ZalbeRel
             playMusicMenuItem.Text = playStripButton.ToolTipText;
             stopMusicMenuItem.Enabled = showPlaying;
 
+            // An empty cue goes into the open show, so with none open it cannot be added.
+            addEmptyCueStripButton.Enabled = currentShow != null;
+            addEmptyCueMenuItem.Enabled = currentShow != null;
+
         }
 
         void AddMusic()

@@ -303,6 +303,7 @@ namespace ZalbeRel.Tests
                 Assert.Equal("0:00:21.00", listed);
                 Assert.Equal("ZalbeRel", main.Text);
                 Assert.Null(DataSyncManager.Instance.currentShow);
+                Assert.False(Dialogs.Get<ToolStripButton>(main, "addEmptyCueStripButton").Enabled);
                 Assert.True(DatabaseManager.Instance.ShowByRecID(recID).WasDeleted);
             }
             main.Dispose();
