@@ -454,28 +454,31 @@ namespace ZalbeRel
 
         private void dmxListView_CellEditStarting(object sender, CellEditEventArgs e)
         {
-            // A pending ignore flag also cancels this one start-of-edit pass and is reset here.
+            // A pending ignore flag (the row was selected by the last edit) also cancels the
+            // selection part of this pass and is reset here; the editors below still apply.
             if (ignoreDMXListSelectionChange)
             {
                 ignoreDMXListSelectionChange = false;
-                return;
             }
-            lastSelectedDMXItem = e.ListViewItem;
-            if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
+            else
             {
-                dmxListView.SelectedObjects = new List<object>();
-            }
+                lastSelectedDMXItem = e.ListViewItem;
+                if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
+                {
+                    dmxListView.SelectedObjects = new List<object>();
+                }
 
-            List<CueDataClass> selectedCues = new List<CueDataClass>();
-            selectedCues.Add((CueDataClass)e.RowObject);
-            {
-                // Editing a cell narrows the selection to that row and tells the timeline through
-                // the CueArea target.
-                ignoreDMXListSelectionChange = true;
-                dmxListView.Focus();
-                dmxListView.SelectedObjects = selectedCues;
-                SetDMXCommandsLook();
-                CueManager.Manager.SetSelectedCues(selectedCues, UpdateCueInterface.CueArea);
+                List<CueDataClass> selectedCues = new List<CueDataClass>();
+                selectedCues.Add((CueDataClass)e.RowObject);
+                {
+                    // Editing a cell narrows the selection to that row and tells the timeline through
+                    // the CueArea target.
+                    ignoreDMXListSelectionChange = true;
+                    dmxListView.Focus();
+                    dmxListView.SelectedObjects = selectedCues;
+                    SetDMXCommandsLook();
+                    CueManager.Manager.SetSelectedCues(selectedCues, UpdateCueInterface.CueArea);
+                }
             }
 
             if (e.Column == dmxIgnitionColumn || e.Column == dmxDurationColumn)

@@ -474,6 +474,12 @@ namespace ZalbeRel.Tests
 
                     EditCell(list, added, Dialogs.Get<OLVColumn>(main, "dmxValueColumn"), "40");
                     EditCell(list, added, Dialogs.Get<OLVColumn>(main, "dmxDurationColumn"), "3");
+                    // Each further cell of the row gets its editor's limits too.
+                    foreach (string column in new[] { "dmxValueColumn", "dmxChannelColumn" })
+                    {
+                        Assert.Equal(column == "dmxValueColumn" ? 255 : 512, ((IntUpDown)ClickCell(list, added, Dialogs.Get<OLVColumn>(main, column))).Maximum);
+                        list.FinishCellEdit();
+                    }
                     Assert.True(Dialogs.WaitFor(() => DatabaseManager.Instance.CueByRecID(added.RecID).Duration == 3));
                     Assert.Equal("1/12@6+3=40", Segments(new[] { DatabaseManager.Instance.CueByRecID(added.RecID) }));
 
