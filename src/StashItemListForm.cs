@@ -435,42 +435,41 @@ namespace ZalbeRel
 
         /// <summary>
         /// An empty ValuesChosenForFiltering leaves include untouched, so with no column filters
-        /// every item counts. Each active column assigns include in this order, so when several
-        /// columns have chosen values, the last of them decides.
+        /// every item counts. Each column with chosen values must match as well.
         /// </summary>
         private bool IncludeItem(StashItemDataClass item)
         {
             bool include = true;
 
             if (stashNameColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashNameColumn.ValuesChosenForFiltering.Contains(item.Name);
+                include &= stashNameColumn.ValuesChosenForFiltering.Contains(item.Name);
 
             if (stashDurationColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashDurationColumn.ValuesChosenForFiltering.Contains(item.DurationStr());
+                include &= stashDurationColumn.ValuesChosenForFiltering.Contains(item.DurationStr());
 
             if (stashDelayColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashDelayColumn.ValuesChosenForFiltering.Contains(item.DelayStr());
+                include &= stashDelayColumn.ValuesChosenForFiltering.Contains(item.DelayStr());
 
             if (stashStockColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashStockColumn.ValuesChosenForFiltering.Contains(item.Stock);
+                include &= stashStockColumn.ValuesChosenForFiltering.Contains(item.Stock);
 
             if (stashAvailableColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashAvailableColumn.ValuesChosenForFiltering.Contains(item.Available);
+                include &= stashAvailableColumn.ValuesChosenForFiltering.Contains(item.Available);
 
             if (stashManufacturerColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashManufacturerColumn.ValuesChosenForFiltering.Contains(item.Manufacturer);
+                include &= stashManufacturerColumn.ValuesChosenForFiltering.Contains(item.Manufacturer);
 
             if (stashPriceColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashPriceColumn.ValuesChosenForFiltering.Contains(item.PriceStr());
+                include &= stashPriceColumn.ValuesChosenForFiltering.Contains(item.PriceStr());
 
             if (stashCaliberColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashCaliberColumn.ValuesChosenForFiltering.Contains(item.Caliber);
+                include &= stashCaliberColumn.ValuesChosenForFiltering.Contains(item.Caliber);
 
             if (stashDescriptionColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashDescriptionColumn.ValuesChosenForFiltering.Contains(item.Description);
+                include &= stashDescriptionColumn.ValuesChosenForFiltering.Contains(item.Description);
 
             if (stashUPCColumn.ValuesChosenForFiltering.Count > 0)
-                include = stashUPCColumn.ValuesChosenForFiltering.Contains(item.UPC);
+                include &= stashUPCColumn.ValuesChosenForFiltering.Contains(item.UPC);
 
             return include;
         }
