@@ -103,7 +103,7 @@ namespace ZalbeRel
 
             Pen selectPen = new Pen(Color.WhiteSmoke);
 
-            List<TimelineElementClass> cancelElements = new List<TimelineElementClass>();
+            List<TimelineElementClass> placedElements = new List<TimelineElementClass>();
 
             foreach (TimelineElementClass element in elements)
             {
@@ -119,7 +119,7 @@ namespace ZalbeRel
                 // Each earlier element this one overlaps pushes it down one row (elementHeight + 1
                 // = 11 px), e.g. from y 16 to y 27. It wraps back below the header once the row
                 // would pass the bottom edge.
-                foreach (TimelineElementClass check in cancelElements)
+                foreach (TimelineElementClass check in placedElements)
                 {
                     if (rectangle.IntersectsWith(check.rectangle))
                     {
@@ -191,7 +191,7 @@ namespace ZalbeRel
                     TextRenderer.DrawText(graphics, element.Name, arialFont, textRect, Color.WhiteSmoke, flags);
                 }
 
-                cancelElements.Add(element);
+                placedElements.Add(element);
 
                 backgroundBrush.Dispose();
                 foregroundBrush.Dispose();
