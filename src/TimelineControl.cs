@@ -97,8 +97,6 @@ namespace ZalbeRel
             // Rows start below the empty top area, which leaves room for the effect header.
             int startingY = emptyAreaHeight;
 
-            int totalWidth = e.ClipRectangle.Width;
-
             Pen framePen = new Pen(Color.FromArgb(128, Color.DarkGray));
 
             Pen selectPen = new Pen(Color.WhiteSmoke);
@@ -110,8 +108,6 @@ namespace ZalbeRel
                 Tuple<Color, Color, Color> colors = getStatusColors(element);
 
                 SolidBrush backgroundBrush = new SolidBrush(colors.Item1);
-
-                SolidBrush foregroundBrush = new SolidBrush(colors.Item2);
 
                 int left = (int)(element.StartTime * zoomLevel);
 
@@ -194,7 +190,6 @@ namespace ZalbeRel
                 placedElements.Add(element);
 
                 backgroundBrush.Dispose();
-                foregroundBrush.Dispose();
             }
 
 
@@ -202,8 +197,6 @@ namespace ZalbeRel
             Rectangle header = new Rectangle(0, 1, Width, 8);
             e.Graphics.FillRectangle(Brushes.DimGray, header);
 
-            header.X = header.X;
-            header.Y = header.Y;
             header.Height -= 2;
             header.Width -= 1;
 
@@ -348,8 +341,6 @@ namespace ZalbeRel
                 {
                     foreach (TimelineElementClass element in selectedElements)
                     {
-                        int oldLeft = element.rectangle.X;
-
                         // Moves by the pixels travelled since the last event, converted to time
                         // units: 25 px at zoom 10 adds 2.5. mouseDownLocation is then reset so the
                         // steps do not add up twice.
@@ -490,7 +481,6 @@ namespace ZalbeRel
             else if (e.KeyCode == Keys.Right || e.KeyCode == Keys.Left)
             {
 
-                PointF newLeft = PointF.Empty;
                 float add = 0;
                 // The step is 1 time unit, 0.5 with Ctrl, and 0.25 with Ctrl+Shift. Left uses the
                 // same steps, negated.
@@ -498,17 +488,14 @@ namespace ZalbeRel
                 {
                     if ((IsKeyDown(Keys.Control, Keys.None) && (IsKeyDown(Keys.Shift, Keys.None))))
                     {
-                        newLeft.X = zoomLevel / 4;
                         add = 0.25f;
                     }
                     else if ((IsKeyDown(Keys.Control, Keys.None)))
                     {
-                        newLeft.X = zoomLevel / 2;
                         add = 0.5f;
                     }
                     else
                     {
-                        newLeft.X = zoomLevel;
                         add = 1;
                     }
                 }
@@ -516,17 +503,14 @@ namespace ZalbeRel
                 {
                     if ((IsKeyDown(Keys.Control, Keys.None) && (IsKeyDown(Keys.Shift, Keys.None))))
                     {
-                        newLeft.X = -zoomLevel / 4;
                         add = -0.25f;
                     }
                     else if ((IsKeyDown(Keys.Control, Keys.None)))
                     {
-                        newLeft.X = -zoomLevel / 2;
                         add = -0.5f;
                     }
                     else
                     {
-                        newLeft.X = -zoomLevel;
                         add = -1;
                     }
                 }
