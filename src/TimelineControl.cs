@@ -182,9 +182,7 @@ namespace ZalbeRel
                     // width.
                     Rectangle textRect = new Rectangle(delayRect.Right, rectangle.Top, rectangle.Width - delayRect.Width, rectangle.Height);
 
-                    TextFormatFlags flags = TextFormatFlags.SingleLine;
-
-                    TextRenderer.DrawText(graphics, element.Name, arialFont, textRect, Color.WhiteSmoke, flags);
+                    TextRenderer.DrawText(graphics, element.Name, arialFont, textRect, Color.WhiteSmoke, TextFormatFlags.SingleLine);
                 }
 
                 placedElements.Add(element);
@@ -219,9 +217,9 @@ namespace ZalbeRel
 
                 Rectangle elementTimeRectangle = new Rectangle(0, 1, 0, 8);
                 
-                elementTimeRectangle.X = (int)System.Convert.ToSingle((element.EffectTime) * zoomLevel);
+                elementTimeRectangle.X = (int)(element.EffectTime * zoomLevel);
 
-                elementTimeRectangle.Width = (int)System.Convert.ToSingle((element.Duration - element.Delay) * zoomLevel);
+                elementTimeRectangle.Width = (int)((element.Duration - element.Delay) * zoomLevel);
 
                 e.Graphics.FillRectangle(Brushes.Black, elementTimeRectangle); 
             }
