@@ -21,27 +21,27 @@ namespace ZalbeRel
 
         private void TimelineTestForm_Load(object sender, EventArgs e)
         {
-            List<TimelineElementClass> classes = new List<TimelineElementClass>();
+            List<TimelineElementClass> elements = new List<TimelineElementClass>();
 
             // The two elements share the same duration and delay. With a start time of 8, the
             // second overlaps the first.
-            TimelineElementClass class1 = new TimelineElementClass();
-            class1.Duration = 10;
-            class1.Name = "Item 1";
-            class1.Delay = 4;
+            TimelineElementClass element1 = new TimelineElementClass();
+            element1.Duration = 10;
+            element1.Name = "Item 1";
+            element1.Delay = 4;
 
-            classes.Add(class1);
+            elements.Add(element1);
 
-            TimelineElementClass class2 = new TimelineElementClass();
-            class2.Duration = 10;
-            class2.StartTime = 8;
+            TimelineElementClass element2 = new TimelineElementClass();
+            element2.Duration = 10;
+            element2.StartTime = 8;
             // The long name is clipped to the body after the 4-unit delay.
-            class2.Name = "Item 2 is very long!";
-            class2.Delay = 4;
+            element2.Name = "Item 2 is very long!";
+            element2.Delay = 4;
 
-            classes.Add(class2);
+            elements.Add(element2);
 
-            timelineControl1.SetElements(classes);
+            timelineControl1.SetElements(elements);
         }
 
         public Tuple<Color, Color, Color> GetStatusColors(TimelineElementClass elementClass)
