@@ -45,7 +45,7 @@ namespace ZalbeRel
 
             // Columns are sorted before saving so the stored list order is the restore order used
             // as display index on load.
-            sequenceColumns.Sort(new SortOvcColumnHelper());
+            sequenceColumns.Sort(new SortOlvColumnHelper());
             // store the new sort order
             foreach (OLVColumn column in sequenceColumns)
             {
