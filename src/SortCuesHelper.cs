@@ -10,31 +10,31 @@ namespace ZalbeRel {
         int IComparer.Compare(object a, object b) {
             // Casts throw if the list holds items that are not OLVListItem rows backed by
             // CueDataClass.
-            OLVListItem oLVListItem = (OLVListItem) a;
-            OLVListItem oLVListItem2 = (OLVListItem) b;
-            DataModel.CueDataClass cueDataClass = (DataModel.CueDataClass) oLVListItem.RowObject;
-            DataModel.CueDataClass cueDataClass2 = (DataModel.CueDataClass) oLVListItem2.RowObject;
+            OLVListItem itemA = (OLVListItem) a;
+            OLVListItem itemB = (OLVListItem) b;
+            DataModel.CueDataClass cueA = (DataModel.CueDataClass) itemA.RowObject;
+            DataModel.CueDataClass cueB = (DataModel.CueDataClass) itemB.RowObject;
 
-            if (cueDataClass.IgnitionTime > cueDataClass2.IgnitionTime) {
+            if (cueA.IgnitionTime > cueB.IgnitionTime) {
                 return 1;
             }
-            if (cueDataClass.IgnitionTime < cueDataClass2.IgnitionTime) {
+            if (cueA.IgnitionTime < cueB.IgnitionTime) {
                 return -1;
             }
-            if (cueDataClass.Area > cueDataClass2.Area) {
+            if (cueA.Area > cueB.Area) {
                 return 1;
             }
-            if (cueDataClass.Area < cueDataClass2.Area) {
+            if (cueA.Area < cueB.Area) {
                 return -1;
             }
-            if (cueDataClass.Cue > cueDataClass2.Cue) {
+            if (cueA.Cue > cueB.Cue) {
                 return 1;
             }
-            if (cueDataClass.Cue < cueDataClass2.Cue) {
+            if (cueA.Cue < cueB.Cue) {
                 return -1;
             }
             // Last tiebreak; a cue without a name sorts first.
-            return string.Compare(cueDataClass.Name, cueDataClass2.Name);
+            return string.Compare(cueA.Name, cueB.Name);
         }
     }
 }
