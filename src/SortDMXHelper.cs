@@ -3,7 +3,8 @@ using System.Collections;
 namespace ZalbeRel
 {
     /// <summary>
-    /// Generic sorting class
+    /// Comparer for ObjectListView rows: orders DMX cues by ignition time, then universe, then channel,
+    /// then name.
     /// </summary>
     public class SortDMXHelper : IComparer
     {
