@@ -20,15 +20,13 @@ namespace ZalbeRel
             }
             else
             {
-                TimeSpan time1 = TimeSpan.FromSeconds(seconds);
-                return time1.ToString(TimeFormat);
+                return TimeSpan.FromSeconds(seconds).ToString(TimeFormat);
             }
         }
 
         public static decimal DecimalTimeFromSec(double seconds)
         {
-            TimeSpan time1 = TimeSpan.FromSeconds(seconds);
-            return Convert.ToDecimal(time1.TotalHours);
+            return Convert.ToDecimal(TimeSpan.FromSeconds(seconds).TotalHours);
         }
 
         /// <summary>
@@ -168,10 +166,10 @@ namespace ZalbeRel
                 if (noDecimalTime.Length >= 2)
                 {
                     // Convert.ToInt32 throws on non-digit text.
-                    int seconds1 = Convert.ToInt32(noDecimalTime);
-                    seconds = (seconds1 % 60).ToString();
+                    int totalSeconds = Convert.ToInt32(noDecimalTime);
+                    seconds = (totalSeconds % 60).ToString();
                     // Minutes of 100 or more give three digits and will not match TimeFormat.
-                    minutes = (seconds1 / 60).ToString();
+                    minutes = (totalSeconds / 60).ToString();
                     if (seconds.Length == 1)
                     {
                         seconds = "0" + seconds;
