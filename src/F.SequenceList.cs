@@ -34,7 +34,7 @@ namespace ZalbeRel
             StringCollection col = new StringCollection();
             // Columns are sorted before saving, so the order of the stored entries becomes the
             // display order on the next load.
-            sequenceColumns.Sort(new SortOlvColumnHelper());
+            sequenceColumns.Sort(new SortOLVColumnHelper());
             foreach (OLVColumn c in sequenceColumns)
             {
                 // Each entry is saved as "name|visible flag|width", and SetUpSequenceColumns

@@ -71,7 +71,7 @@ namespace ZalbeRel
             StringCollection col = new StringCollection();
             // Columns are sorted so that the order of the saved entries records their display
             // order.
-            stashColumns.Sort(new SortOlvColumnHelper());
+            stashColumns.Sort(new SortOLVColumnHelper());
             foreach (OLVColumn c in stashColumns)
             {
                 // Each entry is saved as "name|visible flag|width", the format SetUpStashColumns

@@ -160,10 +160,10 @@ namespace ZalbeRel {
             Settings settings=Settings.Default;
             System.Collections.Specialized.StringCollection dmxColumnsCollection=new System.Collections.Specialized.StringCollection();
 
-            // Columns are sorted with SortOlvColumnHelper before saving, so the stored order is
+            // Columns are sorted with SortOLVColumnHelper before saving, so the stored order is
             // the one restored by SetUpDMXColumns. Each entry is "Text|visible|Width", for example
             // "Name|1|120".
-            dmxColumns.Sort(new SortOlvColumnHelper());
+            dmxColumns.Sort(new SortOLVColumnHelper());
 
             foreach (OLVColumn column in dmxColumns) {
                 string columnCollectionString=column.Text+"|"+

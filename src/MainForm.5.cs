@@ -709,7 +709,7 @@ namespace ZalbeRel
 
             // The columns are sorted before saving so that the stored order follows the display
             // order that SetUpStepColumns restores through LastDisplayIndex.
-            stepColumns.Sort(new SortOlvColumnHelper());
+            stepColumns.Sort(new SortOLVColumnHelper());
             foreach (OLVColumn col in stepColumns)
             {
                 // Each entry is stored as "text|visible|width", for example "Name|1|120". This is

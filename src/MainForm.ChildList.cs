@@ -57,13 +57,13 @@ namespace ZalbeRel
 
         /// <summary>
         /// Saves the layout as one "Text|visible|width" entry per column, e.g. "Area|1|80". Entries
-        /// are sorted first by SortOlvColumnHelper so the stored order can be replayed as display
+        /// are sorted first by SortOLVColumnHelper so the stored order can be replayed as display
         /// indexes on load.
         /// </summary>
         private void CuesListClosing()
         {
             var columns = new StringCollection();
-            cueColumns.Sort(new SortOlvColumnHelper());
+            cueColumns.Sort(new SortOLVColumnHelper());
             foreach (var column in cueColumns)
             {
                 var infoString = column.Text + "|" + (column.IsVisible ? "1" : "0") + "|" + column.Width;

@@ -726,7 +726,7 @@ namespace ZalbeRel
 
             // Columns are saved in display order as "text|visible|width"; SetUpDMXColumns reads
             // the same format back.
-            dmxColumns.Sort(new SortOlvColumnHelper());
+            dmxColumns.Sort(new SortOLVColumnHelper());
             foreach (var col in dmxColumns)
             {
                 var s = col.Text + "|" + (col.IsVisible ? "1" : "0") + "|" + col.Width.ToString();

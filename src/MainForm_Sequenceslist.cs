@@ -45,7 +45,7 @@ namespace ZalbeRel
 
             // Columns are sorted before saving so the stored list order is the restore order used
             // as display index on load.
-            sequenceColumns.Sort(new SortOlvColumnHelper());
+            sequenceColumns.Sort(new SortOLVColumnHelper());
             // store the new sort order
             foreach (OLVColumn column in sequenceColumns)
             {

@@ -67,7 +67,7 @@ namespace ZalbeRel
             StringCollection columns = new StringCollection();
 
             // Sorting before saving makes the list order the display order restored later.
-            stashColumns.Sort(new SortOlvColumnHelper());
+            stashColumns.Sort(new SortOLVColumnHelper());
             // store the new sort order
             foreach (OLVColumn column in stashColumns)
             {

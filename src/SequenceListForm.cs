@@ -93,7 +93,7 @@ namespace ZalbeRel
 
             // SetUpColumns assigns display positions in the order of the saved list, so the order
             // this sort produces becomes the column order restored on the next open.
-            sequenceColumns.Sort(new SortOlvColumnHelper());
+            sequenceColumns.Sort(new SortOLVColumnHelper());
             foreach (var column in sequenceColumns)
             {
                 // Each column is saved as "Text|visible|width", for example "Duration|1|100".

@@ -138,7 +138,7 @@ namespace ZalbeRel
             StringCollection cols = new StringCollection();
             // Entries are saved in the order stashColumns has after this sort, and
             // SetUpStashColumns turns that order back into display indexes on load.
-            stashColumns.Sort(new SortOlvColumnHelper());
+            stashColumns.Sort(new SortOLVColumnHelper());
 
             foreach (OLVColumn col in stashColumns)
             {

@@ -5,7 +5,7 @@ using BrightIdeasSoftware;
 namespace ZalbeRel
 {
     // A Comparer that orders columns by their display position
-    public class SortOlvColumnHelper : IComparer<OLVColumn>
+    public class SortOLVColumnHelper : IComparer<OLVColumn>
     {
         // Compare the display index of two columns
         public int Compare(OLVColumn a, OLVColumn b)
