@@ -34,7 +34,7 @@ namespace ZalbeRel
 			set
 			{
 				// This sets CueType on the passed object itself, before any copy is made.
-				value.CueType = 1;
+				value.CueType = (int)CueType.DMX;
 				if (!duplicateRecord) {
 					_cue = value;
 				} else {
@@ -300,10 +300,10 @@ namespace ZalbeRel
 			if (recordChanged) {
 				if (this.ValidateRecord()) {
 					SaveRecord();
-					cue = new CueDataClass((CueDataClass)null);
+					cue = new CueDataClass(null);
 				}
 			} else {
-				cue = new CueDataClass((CueDataClass)null);
+				cue = new CueDataClass(null);
 			}
 			adding = true;
 			// adding stays true, so the next save inserts under a new Guid.
@@ -328,7 +328,7 @@ namespace ZalbeRel
 
 		public void SaveRecord()
 		{
-			cue.CueType = 1;
+			cue.CueType = (int)CueType.DMX;
 			cue.DMXUniverse = int.Parse(universeTextBox.Value.ToString());
 			cue.DMXChannel = int.Parse(channelTextBox.Value.ToString());
 			cue.DMXValue = int.Parse(valueTextBox.Value.ToString());
