@@ -242,14 +242,14 @@ namespace ZalbeRel
 			string baseText = "DMX Entry";
 			if (recordChanged) {
 				// Dashes around the title mark unsaved edits.
-				Text = "- " + (baseText) + (" -");
+				Text = "- " + baseText + " -";
 			} else {
 				Text = baseText;
 			}
-			saveButton.Enabled = (recordChanged);
-			revertButton.Enabled = (recordChanged);
-			saveMenuItem.Enabled = (recordChanged);
-			revertMenuItem.Enabled = (recordChanged);
+			saveButton.Enabled = recordChanged;
+			revertButton.Enabled = recordChanged;
+			saveMenuItem.Enabled = recordChanged;
+			revertMenuItem.Enabled = recordChanged;
 		}
 
 		private void SetChanged()
@@ -409,7 +409,7 @@ namespace ZalbeRel
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			// Escape asks to revert rather than closing, and returning true consumes the key.
-			if (keyData == (Keys.Escape)) {
+			if (keyData == Keys.Escape) {
 				RevertRecord();
 				return true;
 			} else {
