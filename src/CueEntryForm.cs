@@ -203,17 +203,17 @@ namespace ZalbeRel
         {
             bool hasItemButton = false;
             modules = DatabaseManager.Instance.AllHardware();
-            foreach (string moduleFieldData in Properties.Settings.Default.SettingShowCueFields)
+            foreach (string fieldData in Properties.Settings.Default.SettingShowCueFields)
             {
                 // Each setting reads "Name|...|flag". The first part is the field name, and a last
                 // part of "1" shows the field.
-                string[] moduleFieldDataArray = moduleFieldData.Split('|');
-                if (moduleFieldDataArray.Last() == "1")
+                string[] fieldDataArray = fieldData.Split('|');
+                if (fieldDataArray.Last() == "1")
                 {
-                    string moduleFieldName = moduleFieldDataArray.First();
-                    if (moduleFieldName == "Module")
+                    string fieldName = fieldDataArray.First();
+                    if (fieldName == "Module")
                     {
-                        ComboSetFieldsUp(moduleFieldName, moduleLabel, moduleComboBox);
+                        ComboSetFieldsUp(fieldName, moduleLabel, moduleComboBox);
                         foreach (HardwareDataClass module in modules)
                         {
                             moduleComboBox.Items.Add(module.Name);
@@ -221,13 +221,13 @@ namespace ZalbeRel
                         // The extra increment gives Module a row of its own, like the item button.
                         currentFieldNumber++;
                     }
-                    else if (moduleFieldName == "Area")
+                    else if (fieldName == "Area")
                     {
-                        ComboSetFieldsUp(moduleFieldName, areaLabel, areaComboBox);
+                        ComboSetFieldsUp(fieldName, areaLabel, areaComboBox);
                     }
-                    else if (moduleFieldName == "Cue")
+                    else if (fieldName == "Cue")
                     {
-                        ComboSetFieldsUp(moduleFieldName + " Number", cueLabel, cueComboBox);
+                        ComboSetFieldsUp(fieldName + " Number", cueLabel, cueComboBox);
                         // The area and cue combos are filled while the module combo is still
                         // empty. GetSelectedModule therefore falls back to the first generic4
                         // module. No selection is made because no cue is loaded yet.
@@ -246,66 +246,66 @@ namespace ZalbeRel
                         fireTypeComboBox.Items.Add("All");
                         fireTypeComboBox.Items.Add("Rapid");
                     }
-                    else if (moduleFieldName == "Stash Item")
+                    else if (fieldName == "Stash Item")
                     {
                         hasItemButton = true;
-                        ItemSetFieldsUp(moduleFieldName, itemLabel, itemButton);
+                        ItemSetFieldsUp(fieldName, itemLabel, itemButton);
                     }
-                    else if (moduleFieldName == "Name")
+                    else if (fieldName == "Name")
                     {
-                        BaseSetFieldsUp(moduleFieldName, nameLabel, nameTextBox);
+                        BaseSetFieldsUp(fieldName, nameLabel, nameTextBox);
                     }
-                    else if (moduleFieldName == "Ignition Time")
+                    else if (fieldName == "Ignition Time")
                     {
-                        TimeSetFieldsUp(moduleFieldName, ignitionTimeLabel, ignitionTimeTextBox);
+                        TimeSetFieldsUp(fieldName, ignitionTimeLabel, ignitionTimeTextBox);
                     }
-                    else if (moduleFieldName == "Break Time")
+                    else if (fieldName == "Break Time")
                     {
-                        TimeSetFieldsUp(moduleFieldName, breakTimeLabel, breakTimeTextBox);
+                        TimeSetFieldsUp(fieldName, breakTimeLabel, breakTimeTextBox);
                         // Break time is derived from ignition and delay, so it is not typed
                         // directly.
                         breakTimeTextBox.Enabled = false;
                     }
-                    else if (moduleFieldName == "Duration")
+                    else if (fieldName == "Duration")
                     {
-                        TimeSetFieldsUp(moduleFieldName, durationLabel, durationTextBox);
+                        TimeSetFieldsUp(fieldName, durationLabel, durationTextBox);
                     }
-                    else if (moduleFieldName == "Delay")
+                    else if (fieldName == "Delay")
                     {
-                        TimeSetFieldsUp(moduleFieldName, delayLabel, delayTextBox);
+                        TimeSetFieldsUp(fieldName, delayLabel, delayTextBox);
                     }
-                    else if (moduleFieldName == "Stock")
+                    else if (fieldName == "Stock")
                     {
-                        NumberSetFieldsUp(moduleFieldName, stockLabel, stockTextBox);
+                        NumberSetFieldsUp(fieldName, stockLabel, stockTextBox);
                     }
-                    else if (moduleFieldName == "Shots")
+                    else if (fieldName == "Shots")
                     {
-                        NumberSetFieldsUp(moduleFieldName, shotsLabel, shotsTextBox);
+                        NumberSetFieldsUp(fieldName, shotsLabel, shotsTextBox);
                     }
-                    else if (moduleFieldName == "Description")
+                    else if (fieldName == "Description")
                     {
-                        BaseSetFieldsUp(moduleFieldName, descriptionLabel, descriptionTextBox);
+                        BaseSetFieldsUp(fieldName, descriptionLabel, descriptionTextBox);
                     }
-                    else if (moduleFieldName == "Position")
+                    else if (fieldName == "Position")
                     {
-                        BaseSetFieldsUp(moduleFieldName, positionLabel, positionTextBox);
+                        BaseSetFieldsUp(fieldName, positionLabel, positionTextBox);
                     }
-                    else if (moduleFieldName == "Angle")
+                    else if (fieldName == "Angle")
                     {
-                        NumberSetFieldsUp(moduleFieldName, angleLabel, angleTextBox);
+                        NumberSetFieldsUp(fieldName, angleLabel, angleTextBox);
                     }
-                    else if (moduleFieldName == "Price")
+                    else if (fieldName == "Price")
                     {
-                        DecimalSetFieldsUp(moduleFieldName, priceLabel, priceTextBox);
+                        DecimalSetFieldsUp(fieldName, priceLabel, priceTextBox);
                     }
-                    else if (moduleFieldName == "Caliber")
+                    else if (fieldName == "Caliber")
                     {
-                        NumberSetFieldsUp(moduleFieldName, caliberLabel, caliberTextBox);
+                        NumberSetFieldsUp(fieldName, caliberLabel, caliberTextBox);
                     }
                     
                     // Any non-empty name takes a slot, even one none of the branches above
                     // recognises. The row advances by 50 px after a right-column field.
-                    if (moduleFieldName.Length > 0)
+                    if (fieldName.Length > 0)
                     {
                         if (currentFieldNumber % 2 == 0)
                         {

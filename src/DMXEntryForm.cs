@@ -158,8 +158,8 @@ namespace ZalbeRel
 			bool hasNote = false;
 			// Each entry is "Name|flag". Only entries with flag "1" are shown, in setting order,
 			// two fields per row.
-			foreach (string fieldIndex in Settings.Default.SettingShowDMXFields) {
-				string[] values = fieldIndex.Split('|');
+			foreach (string fieldData in Settings.Default.SettingShowDMXFields) {
+				string[] values = fieldData.Split('|');
 				if (values.Last() == "1") {
 					string field = values.First();
 					switch (field) {
