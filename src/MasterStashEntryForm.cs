@@ -344,11 +344,11 @@ namespace ZalbeRel {
 		/// standard display form.
 		/// </summary>
 		private void FixTimeField(TextBox textBox) {
-			string sampleString = textBox.Text;
-			if (sampleString.Length == 0) {
-				sampleString = "0";
+			string text = textBox.Text;
+			if (text.Length == 0) {
+				text = "0";
 			}
-			textBox.Text = TimeDateClass.TimeAsString(TimeDateClass.TimeStringToSeconds(sampleString));
+			textBox.Text = TimeDateClass.TimeAsString(TimeDateClass.TimeStringToSeconds(text));
 		}
 
 		private void timeTextBox_Leave(object sender, EventArgs e) {
@@ -359,13 +359,13 @@ namespace ZalbeRel {
 		/// For example, "1234.5" becomes "1,234.50", and empty text becomes "0.00".
 		/// </summary>
 		private void FixDecimalField(TextBox textBox) {
-			string sampleString = textBox.Text;
-			if (sampleString.Length == 0) {
-				sampleString = "0.00";
+			string text = textBox.Text;
+			if (text.Length == 0) {
+				text = "0.00";
 			} else {
-				sampleString = String.Format("{0:#,##0.00}", Double.Parse(sampleString));
+				text = String.Format("{0:#,##0.00}", Double.Parse(text));
 			}
-			textBox.Text = sampleString;
+			textBox.Text = text;
 		}
 
 		private void decimalTextBox_Leave(object sender, EventArgs e) {
@@ -396,12 +396,12 @@ namespace ZalbeRel {
 			var textBox = sender as TextBox;
 			var decimalPlaces = 2;
 			var textString = textBox.Text;
-			var decimalIndex = textBox.SelectionStart;
+			var selectionStart = textBox.SelectionStart;
 
 			string[] parts = textString.Split('.');
 			if (parts.Length > 1 && parts[1].Length > decimalPlaces) {
 				textBox.Text = textString.Remove(textString.Length - 1);
-				if (decimalIndex > 0) textBox.SelectionStart = decimalIndex - 1;
+				if (selectionStart > 0) textBox.SelectionStart = selectionStart - 1;
 			}
 		}
 
