@@ -437,10 +437,10 @@ namespace ZalbeRel
 			{
 				foreach (SegmentDataClass segment in segmentsListView.Objects)
 				{
-					float ignitionTime = segment.IgnitionTime + segment.Duration;
-					if (ignitionTime > durationTotal)
+					float endTime = segment.IgnitionTime + segment.Duration;
+					if (endTime > durationTotal)
 					{
-						durationTotal = ignitionTime;
+						durationTotal = endTime;
 					}
 					Application.DoEvents();
 				}
@@ -511,16 +511,16 @@ namespace ZalbeRel
 		public bool ValidateRecord()
 		{
 			ActiveControl = null;
-			string errors = String.Empty;
+			string missingField = String.Empty;
 
 			if (nameTextBox.Text.Length == 0)
 			{
-				errors = "Name";
+				missingField = "Name";
 			}
 
-			if (errors.Length > 0)
+			if (missingField.Length > 0)
 			{
-				string message = "The " + errors + " field is required for a Sequence to be considered valid.";
+				string message = "The " + missingField + " field is required for a Sequence to be considered valid.";
 				MessageBox.Show(message, "Missing Field");
 				return false;
 			}
