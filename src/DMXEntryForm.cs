@@ -34,7 +34,7 @@ namespace ZalbeRel
 			set
 			{
 				// This sets CueType on the passed object itself, before any copy is made.
-				value.CueType = 1;
+				value.CueType = (int)CueType.DMX;
 				if (!duplicateRecord) {
 					_cue = value;
 				} else {
@@ -158,8 +158,8 @@ namespace ZalbeRel
 			bool hasNote = false;
 			// Each entry is "Name|flag". Only entries with flag "1" are shown, in setting order,
 			// two fields per row.
-			foreach (string fieldIndex in Settings.Default.SettingShowDMXFields) {
-				string[] values = fieldIndex.Split('|');
+			foreach (string fieldData in Settings.Default.SettingShowDMXFields) {
+				string[] values = fieldData.Split('|');
 				if (values.Last() == "1") {
 					string field = values.First();
 					switch (field) {
@@ -242,14 +242,14 @@ namespace ZalbeRel
 			string baseText = "DMX Entry";
 			if (recordChanged) {
 				// Dashes around the title mark unsaved edits.
-				Text = "- " + (baseText) + (" -");
+				Text = "- " + baseText + " -";
 			} else {
 				Text = baseText;
 			}
-			saveButton.Enabled = (recordChanged);
-			revertButton.Enabled = (recordChanged);
-			saveMenuItem.Enabled = (recordChanged);
-			revertMenuItem.Enabled = (recordChanged);
+			saveButton.Enabled = recordChanged;
+			revertButton.Enabled = recordChanged;
+			saveMenuItem.Enabled = recordChanged;
+			revertMenuItem.Enabled = recordChanged;
 		}
 
 		private void SetChanged()
@@ -300,10 +300,10 @@ namespace ZalbeRel
 			if (recordChanged) {
 				if (this.ValidateRecord()) {
 					SaveRecord();
-					cue = new CueDataClass((CueDataClass)null);
+					cue = new CueDataClass(null);
 				}
 			} else {
-				cue = new CueDataClass((CueDataClass)null);
+				cue = new CueDataClass(null);
 			}
 			adding = true;
 			// adding stays true, so the next save inserts under a new Guid.
@@ -328,7 +328,7 @@ namespace ZalbeRel
 
 		public void SaveRecord()
 		{
-			cue.CueType = 1;
+			cue.CueType = (int)CueType.DMX;
 			cue.DMXUniverse = int.Parse(universeTextBox.Value.ToString());
 			cue.DMXChannel = int.Parse(channelTextBox.Value.ToString());
 			cue.DMXValue = int.Parse(valueTextBox.Value.ToString());
@@ -409,7 +409,7 @@ namespace ZalbeRel
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			// Escape asks to revert rather than closing, and returning true consumes the key.
-			if (keyData == (Keys.Escape)) {
+			if (keyData == Keys.Escape) {
 				RevertRecord();
 				return true;
 			} else {
