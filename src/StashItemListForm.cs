@@ -779,7 +779,7 @@ namespace ZalbeRel
 
         private List<StashListingDataClass> GetReportData()
         {
-            List<StashListingDataClass> returnSongs = new List<StashListingDataClass>();
+            List<StashListingDataClass> listings = new List<StashListingDataClass>();
             // Objects holds every bound item, not only the filtered rows, and IncludeStashItem
             // accepts all of them, so the report lists the whole stash.
             foreach (StashItemDataClass stashListItem in stashListView.Objects)
@@ -788,11 +788,11 @@ namespace ZalbeRel
                 if (sl == true)
                 {
                     StashListingDataClass stashItem = new StashListingDataClass(stashListItem);
-                    returnSongs.Add(stashItem);
+                    listings.Add(stashItem);
                 }
             }
 
-            return returnSongs;
+            return listings;
         }
 
         #region Click Events
@@ -1002,20 +1002,20 @@ namespace ZalbeRel
             {
                 stashListView.BeginUpdate();
 
-                List<StashItemDataClass> newSongs = new List<StashItemDataClass>();
-                List<StashItemDataClass> removeSongs = new List<StashItemDataClass>();
-                List<StashItemDataClass> updateSongs = new List<StashItemDataClass>();
-                List<StashItemDataClass> existingSongs = new List<StashItemDataClass>();
+                List<StashItemDataClass> addList = new List<StashItemDataClass>();
+                List<StashItemDataClass> deleteList = new List<StashItemDataClass>();
+                List<StashItemDataClass> updateList = new List<StashItemDataClass>();
+                List<StashItemDataClass> existingList = new List<StashItemDataClass>();
 
                 foreach (StashItemDataClass saveItem in stashListView.Objects)
                 {
-                    existingSongs.Add(saveItem);
+                    existingList.Add(saveItem);
                 }
 
                 foreach (StashItemDataClass record in changedList)
                 {
                     // Rows with a null RecID never match, so such a record is treated as new.
-                    StashItemDataClass foundItem = existingSongs.FirstOrDefault(x => (x.RecID != null) && (x.RecID == record.RecID));
+                    StashItemDataClass foundItem = existingList.FirstOrDefault(x => (x.RecID != null) && (x.RecID == record.RecID));
                     bool existingItem = (foundItem != null);
 
                     // A record stays listed only if the database still returns it and it is not
@@ -1029,41 +1029,41 @@ namespace ZalbeRel
                         {
                             if (record.WasDeleted == true)
                             {
-                                removeSongs.Add(foundItem);
+                                deleteList.Add(foundItem);
                             }
                             else
                             {
                                 // Values are copied into the existing row object so the list keeps
                                 // the same instance for UpdateObjects.
                                 foundItem.CopyFrom(record);
-                                updateSongs.Add(foundItem);
+                                updateList.Add(foundItem);
                             }
                         }
                         else  // not current
                         {
-                            removeSongs.Add(foundItem);
+                            deleteList.Add(foundItem);
                         }
                     }
                     else if (currentItem)
                     {
-                        newSongs.Add(record);
+                        addList.Add(record);
                     }
                 }
 
                 // Removals run first, then updates, then additions.
-                if (removeSongs.Count > 0)
+                if (deleteList.Count > 0)
                 {
-                    stashListView.RemoveObjects(removeSongs);
+                    stashListView.RemoveObjects(deleteList);
                 }
 
-                if (updateSongs.Count > 0)
+                if (updateList.Count > 0)
                 {
-                    stashListView.UpdateObjects(updateSongs);
+                    stashListView.UpdateObjects(updateList);
                 }
 
-                if(newSongs.Count > 0)
+                if(addList.Count > 0)
                 {
-                    stashListView.AddObjects(newSongs);
+                    stashListView.AddObjects(addList);
                 }
 
 
