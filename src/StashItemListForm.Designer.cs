@@ -56,16 +56,16 @@ namespace ZalbeRel
             this.panel2 = new System.Windows.Forms.Panel();
             this.countTotalLabel = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
-            this.availablePanel = new System.Windows.Forms.Panel();
+            this.stockPanel = new System.Windows.Forms.Panel();
             this.stockTotalLabel = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
             this.durationPanel = new System.Windows.Forms.Panel();
             this.durationTotalLabel = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.stockPanel = new System.Windows.Forms.Panel();
+            this.pricePanel = new System.Windows.Forms.Panel();
             this.priceTotalLabel = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.pricePanel = new System.Windows.Forms.Panel();
+            this.availablePanel = new System.Windows.Forms.Panel();
             this.availableTotalLabel = new System.Windows.Forms.Label();
             this.stashMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.selectStashMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -87,10 +87,10 @@ namespace ZalbeRel
             ((System.ComponentModel.ISupportInitialize)(this.stashListView)).BeginInit();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
-            this.availablePanel.SuspendLayout();
-            this.durationPanel.SuspendLayout();
             this.stockPanel.SuspendLayout();
+            this.durationPanel.SuspendLayout();
             this.pricePanel.SuspendLayout();
+            this.availablePanel.SuspendLayout();
             this.stashMenuStrip.SuspendLayout();
             this.panel3.SuspendLayout();
             this.SuspendLayout();
@@ -325,13 +325,13 @@ namespace ZalbeRel
             this.panel1.Controls.Add(this.label1);
             this.panel1.Controls.Add(this.panel2);
             this.panel1.Controls.Add(this.label7);
-            this.panel1.Controls.Add(this.availablePanel);
+            this.panel1.Controls.Add(this.stockPanel);
             this.panel1.Controls.Add(this.label5);
             this.panel1.Controls.Add(this.durationPanel);
             this.panel1.Controls.Add(this.label3);
-            this.panel1.Controls.Add(this.stockPanel);
-            this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.pricePanel);
+            this.panel1.Controls.Add(this.label2);
+            this.panel1.Controls.Add(this.availablePanel);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Location = new System.Drawing.Point(0, 404);
             this.panel1.Name = "panel1";
@@ -379,16 +379,16 @@ namespace ZalbeRel
             this.label7.TabIndex = 7;
             this.label7.Text = "Stock";
             // 
-            // availablePanel
+            // stockPanel
             // 
-            this.availablePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.availablePanel.Controls.Add(this.stockTotalLabel);
-            this.availablePanel.ForeColor = System.Drawing.Color.Black;
-            this.availablePanel.Location = new System.Drawing.Point(417, 7);
-            this.availablePanel.Name = "availablePanel";
-            this.availablePanel.Size = new System.Drawing.Size(64, 22);
-            this.availablePanel.TabIndex = 6;
-            this.availablePanel.Paint += new System.Windows.Forms.PaintEventHandler(this.panel_Paint);
+            this.stockPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.stockPanel.Controls.Add(this.stockTotalLabel);
+            this.stockPanel.ForeColor = System.Drawing.Color.Black;
+            this.stockPanel.Location = new System.Drawing.Point(417, 7);
+            this.stockPanel.Name = "stockPanel";
+            this.stockPanel.Size = new System.Drawing.Size(64, 22);
+            this.stockPanel.TabIndex = 6;
+            this.stockPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.panel_Paint);
             // 
             // stockTotalLabel
             // 
@@ -442,15 +442,15 @@ namespace ZalbeRel
             this.label3.TabIndex = 3;
             this.label3.Text = "Price";
             // 
-            // stockPanel
+            // pricePanel
             // 
-            this.stockPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.stockPanel.Controls.Add(this.priceTotalLabel);
-            this.stockPanel.Location = new System.Drawing.Point(292, 7);
-            this.stockPanel.Name = "stockPanel";
-            this.stockPanel.Size = new System.Drawing.Size(64, 22);
-            this.stockPanel.TabIndex = 2;
-            this.stockPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.panel_Paint);
+            this.pricePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.pricePanel.Controls.Add(this.priceTotalLabel);
+            this.pricePanel.Location = new System.Drawing.Point(292, 7);
+            this.pricePanel.Name = "pricePanel";
+            this.pricePanel.Size = new System.Drawing.Size(64, 22);
+            this.pricePanel.TabIndex = 2;
+            this.pricePanel.Paint += new System.Windows.Forms.PaintEventHandler(this.panel_Paint);
             // 
             // priceTotalLabel
             // 
@@ -473,15 +473,15 @@ namespace ZalbeRel
             this.label2.TabIndex = 1;
             this.label2.Text = "Available";
             // 
-            // pricePanel
+            // availablePanel
             // 
-            this.pricePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.pricePanel.Controls.Add(this.availableTotalLabel);
-            this.pricePanel.Location = new System.Drawing.Point(542, 7);
-            this.pricePanel.Name = "pricePanel";
-            this.pricePanel.Size = new System.Drawing.Size(64, 22);
-            this.pricePanel.TabIndex = 0;
-            this.pricePanel.Paint += new System.Windows.Forms.PaintEventHandler(this.panel_Paint);
+            this.availablePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.availablePanel.Controls.Add(this.availableTotalLabel);
+            this.availablePanel.Location = new System.Drawing.Point(542, 7);
+            this.availablePanel.Name = "availablePanel";
+            this.availablePanel.Size = new System.Drawing.Size(64, 22);
+            this.availablePanel.TabIndex = 0;
+            this.availablePanel.Paint += new System.Windows.Forms.PaintEventHandler(this.panel_Paint);
             // 
             // availableTotalLabel
             // 
@@ -668,10 +668,10 @@ namespace ZalbeRel
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.panel2.ResumeLayout(false);
-            this.availablePanel.ResumeLayout(false);
-            this.durationPanel.ResumeLayout(false);
             this.stockPanel.ResumeLayout(false);
+            this.durationPanel.ResumeLayout(false);
             this.pricePanel.ResumeLayout(false);
+            this.availablePanel.ResumeLayout(false);
             this.stashMenuStrip.ResumeLayout(false);
             this.panel3.ResumeLayout(false);
             this.panel3.PerformLayout();
@@ -701,16 +701,16 @@ namespace ZalbeRel
         private BrightIdeasSoftware.OLVColumn stashCaliberColumn;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label7;
-        private System.Windows.Forms.Panel availablePanel;
+        private System.Windows.Forms.Panel stockPanel;
         private System.Windows.Forms.Label stockTotalLabel;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Panel durationPanel;
         private System.Windows.Forms.Label durationTotalLabel;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Panel stockPanel;
+        private System.Windows.Forms.Panel pricePanel;
         private System.Windows.Forms.Label priceTotalLabel;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Panel pricePanel;
+        private System.Windows.Forms.Panel availablePanel;
         private System.Windows.Forms.Label availableTotalLabel;
         private System.Windows.Forms.ContextMenuStrip stashMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem newStashMenuItem;
