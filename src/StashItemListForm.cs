@@ -86,8 +86,7 @@ namespace ZalbeRel
             };
 
             var settings = Properties.Settings.Default;
-            var size = settings.SettingStashListSize;
-            Size = size;
+            Size = settings.SettingStashListSize;
 
             SetUpStashColumns();
             UpdateStashListData();
@@ -258,11 +257,6 @@ namespace ZalbeRel
             duplicateStashMenuItem.Enabled = selected;
             editStashMenuItem.Enabled = selected;
             deleteStashMenuItem.Enabled = selected || selections;
-
-            if (stashListView.SelectedItem != null)
-            {
-                StashItemDataClass stashItem = (StashItemDataClass)stashListView.SelectedItem.RowObject;
-            }
         }
 
         private void UpdateStashListData()
@@ -784,11 +778,9 @@ namespace ZalbeRel
             // accepts all of them, so the report lists the whole stash.
             foreach (StashItemDataClass stashListItem in stashListView.Objects)
             {
-                var sl = IncludeStashItem(stashListItem);
-                if (sl == true)
+                if (IncludeStashItem(stashListItem))
                 {
-                    StashListingDataClass stashItem = new StashListingDataClass(stashListItem);
-                    listings.Add(stashItem);
+                    listings.Add(new StashListingDataClass(stashListItem));
                 }
             }
 
