@@ -115,9 +115,9 @@ namespace ZalbeRel
         {
             StringCollection s = new StringCollection();
 
-            foreach (var valuesChosenForFiltering in column.ValuesChosenForFiltering)
+            foreach (var value in column.ValuesChosenForFiltering)
             {
-                s.Add(valuesChosenForFiltering.ToString());
+                s.Add(value.ToString());
             }
 
             return s;
@@ -199,15 +199,15 @@ namespace ZalbeRel
             {
                 OLVColumn colFillFreeSpace = null;
 
-                foreach (var scols in Properties.Settings.Default.SettingStashListColumns)
+                foreach (var setting in Properties.Settings.Default.SettingStashListColumns)
                 {
-                    string[] cols = scols.Split('|');
+                    string[] parts = setting.Split('|');
 
-                    string name = cols.First();
-                    bool visible = (cols[1] == "1");
+                    string name = parts.First();
+                    bool visible = (parts[1] == "1");
                     // Width is the last field and visibility is the second, so each entry needs at
                     // least two '|'-separated parts. A non-numeric width makes int.Parse throw.
-                    int width = int.Parse(cols.Last());
+                    int width = int.Parse(parts.Last());
 
                     // Renaming a column header makes its saved entry match nothing, and the entry
                     // is skipped.
@@ -967,7 +967,7 @@ namespace ZalbeRel
         // Make Panel Border
         private void panel_Paint(object sender, PaintEventArgs e)
         {
-            // Shared Paint handler that draws a border around each of the four total boxes.
+            // Shared Paint handler that draws a border around each of the total boxes.
             Panel panel = sender as Panel;
             ControlPaint.DrawBorder(e.Graphics, panel.ClientRectangle,
                                     Color.DarkGray, ButtonBorderStyle.Solid);
