@@ -78,7 +78,7 @@ namespace ZalbeRel
             this.importStashMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exportStashMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.button1 = new System.Windows.Forms.Button();
+            this.clearSearchButton = new System.Windows.Forms.Button();
             this.searchTextBox = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -592,7 +592,7 @@ namespace ZalbeRel
             // 
             // panel3
             // 
-            this.panel3.Controls.Add(this.button1);
+            this.panel3.Controls.Add(this.clearSearchButton);
             this.panel3.Controls.Add(this.searchTextBox);
             this.panel3.Controls.Add(this.label4);
             this.panel3.Dock = System.Windows.Forms.DockStyle.Top;
@@ -601,18 +601,18 @@ namespace ZalbeRel
             this.panel3.Size = new System.Drawing.Size(613, 25);
             this.panel3.TabIndex = 8;
             // 
-            // button1
+            // clearSearchButton
             // 
-            this.button1.FlatAppearance.BorderSize = 0;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Image = global::ZalbeRel.Properties.Resources.clear;
-            this.button1.Location = new System.Drawing.Point(210, 3);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(20, 20);
-            this.button1.TabIndex = 2;
-            this.button1.TabStop = false;
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.clearSearchPressed);
+            this.clearSearchButton.FlatAppearance.BorderSize = 0;
+            this.clearSearchButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.clearSearchButton.Image = global::ZalbeRel.Properties.Resources.clear;
+            this.clearSearchButton.Location = new System.Drawing.Point(210, 3);
+            this.clearSearchButton.Name = "clearSearchButton";
+            this.clearSearchButton.Size = new System.Drawing.Size(20, 20);
+            this.clearSearchButton.TabIndex = 2;
+            this.clearSearchButton.TabStop = false;
+            this.clearSearchButton.UseVisualStyleBackColor = true;
+            this.clearSearchButton.Click += new System.EventHandler(this.clearSearchPressed);
             // 
             // searchTextBox
             // 
@@ -725,7 +725,7 @@ namespace ZalbeRel
         private System.Windows.Forms.Panel panel3;
         private System.Windows.Forms.TextBox searchTextBox;
         private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button clearSearchButton;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripButton importStashStripButton;
         private System.Windows.Forms.ToolStripButton exportStashStripButton;
