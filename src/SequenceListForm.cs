@@ -1,7 +1,6 @@
 using BrightIdeasSoftware;
 using ZalbeRel.Database;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -53,7 +52,6 @@ namespace ZalbeRel
 
             // Setup columns
             var gridSettings = Properties.Settings.Default;
-            _ = gridSettings.SettingSequenceListSize;
             Size = gridSettings.SettingSequenceListSize;
             SetUpColumns();
 
@@ -65,7 +63,7 @@ namespace ZalbeRel
             if (settings != null && settings.Count > 0)
             {
                 // A null or empty collection leaves the column unfiltered and returns false.
-                column.ValuesChosenForFiltering = (IList)settings;
+                column.ValuesChosenForFiltering = settings;
                 return true;
             }
             return false;
