@@ -45,7 +45,7 @@ namespace ZalbeRel
         /// </summary>
         public void downloadProgress(int percentDone, bool isCompleted)
         {
-            if (this == null || statusLabel == null)
+            if (statusLabel == null)
                 return;
             finished = percentDone == 100;
             if (!IsHandleCreated)
