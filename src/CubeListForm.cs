@@ -63,8 +63,7 @@ namespace ZalbeRel
                     {
                         CubeManager cubeManager = new CubeManager();
 
-                        CubeDataClass cube = cubeManager.GetCubeDataFromSocket(socket);
-                        cubes.Add(cube);
+                        cubes.Add(cubeManager.GetCubeDataFromSocket(socket));
 
                         cubeManagers.Add(cubeManager);
                     }
