@@ -86,8 +86,7 @@ namespace ZalbeRel
             };
 
             var settings = Properties.Settings.Default;
-            var size = settings.SettingStashListSize;
-            Size = size;
+            Size = settings.SettingStashListSize;
 
             SetUpStashColumns();
             UpdateStashListData();
@@ -116,9 +115,9 @@ namespace ZalbeRel
         {
             StringCollection s = new StringCollection();
 
-            foreach (var valuesChosenForFiltering in column.ValuesChosenForFiltering)
+            foreach (var value in column.ValuesChosenForFiltering)
             {
-                s.Add(valuesChosenForFiltering.ToString());
+                s.Add(value.ToString());
             }
 
             return s;
@@ -200,15 +199,15 @@ namespace ZalbeRel
             {
                 OLVColumn colFillFreeSpace = null;
 
-                foreach (var scols in Properties.Settings.Default.SettingStashListColumns)
+                foreach (var setting in Properties.Settings.Default.SettingStashListColumns)
                 {
-                    string[] cols = scols.Split('|');
+                    string[] parts = setting.Split('|');
 
-                    string name = cols.First();
-                    bool visible = (cols[1] == "1");
+                    string name = parts.First();
+                    bool visible = (parts[1] == "1");
                     // Width is the last field and visibility is the second, so each entry needs at
                     // least two '|'-separated parts. A non-numeric width makes int.Parse throw.
-                    int width = int.Parse(cols.Last());
+                    int width = int.Parse(parts.Last());
 
                     // Renaming a column header makes its saved entry match nothing, and the entry
                     // is skipped.
@@ -258,11 +257,6 @@ namespace ZalbeRel
             duplicateStashMenuItem.Enabled = selected;
             editStashMenuItem.Enabled = selected;
             deleteStashMenuItem.Enabled = selected || selections;
-
-            if (stashListView.SelectedItem != null)
-            {
-                StashItemDataClass stashItem = (StashItemDataClass)stashListView.SelectedItem.RowObject;
-            }
         }
 
         private void UpdateStashListData()
@@ -779,20 +773,18 @@ namespace ZalbeRel
 
         private List<StashListingDataClass> GetReportData()
         {
-            List<StashListingDataClass> returnSongs = new List<StashListingDataClass>();
+            List<StashListingDataClass> listings = new List<StashListingDataClass>();
             // Objects holds every bound item, not only the filtered rows, and IncludeStashItem
             // accepts all of them, so the report lists the whole stash.
             foreach (StashItemDataClass stashListItem in stashListView.Objects)
             {
-                var sl = IncludeStashItem(stashListItem);
-                if (sl == true)
+                if (IncludeStashItem(stashListItem))
                 {
-                    StashListingDataClass stashItem = new StashListingDataClass(stashListItem);
-                    returnSongs.Add(stashItem);
+                    listings.Add(new StashListingDataClass(stashListItem));
                 }
             }
 
-            return returnSongs;
+            return listings;
         }
 
         #region Click Events
@@ -975,7 +967,7 @@ namespace ZalbeRel
         // Make Panel Border
         private void panel_Paint(object sender, PaintEventArgs e)
         {
-            // Shared Paint handler that draws a border around each of the four total boxes.
+            // Shared Paint handler that draws a border around each of the total boxes.
             Panel panel = sender as Panel;
             ControlPaint.DrawBorder(e.Graphics, panel.ClientRectangle,
                                     Color.DarkGray, ButtonBorderStyle.Solid);
@@ -1002,20 +994,20 @@ namespace ZalbeRel
             {
                 stashListView.BeginUpdate();
 
-                List<StashItemDataClass> newSongs = new List<StashItemDataClass>();
-                List<StashItemDataClass> removeSongs = new List<StashItemDataClass>();
-                List<StashItemDataClass> updateSongs = new List<StashItemDataClass>();
-                List<StashItemDataClass> existingSongs = new List<StashItemDataClass>();
+                List<StashItemDataClass> addList = new List<StashItemDataClass>();
+                List<StashItemDataClass> deleteList = new List<StashItemDataClass>();
+                List<StashItemDataClass> updateList = new List<StashItemDataClass>();
+                List<StashItemDataClass> existingList = new List<StashItemDataClass>();
 
                 foreach (StashItemDataClass saveItem in stashListView.Objects)
                 {
-                    existingSongs.Add(saveItem);
+                    existingList.Add(saveItem);
                 }
 
                 foreach (StashItemDataClass record in changedList)
                 {
                     // Rows with a null RecID never match, so such a record is treated as new.
-                    StashItemDataClass foundItem = existingSongs.FirstOrDefault(x => (x.RecID != null) && (x.RecID == record.RecID));
+                    StashItemDataClass foundItem = existingList.FirstOrDefault(x => (x.RecID != null) && (x.RecID == record.RecID));
                     bool existingItem = (foundItem != null);
 
                     // A record stays listed only if the database still returns it and it is not
@@ -1029,41 +1021,41 @@ namespace ZalbeRel
                         {
                             if (record.WasDeleted == true)
                             {
-                                removeSongs.Add(foundItem);
+                                deleteList.Add(foundItem);
                             }
                             else
                             {
                                 // Values are copied into the existing row object so the list keeps
                                 // the same instance for UpdateObjects.
                                 foundItem.CopyFrom(record);
-                                updateSongs.Add(foundItem);
+                                updateList.Add(foundItem);
                             }
                         }
                         else  // not current
                         {
-                            removeSongs.Add(foundItem);
+                            deleteList.Add(foundItem);
                         }
                     }
                     else if (currentItem)
                     {
-                        newSongs.Add(record);
+                        addList.Add(record);
                     }
                 }
 
                 // Removals run first, then updates, then additions.
-                if (removeSongs.Count > 0)
+                if (deleteList.Count > 0)
                 {
-                    stashListView.RemoveObjects(removeSongs);
+                    stashListView.RemoveObjects(deleteList);
                 }
 
-                if (updateSongs.Count > 0)
+                if (updateList.Count > 0)
                 {
-                    stashListView.UpdateObjects(updateSongs);
+                    stashListView.UpdateObjects(updateList);
                 }
 
-                if(newSongs.Count > 0)
+                if(addList.Count > 0)
                 {
-                    stashListView.AddObjects(newSongs);
+                    stashListView.AddObjects(addList);
                 }
 
 
