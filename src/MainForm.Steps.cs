@@ -62,8 +62,7 @@ namespace ZalbeRel
 			{
 				olvListItem = lastSelectedStep;
 			}
-			bool flag = olvListItem != null;
-			if (flag)
+			if (olvListItem != null)
 			{
 				var cueDataClass = (CueDataClass)olvListItem.RowObject;
 				var cueEntryForm = new CueEntryForm();
@@ -93,8 +92,7 @@ namespace ZalbeRel
 						DatabaseManager.Instance.MarkCueDeleted(cueDataClass);
 						stepsListView.RemoveObject(cueDataClass);
 					}
-					bool internetAvailable = DataSyncManager.Instance.internetAvailable;
-					if (internetAvailable)
+					if (DataSyncManager.Instance.internetAvailable)
 					{
 						DataSyncManager.Instance.CheckForUpdatedCues();
 					}
@@ -110,8 +108,7 @@ namespace ZalbeRel
 		{
 			// Filtering is skipped during startup. The flag set here suppresses the selection
 			// event that a new filter raises.
-			var flag = startingUp;
-			if (!flag)
+			if (!startingUp)
 			{
 				ignoreStepsListSelectionChange = true;
 				stepsSearchText = searchText;
@@ -123,8 +120,7 @@ namespace ZalbeRel
 		{
 			// Programmatic selection changes set this flag so the handler skips exactly one event
 			// and does not re-expand the selection it just made.
-			bool flag = ignoreStepsListSelectionChange;
-			if (flag)
+			if (ignoreStepsListSelectionChange)
 			{
 				ignoreStepsListSelectionChange = false;
 			}
@@ -133,8 +129,7 @@ namespace ZalbeRel
 				lastSelectedStep = stepsListView.SelectedItem;
 				// While a script runs or is paused, the list is cleared so no cues can be selected
 				// for editing.
-				bool flag2 = ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused;
-				if (flag2)
+				if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
 				{
 					stepsListView.SelectedObjects = new List<object>();
 				}
@@ -149,9 +144,6 @@ namespace ZalbeRel
 					break;
 				}
 				var list = new List<CueDataClass>();
-				using (stepsListView.SelectedObjects.GetEnumerator() as IDisposable)
-				{
-				}
 				foreach (object selected in stepsListView.SelectedObjects)
 				{
 					var cueDataClass = (CueDataClass)selected;
@@ -162,8 +154,7 @@ namespace ZalbeRel
 				// assignment get ignored.
 				list = CueManager.Manager.FullCueSelection(list);
 				ignoreStepsListSelectionChange = true;
-				bool flag3 = stepsListView.Objects != null;
-				if (flag3)
+				if (stepsListView.Objects != null)
 				{
 					var list2 = new List<CueDataClass>();
 					foreach (object item in stepsListView.Objects)
@@ -172,8 +163,7 @@ namespace ZalbeRel
 						// Rows are matched by RecID, not by reference, because FullCueSelection
 						// may return other instances.
 						var cueDataClass2 = list.FirstOrDefault((CueDataClass x) => x.RecID == cueDataClass.RecID);
-						bool flag4 = cueDataClass2 != null;
-						if (flag4)
+						if (cueDataClass2 != null)
 						{
 							list2.Add(cueDataClass);
 						}
@@ -191,20 +181,17 @@ namespace ZalbeRel
 		/// </summary>
 		private void stepsListView_FormatRow(object sender, FormatRowEventArgs e)
 		{
-			bool active = StepFireManager.Manager.active;
-			if (active)
+			if (StepFireManager.Manager.active)
 			{
 				e.UseCellFormatEvents = false;
 				var cueDataClass = (CueDataClass)e.Model;
-				bool flag = cueDataClass.Status == 1;
-				if (flag)
+				if (cueDataClass.Status == 1)
 				{
 					e.Item.BackColor = Color.Orange;
 				}
 				else
 				{
-					bool flag2 = cueDataClass.Status == 2;
-					if (flag2)
+					if (cueDataClass.Status == 2)
 					{
 						e.Item.BackColor = Color.FromArgb(255, Color.LightGray);
 					}
@@ -226,21 +213,17 @@ namespace ZalbeRel
 		/// </summary>
 		private void stepsListView_FormatCell(object sender, FormatCellEventArgs e)
 		{
-			bool flag = e.Column == stepBreakTimeColumn;
-			if (flag)
+			if (e.Column == stepBreakTimeColumn)
 			{
 				e.SubItem.BackColor = Color.LightGray;
 			}
-			bool flag2 = e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn;
-			if (flag2)
+			if (e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn)
 			{
 				var cueDataClass = (CueDataClass)e.Model;
 				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
-				bool flag3 = cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue;
-				if (flag3)
+				if (cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue)
 				{
-					bool flag4 = cueDataClass.RecID != cueDataClass2.RecID;
-					if (flag4)
+					if (cueDataClass.RecID != cueDataClass2.RecID)
 					{
 						e.SubItem.BackColor = Color.LightGray;
 					}
@@ -260,8 +243,7 @@ namespace ZalbeRel
 
 		private void stepsListView_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
-			bool flag = !ScriptSyncManager.Manager.scriptRunning && !ScriptSyncManager.Manager.scriptPaused;
-			if (flag)
+			if (!ScriptSyncManager.Manager.scriptRunning && !ScriptSyncManager.Manager.scriptPaused)
 			{
 				EditStepCue();
 			}
@@ -289,25 +271,21 @@ namespace ZalbeRel
 				SetStepsCommandsLook();
 				CueManager.Manager.SetSelectedCues(list, UpdateCueInterface.CueArea);
 			}
-			bool flag = e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn;
-			if (flag)
+			if (e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn)
 			{
 				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
 				// Only the first cue of a grouped area owns its ignition time and firing type,
 				// so edits on the other cues in that area are cancelled.
-				bool flag2 = cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue;
-				if (flag2)
+				if (cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue)
 				{
-					bool flag3 = cueDataClass.RecID != cueDataClass2.RecID;
-					if (flag3)
+					if (cueDataClass.RecID != cueDataClass2.RecID)
 					{
 						e.Cancel = true;
 						return;
 					}
 				}
 			}
-			bool flag4 = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn;
-			if (flag4)
+			if (e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn)
 			{
 				var textBox = (TextBox)e.Control;
 				// The handler is removed again in CellEditFinishing; without that, each edit
@@ -316,11 +294,9 @@ namespace ZalbeRel
 			}
 			else
 			{
-				bool flag5 = e.Column == stepAreaColumn || e.Column == stepCueColumn;
-				if (!flag5)
+				if (e.Column != stepAreaColumn && e.Column != stepCueColumn)
 				{
-					bool flag6 = e.Column == stepFiringTypeColumn;
-					if (flag6)
+					if (e.Column == stepFiringTypeColumn)
 					{
 						var comboBox = new ComboBox();
 						comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -332,8 +308,7 @@ namespace ZalbeRel
 						// values, because the index is cast back in CellEditFinishing.
 						// Negative values show as Cue.
 						int num = (int)cueDataClass.FiringType;
-						bool flag7 = num < 0;
-						if (flag7)
+						if (num < 0)
 						{
 							num = 0;
 						}
@@ -343,8 +318,7 @@ namespace ZalbeRel
 					}
 					else
 					{
-						bool flag8 = e.Column == stepModuleColumn;
-						if (flag8)
+						if (e.Column == stepModuleColumn)
 						{
 							var comboBox = new ComboBox();
 							comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -356,14 +330,12 @@ namespace ZalbeRel
 							foreach (var hardwareDataClass in modules)
 							{
 								int width = TextRenderer.MeasureText(hardwareDataClass.Name, comboBox.Font).Width;
-								bool flag9 = width >= num2;
-								if (flag9)
+								if (width >= num2)
 								{
 									num2 = width;
 								}
 								comboBox.Items.Add(hardwareDataClass.Name);
-								bool flag10 = cueDataClass.ModuleName() == hardwareDataClass.Name;
-								if (flag10)
+								if (cueDataClass.ModuleName() == hardwareDataClass.Name)
 								{
 									comboBox.SelectedItem = hardwareDataClass.Name;
 								}
@@ -386,8 +358,7 @@ namespace ZalbeRel
 					case ModuleType.emyplayBT12C:
 					case ModuleType.remoteMS12Q:
 					case ModuleType.bc12R:
-						bool flag11 = e.Column == stepAreaColumn;
-						if (flag11)
+						if (e.Column == stepAreaColumn)
 						{
 							upDown.Minimum = decimal.One;
 							upDown.Maximum = 99m;
@@ -399,8 +370,7 @@ namespace ZalbeRel
 						}
 						break;
 					case ModuleType.bilusocnDC24A:
-						bool flag13 = e.Column == stepAreaColumn;
-						if (flag13)
+						if (e.Column == stepAreaColumn)
 						{
 							upDown.Minimum = decimal.Zero;
 							upDown.Maximum = 9m;
@@ -413,8 +383,7 @@ namespace ZalbeRel
 						break;
 					case ModuleType.happinessDC24R:
 					case ModuleType.happinessDC24R_2:
-						bool flag12 = e.Column == stepAreaColumn;
-						if (flag12)
+						if (e.Column == stepAreaColumn)
 						{
 							upDown.Minimum = decimal.One;
 							upDown.Maximum = 99m;
@@ -426,8 +395,7 @@ namespace ZalbeRel
 						}
 						break;
 					case ModuleType.stageliDC24W:
-						bool flag14 = e.Column == stepAreaColumn;
-						if (flag14)
+						if (e.Column == stepAreaColumn)
 						{
 							upDown.Minimum = decimal.Zero;
 							upDown.Maximum = 99m;
@@ -447,8 +415,7 @@ namespace ZalbeRel
 
 		private void stepsListView_CellEditValidating(object sender, CellEditEventArgs e)
 		{
-			bool flag = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn;
-			if (flag)
+			if (e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn)
 			{
 				var textBox = (TextBox)e.Control;
 				FixTimeField(textBox);
@@ -459,21 +426,17 @@ namespace ZalbeRel
 		{
 			var cueDataClass = (CueDataClass)e.RowObject;
 			cueDataClass.RefreshTimestamp();
-			bool flag = e.Column == stepModuleColumn && e.Control is ComboBox;
-			if (flag)
+			if (e.Column == stepModuleColumn && e.Control is ComboBox)
 			{
 				var comboBox = e.Control as ComboBox;
-				bool flag2 = comboBox != null;
-				if (flag2)
+				if (comboBox != null)
 				{
 					// Modules are looked up by display name in the list loaded when editing
 					// started, so if two modules share a name, the first one wins.
 					var hardwareDataClass = modules.FirstOrDefault((HardwareDataClass x) => x.Name == comboBox.Text);
-					bool flag3 = hardwareDataClass != null;
-					if (flag3)
+					if (hardwareDataClass != null)
 					{
-						bool flag4 = cueDataClass.ModuleID == hardwareDataClass.RecID;
-						if (flag4)
+						if (cueDataClass.ModuleID == hardwareDataClass.RecID)
 						{
 							// Each early return below skips saving, refreshing and syncing when
 							// the value has not changed.
@@ -484,13 +447,11 @@ namespace ZalbeRel
 				}
 			}
 			var list = new List<CueDataClass>();
-			bool flag5 = e.Column == stepFiringTypeColumn && e.Control is ComboBox;
-			if (flag5)
+			if (e.Column == stepFiringTypeColumn && e.Control is ComboBox)
 			{
 				var comboBox2 = (ComboBox)e.Control;
 				var firingType = (FiringType)comboBox2.SelectedIndex;
-				bool flag6 = cueDataClass.FiringType == firingType;
-				if (flag6)
+				if (cueDataClass.FiringType == firingType)
 				{
 					return;
 				}
@@ -504,29 +465,24 @@ namespace ZalbeRel
 				// refresh, and only the remaining cues are redrawn.
 				list = CueManager.Manager.SetAreaFiring(cueDataClass, cueDataClass.FiringType);
 			}
-			bool flag7 = e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn || e.Column == stepNameColumn;
-			if (flag7)
+			if (e.Column == stepIgnitionTimeColumn || e.Column == stepDurationColumn || e.Column == stepDelayColumn || e.Column == stepNameColumn)
 			{
-				bool flag8 = e.Column != stepNameColumn;
-				if (flag8)
+				if (e.Column != stepNameColumn)
 				{
 					var textBox = (TextBox)e.Control;
 					textBox.KeyPress -= timeTextBox_KeyPress;
 				}
 			}
-			bool flag9 = e.Column == stepIgnitionTimeColumn;
-			if (flag9)
+			if (e.Column == stepIgnitionTimeColumn)
 			{
 				var num = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
-				bool flag10 = cueDataClass.IgnitionTime == num;
-				if (flag10)
+				if (cueDataClass.IgnitionTime == num)
 				{
 					return;
 				}
 				cueDataClass.IgnitionTime = num;
 				cueDataClass.CalculateBreakTime();
-				bool flag11 = cueDataClass.FiringType != FiringType.Cue;
-				if (flag11)
+				if (cueDataClass.FiringType != FiringType.Cue)
 				{
 					SaveCues(new List<CueDataClass>
 					{
@@ -535,23 +491,19 @@ namespace ZalbeRel
 					list = CueManager.Manager.SetAreaFiring(cueDataClass, cueDataClass.FiringType);
 				}
 			}
-			bool flag12 = e.Column == stepDurationColumn;
-			if (flag12)
+			if (e.Column == stepDurationColumn)
 			{
 				var num2 = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
-				bool flag13 = cueDataClass.Duration == num2;
-				if (flag13)
+				if (cueDataClass.Duration == num2)
 				{
 					return;
 				}
 				cueDataClass.Duration = num2;
 			}
-			bool flag14 = e.Column == stepDelayColumn;
-			if (flag14)
+			if (e.Column == stepDelayColumn)
 			{
 				var num3 = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
-				bool flag15 = cueDataClass.Delay == num3;
-				if (flag15)
+				if (cueDataClass.Delay == num3)
 				{
 					return;
 				}
@@ -563,8 +515,7 @@ namespace ZalbeRel
 			{
 				cueDataClass
 			});
-			bool flag16 = list.Count > 0;
-			if (flag16)
+			if (list.Count > 0)
 			{
 				list.RemoveAt(0);
 				stepsListView.RefreshObjects(list);
@@ -619,16 +570,14 @@ namespace ZalbeRel
 						// Status is copied onto the listed instances matched by RecID, and the
 						// list is then re-sorted, since the sort may depend on status.
 						var cueDataClass = stepsListView.Objects.Cast<CueDataClass>().FirstOrDefault((CueDataClass x) => x.RecID == cue.RecID);
-						bool flag = cueDataClass != null;
-						if (flag)
+						if (cueDataClass != null)
 						{
 							cueDataClass.Status = cue.Status;
 							list.Add(cueDataClass);
 						}
 					}
 				}
-				bool flag2 = list.Count > 0;
-				if (flag2)
+				if (list.Count > 0)
 				{
 					stepsListView.RefreshObjects(list);
 					stepsListView.Sort();
@@ -644,14 +593,12 @@ namespace ZalbeRel
 
 		private void UpdateStepsTotals()
 		{
-			bool flag = currentItemTab != ItemTab.Steps;
-			if (!flag)
+			if (currentItemTab == ItemTab.Steps)
 			{
 				try
 				{
 					UpdateStepsTotalsValues();
-					bool flag2 = stepsBackgroundWorker == null;
-					if (flag2)
+					if (stepsBackgroundWorker == null)
 					{
 						// The worker is created lazily and recreated after an abort; handlers are
 						// attached once per instance and detached before disposal so a stale
@@ -663,8 +610,7 @@ namespace ZalbeRel
 					// A running count is aborted and restarted rather than queued, so the totals
 					// always reflect the latest filter; updatingStepsTotals covers the gap before
 					// IsBusy turns true.
-					bool flag3 = stepsBackgroundWorker.IsBusy || updatingStepsTotals;
-					if (flag3)
+					if (stepsBackgroundWorker.IsBusy || updatingStepsTotals)
 					{
 						stepsBackgroundWorker.DoWork -= stepsBackgroundWorker_DoWork;
 						stepsBackgroundWorker.RunWorkerCompleted -= stepsBackgroundWorker_RunWorkerCompleted;
@@ -684,8 +630,7 @@ namespace ZalbeRel
 						{
 							Application.DoEvents();
 						}
-						bool flag4 = !stepsBackgroundWorker.IsBusy;
-						if (flag4)
+						if (!stepsBackgroundWorker.IsBusy)
 						{
 							// Counts are taken over FilteredObjects, so totals follow the current
 							// search filter; the list is copied before the worker starts.
@@ -701,8 +646,7 @@ namespace ZalbeRel
 
 		private bool IncludeStepCue(CueDataClass item)
 		{
-			bool flag = IncludeByColumn(stepNameColumn, item.Name) && IncludeByColumn(stepAreaColumn, item.Area.ToString()) && IncludeByColumn(stepCueColumn, item.Cue.ToString()) && IncludeByColumn(stepIgnitionTimeColumn, item.IgnitionTimeStr()) && IncludeByColumn(stepBreakTimeColumn, item.BreakTimeStr()) && IncludeByColumn(stepDurationColumn, item.DurationStr()) && IncludeByColumn(stepDelayColumn, item.DelayStr()) && IncludeByColumn(stepShotsColumn, item.Shots.ToString()) && IncludeByColumn(stepDescriptionColumn, item.Description) && IncludeByColumn(stepCaliberColumn, item.Caliber.ToString()) && IncludeByColumn(stepPositionColumn, item.Position) && IncludeByColumn(stepAngleColumn, item.Angle.ToString());
-			return flag && IncludeByColumn(stepModuleColumn, item.ModuleName());
+			return IncludeByColumn(stepNameColumn, item.Name) && IncludeByColumn(stepAreaColumn, item.Area.ToString()) && IncludeByColumn(stepCueColumn, item.Cue.ToString()) && IncludeByColumn(stepIgnitionTimeColumn, item.IgnitionTimeStr()) && IncludeByColumn(stepBreakTimeColumn, item.BreakTimeStr()) && IncludeByColumn(stepDurationColumn, item.DurationStr()) && IncludeByColumn(stepDelayColumn, item.DelayStr()) && IncludeByColumn(stepShotsColumn, item.Shots.ToString()) && IncludeByColumn(stepDescriptionColumn, item.Description) && IncludeByColumn(stepCaliberColumn, item.Caliber.ToString()) && IncludeByColumn(stepPositionColumn, item.Position) && IncludeByColumn(stepAngleColumn, item.Angle.ToString()) && IncludeByColumn(stepModuleColumn, item.ModuleName());
 		}
 
 		private void AddStepCueToTotals(CueDataClass cue)
@@ -712,8 +656,7 @@ namespace ZalbeRel
 
 		private void UpdateStepsTotalsValues()
 		{
-			bool flag = itemTotalLabel == null || totalStepsLabel == null;
-			if (!flag)
+			if (itemTotalLabel != null && totalStepsLabel != null)
 			{
 				try
 				{
@@ -740,8 +683,7 @@ namespace ZalbeRel
 			stepCueTotals = 0;
 			try
 			{
-				bool flag = DataSyncManager.Instance.isShuttingDown;
-				if (!flag)
+				if (!DataSyncManager.Instance.isShuttingDown)
 				{
 					// Online changes stay paused until RunWorkerCompleted clears the flag in its
 					// finally block, including after cancel or error.
@@ -749,8 +691,7 @@ namespace ZalbeRel
 					finishedCalculatingStepsTotals = false;
 					stepsTotalCalculationErrored = false;
 					// No DoEvents on this worker thread: under Mono it would pump the window's X events from a second thread, which crashes.
-					bool flag2 = !stepsListView.IsDisposed;
-					if (flag2)
+					if (!stepsListView.IsDisposed)
 					{
 						stepsListView.Invoke(new MethodInvoker(delegate()
 						{
@@ -764,21 +705,18 @@ namespace ZalbeRel
 					var list = new List<string>();
 					foreach (var cueDataClass in cues)
 					{
-						bool flag3 = stepsBackgroundWorker == null || stepsBackgroundWorker.CancellationPending;
-						if (flag3)
+						if (stepsBackgroundWorker == null || stepsBackgroundWorker.CancellationPending)
 						{
 							e.Cancel = true;
 							return;
 						}
-						bool flag4 = IncludeStepCue(cueDataClass);
-						if (flag4)
+						if (IncludeStepCue(cueDataClass))
 						{
 							// Collects distinct StepIDs, so stepTotals is the number of steps with
 							// at least one matching cue; e.g. cues in steps A, A, B give Steps 2
 							// and Total 3.
 							var text = list.FirstOrDefault((string x) => x == cueDataClass.StepID);
-							bool flag5 = text == null;
-							if (flag5)
+							if (text == null)
 							{
 								list.Add(cueDataClass.StepID);
 							}
@@ -801,8 +739,7 @@ namespace ZalbeRel
 		{
 			try
 			{
-				bool flag = finishedCalculatingStepsTotals;
-				if (flag)
+				if (finishedCalculatingStepsTotals)
 				{
 					UpdateStepsTotalsValues();
 				}
@@ -816,8 +753,7 @@ namespace ZalbeRel
 				updatingStepsTotals = false;
 			}
 			// A failed count is retried in full; a failure that repeats will keep retrying.
-			bool flag2 = stepsTotalCalculationErrored;
-			if (flag2)
+			if (stepsTotalCalculationErrored)
 			{
 				UpdateStepsTotals();
 			}
