@@ -527,11 +527,11 @@ namespace ZalbeRel
             {
                 e.UseCellFormatEvents = false;
                 var cue = (CueDataClass)e.Model;
-                if (cue.Status == 1)
+                if (cue.Status == CueStatus.Running)
                 {
                     e.Item.BackColor = Color.Orange;
                 }
-                else if (cue.Status == 2)
+                else if (cue.Status == CueStatus.Complete)
                 {
                     e.Item.BackColor = Color.FromArgb(255, Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                 }

@@ -339,11 +339,11 @@ namespace ZalbeRel
             if (ScriptSyncManager.Manager.scriptRunning || ScriptSyncManager.Manager.scriptPaused)
             {
                 CueDataClass cue = (CueDataClass)e.Model;
-                if (cue.Status == 1)
+                if (cue.Status == CueStatus.Running)
                 {
                     e.Item.BackColor = Color.Orange;
                 }
-                else if (cue.Status == 2)
+                else if (cue.Status == CueStatus.Complete)
                 {
                     e.Item.BackColor = Color.FromArgb(255, Color.LightGray);
                 }
@@ -814,7 +814,7 @@ namespace ZalbeRel
         {
             // Only type 1 cues of the current show that are not marked deleted count; with no
             // current show nothing is included.
-            if (currentShow == null || cueItem.CueType != 1)
+            if (currentShow == null || cueItem.CueType != (int)CueType.DMX)
             {
                 return false;
             }

@@ -185,13 +185,13 @@ namespace ZalbeRel
 			{
 				e.UseCellFormatEvents = false;
 				var cueDataClass = (CueDataClass)e.Model;
-				if (cueDataClass.Status == 1)
+				if (cueDataClass.Status == CueStatus.Running)
 				{
 					e.Item.BackColor = Color.Orange;
 				}
 				else
 				{
-					if (cueDataClass.Status == 2)
+					if (cueDataClass.Status == CueStatus.Complete)
 					{
 						e.Item.BackColor = Color.FromArgb(255, Color.LightGray);
 					}
