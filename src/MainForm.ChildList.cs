@@ -459,8 +459,8 @@ namespace ZalbeRel
                 var selectedCues = new List<CueDataClass>();
                 foreach (CueDataClass cue in cuesListView.Objects)
                 {
-                    var dr = cues.FirstOrDefault(x => x.RecID == cue.RecID);
-                    if (dr != null)
+                    var match = cues.FirstOrDefault(x => x.RecID == cue.RecID);
+                    if (match != null)
                     {
                         selectedCues.Add(cue);
                     }

@@ -637,8 +637,8 @@ namespace ZalbeRel
                 // rows with a null RecID never match.
                 foreach (var record in changedList)
                 {
-                    var nn = remainingCues.FirstOrDefault(x => x.RecID != null && x.RecID == record.RecID);
-                    var found = nn != null;
+                    var existingCue = remainingCues.FirstOrDefault(x => x.RecID != null && x.RecID == record.RecID);
+                    var found = existingCue != null;
                     // A record that can no longer be refreshed from the database is treated as not
                     // included, so an existing row for it is removed.
                     var include = IncludeCue(record) && (DatabaseManager.Instance.RefreshCue(record) != null);
@@ -650,19 +650,19 @@ namespace ZalbeRel
                         {
                             if (record.WasDeleted)
                             {
-                                deleteObjects.Add(nn);
+                                deleteObjects.Add(existingCue);
                             }
                             else
                             {
                                 // The existing row object is updated in place, so the list keeps
                                 // the same instance and selection.
-                                nn.CopyFrom(record);
-                                updateObjects.Add(nn);
+                                existingCue.CopyFrom(record);
+                                updateObjects.Add(existingCue);
                             }
                         }
                         else
                         {
-                            deleteObjects.Add(nn);
+                            deleteObjects.Add(existingCue);
                         }
                     }
                     else
@@ -755,7 +755,7 @@ namespace ZalbeRel
                 {
                     var s = colInfo.Split('|');
                     var columnName = s.First();
-                    var visable = s[1] == "1";
+                    var visible = s[1] == "1";
                     // The width is the last field; a malformed entry throws here.
                     var width = int.Parse(s.Last());
                     // Saved entries with no matching column are skipped, and they do not advance
@@ -764,7 +764,7 @@ namespace ZalbeRel
                     if (column != null)
                     {
                         column.LastDisplayIndex = displayIndex;
-                        column.IsVisible = visable;
+                        column.IsVisible = visible;
                         if (column.IsVisible)
                             lastColumn = column;
                         column.Width = width;

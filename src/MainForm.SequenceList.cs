@@ -189,20 +189,20 @@ namespace ZalbeRel
                 // The flag is set here and never cleared in this method.
                 updatingSequenceData = true;
 
-                List<SequenceDataClass> giftItems = DatabaseManager.Instance.AllSequenceItems(false);
+                List<SequenceDataClass> sequences = DatabaseManager.Instance.AllSequenceItems(false);
 
                 // The current selection is remembered only when data exists; otherwise the
                 // previous index is kept.
-                if (giftItems.Count > 0)
+                if (sequences.Count > 0)
                 {
                     selectedSequenceIndex = sequenceListView.SelectedIndex;
                 }
 
-                sequenceListView.Objects = giftItems;
+                sequenceListView.Objects = sequences;
                 sequenceListView.Update();
                 // The old index is restored only if it is still in range after the reload; it
                 // points at a position, not the same sequence.
-                if (selectedSequenceIndex < giftItems.Count)
+                if (selectedSequenceIndex < sequences.Count)
                 {
                     sequenceListView.SelectedIndex = selectedSequenceIndex;
                 }
@@ -251,10 +251,10 @@ namespace ZalbeRel
 
         void OpenSequenceEntry(string recID, bool duplicate = false)
         {
-            SequenceEntryForm gef = new SequenceEntryForm();
-            gef.sequenceRecID = recID;
-            gef.duplicateRecord = duplicate;
-            gef.ShowDialog();
+            SequenceEntryForm entryForm = new SequenceEntryForm();
+            entryForm.sequenceRecID = recID;
+            entryForm.duplicateRecord = duplicate;
+            entryForm.ShowDialog();
         }
 
         void DuplicateSequence()

@@ -29,8 +29,8 @@ namespace ZalbeRel
                 // Delete a single item
                 StashItemDataClass item = (StashItemDataClass)stashListView.SelectedItem.RowObject;
                 string question = "Are you sure you want to delete this Stash Item?";
-                DialogResult res = MessageBox.Show(question, "Delete Stash Item", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (res == DialogResult.Yes)
+                DialogResult answer = MessageBox.Show(question, "Delete Stash Item", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (answer == DialogResult.Yes)
                 {
                     // The item is only marked as deleted in the database. A sync check follows
                     // when the connection is available, so the deletion can propagate before the
@@ -48,8 +48,8 @@ namespace ZalbeRel
             {
                 // Delete multiple items
                 string question = "Are you sure you want to delete the selected Stash Items?";
-                DialogResult res = MessageBox.Show(question, "Delete Stash Items", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (res == DialogResult.Yes)
+                DialogResult answer = MessageBox.Show(question, "Delete Stash Items", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (answer == DialogResult.Yes)
                 {
                     // Rows are removed from the view while SelectedItems is being enumerated. The
                     // sync check then runs once for the whole batch, not once per item.
@@ -72,9 +72,9 @@ namespace ZalbeRel
         private void PrintStashReport()
         {
             List<object> rows = new List<object>();
-            foreach (StashListingDataClass sld in GetStashReportData())
+            foreach (StashListingDataClass listing in GetStashReportData())
             {
-                rows.Add(sld);
+                rows.Add(listing);
             }
             var reportView = new ReportViewerForm();
             reportView.reportTitle = "Stash Listing Report";
@@ -102,12 +102,11 @@ namespace ZalbeRel
         private List<StashListingDataClass> GetStashReportData()
         {
             List<StashListingDataClass> items = new List<StashListingDataClass>();
-            foreach (StashItemDataClass sdi in stashListView.Objects)
+            foreach (StashItemDataClass stashItem in stashListView.Objects)
             {
-                if (IncludeStashItem(sdi))
+                if (IncludeStashItem(stashItem))
                 {
-                    var si = new StashListingDataClass(sdi);
-                    items.Add(si);
+                    items.Add(new StashListingDataClass(stashItem));
                 }
             }
             return items;
@@ -219,9 +218,9 @@ namespace ZalbeRel
                 }
                 else
                 {
-                    foreach (CueDataClass dr in cuesListView.SelectedObjects)
+                    foreach (CueDataClass cue in cuesListView.SelectedObjects)
                     {
-                        updatedCues.Add(DatabaseManager.Instance.UpdateCue(dr, stashItem));
+                        updatedCues.Add(DatabaseManager.Instance.UpdateCue(cue, stashItem));
                     }
                 }
 
@@ -242,9 +241,9 @@ namespace ZalbeRel
                 }
                 else
                 {
-                    foreach (CueDataClass dr in stepsListView.SelectedObjects)
+                    foreach (CueDataClass cue in stepsListView.SelectedObjects)
                     {
-                        updatedCues.Add(DatabaseManager.Instance.UpdateCue(dr, stashItem));
+                        updatedCues.Add(DatabaseManager.Instance.UpdateCue(cue, stashItem));
                     }
                 }
             }
@@ -751,14 +750,14 @@ namespace ZalbeRel
                 {
                     var parts = value.Split('|');
                     string columnName = parts.First();
-                    bool visiable = parts[1] == "1";
+                    bool visible = parts[1] == "1";
                     int width = int.Parse(parts.Last());
 
                     var column = stepColumns.Find(x => x.Text == columnName);
                     if (column != null)
                     {
                         column.LastDisplayIndex = displayIndex;
-                        column.IsVisible = visiable;
+                        column.IsVisible = visible;
                         if (column.IsVisible)
                         {
                             prevCol = column;

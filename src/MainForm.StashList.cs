@@ -326,11 +326,11 @@ namespace ZalbeRel
         /// </summary>
         void OpenStashEntry(string stashItemRecID, bool duplicate = false)
         {
-            using (StashItemEntryForm mtegf = new StashItemEntryForm())
+            using (StashItemEntryForm entryForm = new StashItemEntryForm())
             {
-                mtegf.stashItemRecID = stashItemRecID;
-                mtegf.duplicateRecord = duplicate;
-                mtegf.ShowDialog();
+                entryForm.stashItemRecID = stashItemRecID;
+                entryForm.duplicateRecord = duplicate;
+                entryForm.ShowDialog();
             }
         }
 
@@ -338,8 +338,8 @@ namespace ZalbeRel
         {
             if (stashListView.SelectedItem != null)
             {
-                StashItemDataClass sequenceData = (StashItemDataClass)stashListView.SelectedItem.RowObject;
-                OpenStashEntry(sequenceData.RecID, true);
+                StashItemDataClass stashItem = (StashItemDataClass)stashListView.SelectedItem.RowObject;
+                OpenStashEntry(stashItem.RecID, true);
             }
         }
 
@@ -347,8 +347,8 @@ namespace ZalbeRel
         {
             if (stashListView.SelectedItem != null)
             {
-                StashItemDataClass sequenceData = (StashItemDataClass)stashListView.SelectedItem.RowObject;
-                OpenStashEntry(sequenceData.RecID);
+                StashItemDataClass stashItem = (StashItemDataClass)stashListView.SelectedItem.RowObject;
+                OpenStashEntry(stashItem.RecID);
             }
         }
         #endregion

@@ -82,8 +82,8 @@ namespace ZalbeRel
 			{
 				// The prompt is made plural when more than one row is selected.
 				var text = "Are you sure you want to delete the selected Cue" + ((stepsListView.SelectedItems.Count > 1) ? "s?" : "?");
-				var obj = MessageBox.Show(text, "Delete Cues", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-				if (obj == DialogResult.Yes)
+				var answer = MessageBox.Show(text, "Delete Cues", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				if (answer == DialogResult.Yes)
 				{
 					foreach (CueDataClass cueDataClass in stepsListView.SelectedObjects)
 					{
@@ -777,9 +777,9 @@ namespace ZalbeRel
 		{
 			// The timer is created here but not started. Cue container events and CueManager
 			// events both route to the same handlers.
-			indicatonTimer = new Timer();
-			indicatonTimer.Interval = intervalMilliseconds;
-			indicatonTimer.Tick += IndicatorTimerFired;
+			indicatorTimer = new Timer();
+			indicatorTimer.Interval = intervalMilliseconds;
+			indicatorTimer.Tick += IndicatorTimerFired;
 			cueContainer.cuesUpdated += CuesUpdated;
 			cueContainer.cuesSelectionChanged += CuesSelectionChanged;
 			cueContainer.cueDoubleClicked += CueDoubleClicked;

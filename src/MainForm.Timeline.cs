@@ -302,7 +302,7 @@ namespace ZalbeRel
             cueContainer.SetTimeIndicatorLook(currentTime);
             musicPlaying = false;
             showPlaying = false;
-            indicatonTimer.Stop();
+            indicatorTimer.Stop();
 
             SetMusicControlsLook();
             SetShowInfoLook();
@@ -329,7 +329,7 @@ namespace ZalbeRel
             musicPlaying = false;
             showPlaying = false;
             cueContainer.SetTimeIndicatorLook(currentTime);
-            indicatonTimer.Stop();
+            indicatorTimer.Stop();
             PauseIndicator();
 
             SetMusicControlsLook();
@@ -807,12 +807,12 @@ namespace ZalbeRel
             startTime = DateTime.Now.AddSeconds(-currentTime);
             startTime.AddSeconds(-bumpTime);
             bumpTime = 0;
-            indicatonTimer.Start();
+            indicatorTimer.Start();
         }
 
         private void PauseIndicator()
         {
-            indicatonTimer.Stop();
+            indicatorTimer.Stop();
         }
         #endregion
     }

@@ -347,7 +347,7 @@ namespace ZalbeRel
         /// <summary>
         /// Runs on the UI thread, so its handler can update controls directly.
         /// </summary>
-        System.Windows.Forms.Timer indicatonTimer;
+        System.Windows.Forms.Timer indicatorTimer;
         DateTime startTime;
         System.Windows.Forms.Timer stepFireTimer;
         /// <summary>
