@@ -379,7 +379,7 @@ namespace ZalbeRel
 
 		#endregion
 
-		#region StashTab Looks
+		#region Stash Tab Looks
 		
 		private void SetStashTabsLook()
 		{

@@ -21,7 +21,7 @@ namespace ZalbeRel
 {
     public partial class MainForm : Form
     {
-        //Cue ItemTab
+        //Cue Tab
         int selectedCueIndex = 0;
         /// <summary>
         /// When set, selection changes in the cue list are ignored. This is meant for changes the
@@ -49,7 +49,7 @@ namespace ZalbeRel
         /// </summary>
         int cueTotal = 0;
 
-        //DMX ItemTab
+        //DMX Tab
         int selectedDMXIndex = 0;
         bool ignoreDMXListSelectionChange;
         OLVListItem lastSelectedDMXItem;
@@ -378,7 +378,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Item ItemTab Actions
+        #region Item Tab Actions
 
         /// <summary>
         /// Every keystroke is sent to the search routine of the tab being shown. The other tabs
@@ -426,7 +426,7 @@ namespace ZalbeRel
         #endregion
 
 
-        #region Add ItemTab
+        #region Add Item
 
         /// <summary>
         /// The Cues and DMX entry forms open with no existing item, which creates a new one. The
@@ -455,7 +455,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Duplicate ItemTab
+        #region Duplicate Item
 
         void DuplicateItem()
         {
@@ -480,7 +480,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Edit ItemTab
+        #region Edit Item
 
         void EditItem()
         {
@@ -507,7 +507,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Delete ItemTab
+        #region Delete Item
 
         void DeleteItems()
         {
@@ -803,7 +803,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Stash ItemTab Actions
+        #region Stash Tab Actions
 
         /// <summary>
         /// Searching is not available on the Sequence tab, so typing there has no effect.
@@ -843,7 +843,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Add ItemTab
+        #region Add Stash
 
         /// <summary>
         /// On the Master tab, "add" copies a master product into the stash instead of opening an
@@ -872,7 +872,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Duplicate ItemTab
+        #region Duplicate Stash
 
         /// <summary>
         /// The Master tab has no duplicate action. Only stash items and sequences can be
@@ -900,7 +900,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Edit ItemTab
+        #region Edit Stash
 
         /// <summary>
         /// Unlike duplicate and delete, edit also works on the Master tab.
@@ -929,7 +929,7 @@ namespace ZalbeRel
 
         #endregion
 
-        #region Delete ItemTab
+        #region Delete Stash
 
         /// <summary>
         /// Master list entries cannot be deleted here. Only stash items and sequences can.
