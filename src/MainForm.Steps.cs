@@ -162,8 +162,8 @@ namespace ZalbeRel
 						var cueDataClass = (CueDataClass)item;
 						// Rows are matched by RecID, not by reference, because FullCueSelection
 						// may return other instances.
-						var cueDataClass2 = list.FirstOrDefault((CueDataClass x) => x.RecID == cueDataClass.RecID);
-						if (cueDataClass2 != null)
+						var match = list.FirstOrDefault((CueDataClass x) => x.RecID == cueDataClass.RecID);
+						if (match != null)
 						{
 							list2.Add(cueDataClass);
 						}
@@ -220,10 +220,10 @@ namespace ZalbeRel
 			if (e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn)
 			{
 				var cueDataClass = (CueDataClass)e.Model;
-				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
-				if (cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue)
+				var firstCue = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
+				if (firstCue != null && cueDataClass.FiringType != FiringType.Cue)
 				{
-					if (cueDataClass.RecID != cueDataClass2.RecID)
+					if (cueDataClass.RecID != firstCue.RecID)
 					{
 						e.SubItem.BackColor = Color.LightGray;
 					}
@@ -273,12 +273,12 @@ namespace ZalbeRel
 			}
 			if (e.Column == stepIgnitionTimeColumn || e.Column == stepFiringTypeColumn)
 			{
-				var cueDataClass2 = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
+				var firstCue = CueManager.Manager.FirstCueForArea(cueDataClass.Area, cueDataClass.ShowID);
 				// Only the first cue of a grouped area owns its ignition time and firing type,
 				// so edits on the other cues in that area are cancelled.
-				if (cueDataClass2 != null && cueDataClass.FiringType != FiringType.Cue)
+				if (firstCue != null && cueDataClass.FiringType != FiringType.Cue)
 				{
-					if (cueDataClass.RecID != cueDataClass2.RecID)
+					if (cueDataClass.RecID != firstCue.RecID)
 					{
 						e.Cancel = true;
 						return;
