@@ -146,11 +146,6 @@ namespace ZalbeRel
 
             SetGridLook();
 
-            if (cuesListView.SelectedItem != null)
-            {
-                var cue = (CueDataClass)cuesListView.SelectedItem.RowObject;
-            }
-            
             SetAutoNumberLook();
         }
 

@@ -786,7 +786,6 @@ namespace ZalbeRel
         {
             var itemSelected = dmxListView.SelectedObject != null;
             var itemsSelected = dmxListView.SelectedObjects.Count > 0;
-            var itemClicked = dmxListView.SelectedItem != null;
 
             addItemStripButton.Enabled = currentShow != null;
             addCueStripButton.Visible = false;
@@ -799,11 +798,6 @@ namespace ZalbeRel
             duplicateItemMenuItem.Enabled = itemSelected;
             editItemMenuItem.Enabled = itemSelected;
             deleteItemMenuItem.Enabled = itemsSelected;
-
-            if (itemClicked)
-            {
-                var selectedDMX = (CueDataClass)dmxListView.SelectedItem.RowObject;
-            }
         }
 
         public void DMXShowHide(bool show)
