@@ -146,11 +146,6 @@ namespace ZalbeRel
 
             SetGridLook();
 
-            if (cuesListView.SelectedItem != null)
-            {
-                var cue = (CueDataClass)cuesListView.SelectedItem.RowObject;
-            }
-            
             SetAutoNumberLook();
         }
 
@@ -459,8 +454,8 @@ namespace ZalbeRel
                 var selectedCues = new List<CueDataClass>();
                 foreach (CueDataClass cue in cuesListView.Objects)
                 {
-                    var dr = cues.FirstOrDefault(x => x.RecID == cue.RecID);
-                    if (dr != null)
+                    var match = cues.FirstOrDefault(x => x.RecID == cue.RecID);
+                    if (match != null)
                     {
                         selectedCues.Add(cue);
                     }
@@ -527,11 +522,11 @@ namespace ZalbeRel
             {
                 e.UseCellFormatEvents = false;
                 var cue = (CueDataClass)e.Model;
-                if (cue.Status == 1)
+                if (cue.Status == CueStatus.Running)
                 {
                     e.Item.BackColor = Color.Orange;
                 }
-                else if (cue.Status == 2)
+                else if (cue.Status == CueStatus.Complete)
                 {
                     e.Item.BackColor = Color.FromArgb(255, Color.LightGray.R, Color.LightGray.G, Color.LightGray.B);
                 }
