@@ -686,7 +686,7 @@ namespace ZalbeRel
         {
             StepFireManager.Manager.stepChanged += StepChanged;
             StepFireManager.Manager.stepCuesChanged += StepCuesChanged;
-            StepFireManager.Manager.runAutomattedScript += RunAutomattedScript;
+            StepFireManager.Manager.runAutomatedScript += RunAutomattedScript;
 
             stepsListView.SmallImageList = new ImageList();
 
@@ -701,7 +701,7 @@ namespace ZalbeRel
         {
             StepFireManager.Manager.stepChanged -= StepChanged;
             StepFireManager.Manager.stepCuesChanged -= StepCuesChanged;
-            StepFireManager.Manager.runAutomattedScript -= RunAutomattedScript;
+            StepFireManager.Manager.runAutomatedScript -= RunAutomattedScript;
 
             Properties.Settings settings = Properties.Settings.Default;
 

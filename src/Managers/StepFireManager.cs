@@ -48,7 +48,7 @@ namespace ZalbeRel.Managers
                 }
             }
         }
-        public bool automattedScriptRunning = false;
+        public bool automatedScriptRunning = false;
 
         public bool active = false;
 
@@ -73,7 +73,7 @@ namespace ZalbeRel.Managers
         private double nextToBeFiredTime;
 
         private double totalTime = 0;
-        private double automattedScriptTime;
+        private double automatedScriptTime;
 
         // My List
         private List<CueDataClass> stepCuesRemaining
@@ -88,7 +88,7 @@ namespace ZalbeRel.Managers
         public void ArmStepFire()
         {
             active = false;
-            automattedScriptRunning = false;
+            automatedScriptRunning = false;
             // The running step's timer is stopped first, since its tick must not run before
             // FireStep sets currentCues again.
             stepTimer?.Dispose();
@@ -98,7 +98,7 @@ namespace ZalbeRel.Managers
             totalTime = 0;
 
             // Runs before stepCues is reloaded; it only reads the current show, not stepCues.
-            GetAutomattedStartTime();
+            GetAutomatedStartTime();
 
             stepCues = DatabaseManager.Instance.AllStepCues(DataSyncManager.Instance.currentShow, false);
             foreach (CueDataClass Cue in stepCues)
@@ -108,13 +108,13 @@ namespace ZalbeRel.Managers
             stepChanged(true);
         }
 
-        private void GetAutomattedStartTime()
+        private void GetAutomatedStartTime()
         {
             // Set again on every arm, so an earlier show's start time is not kept.
-            automattedScriptTime = 0;
+            automatedScriptTime = 0;
             if (DataSyncManager.Instance.currentShow.HaveMusic)
             {
-                automattedScriptTime = DataSyncManager.Instance.currentShow.MusicStart;
+                automatedScriptTime = DataSyncManager.Instance.currentShow.MusicStart;
             }
 
             // Now Check Non Step Items;
@@ -123,14 +123,14 @@ namespace ZalbeRel.Managers
 
             // Without music the first non-step cue sets the start; with music the earlier of the
             // two does. With neither, the start stays at zero.
-            if (firstNonStepCue != null && (!DataSyncManager.Instance.currentShow.HaveMusic || firstNonStepCue.IgnitionTime < automattedScriptTime))
+            if (firstNonStepCue != null && (!DataSyncManager.Instance.currentShow.HaveMusic || firstNonStepCue.IgnitionTime < automatedScriptTime))
             {
-                automattedScriptTime = firstNonStepCue.IgnitionTime;
+                automatedScriptTime = firstNonStepCue.IgnitionTime;
             }
         }
 
-        public delegate void RunAutomattedScript();
-        public RunAutomattedScript runAutomattedScript;
+        public delegate void RunAutomatedScript();
+        public RunAutomatedScript runAutomatedScript;
       
         public delegate void StepChanged(bool haveMoreSteps);
         public StepChanged stepChanged;
@@ -185,10 +185,10 @@ namespace ZalbeRel.Managers
 
             // totalTime holds the seconds used by finished steps, so the automated script starts
             // once the step time added up passes its start, and only once.
-            if(totalTime + currentTime >= automattedScriptTime &&  !automattedScriptRunning)
+            if(totalTime + currentTime >= automatedScriptTime &&  !automatedScriptRunning)
             {
-                automattedScriptRunning = true;
-                runAutomattedScript();
+                automatedScriptRunning = true;
+                runAutomatedScript();
             }
 
 

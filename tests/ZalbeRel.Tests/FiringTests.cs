@@ -190,7 +190,7 @@ namespace ZalbeRel.Tests
             StepFireManager steps = StepFireManager.Manager;
             steps.stepChanged = more => { };
             steps.stepCuesChanged = changed => { };
-            steps.runAutomattedScript = () => { };
+            steps.runAutomatedScript = () => { };
 
             steps.ArmStepFire();
             Assert.Equal("Armed!", steps.stepStatus);
@@ -213,7 +213,7 @@ namespace ZalbeRel.Tests
             StepFireManager steps = StepFireManager.Manager;
             steps.stepChanged = more => stepTicks++;
             steps.stepCuesChanged = changed => { };
-            steps.runAutomattedScript = () => scriptStarted = DateTime.Now;
+            steps.runAutomatedScript = () => scriptStarted = DateTime.Now;
             return steps;
         }
 
