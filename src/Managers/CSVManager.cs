@@ -106,8 +106,7 @@ namespace ZalbeRel.Managers
 
                 // A file with a header but no data rows still gets a first-row entry, so this
                 // lookup relies on GetFirstRow filling every header key.
-                object input = firstRow[columnName];
-                map.InputData = input;
+                map.InputData = firstRow[columnName];
                 mapping.Add(map);
             }
             
@@ -250,8 +249,7 @@ namespace ZalbeRel.Managers
                             // default, and the rest of the row still loads.
                             try
                             {
-                                Type type = record.GetType();
-                                PropertyInfo prop = type.GetProperty(map.Field);
+                                PropertyInfo prop = record.GetType().GetProperty(map.Field);
                                 if (map.CSVDataType == CSVDataType.ColonTimeType)
                                 {
                                     // Colon-time columns become seconds and are then converted to
