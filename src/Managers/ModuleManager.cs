@@ -60,7 +60,6 @@ namespace ZalbeRel.Managers
                 return areaCompare;
             });
 
-            List<ModuleDataClass> modules = new List<ModuleDataClass>();
             foreach (CueDataClass cue in cuesWithModules)
             {
                 // Pads the outer list up to the area index, so areas with no cues stay null and

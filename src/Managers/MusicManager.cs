@@ -96,9 +96,7 @@ namespace ZalbeRel.Managers
         {
             // Each half of the wave is drawn with a fixed 64 px height, independent of the height
             // argument.
-            int settingsHeight = height - 40;
-            var peakProvider = new WaveFormRendererLib.MaxPeakProvider();
-            var peakProvider2 = new WaveFormRendererLib.AveragePeakProvider(4);
+            var peakProvider = new WaveFormRendererLib.AveragePeakProvider(4);
             var settings = new WaveFormRendererLib.StandardWaveFormRendererSettings();
             settings.BackgroundColor = Color.Black;
             settings.TopPeakPen = Pens.Peru;
@@ -110,7 +108,7 @@ namespace ZalbeRel.Managers
             var renderer = new WaveFormRendererLib.WaveFormRenderer();
             // Averages every 4 samples per peak, which gives a smoother image than taking the
             // maximum.
-            return renderer.Render(filePath, peakProvider2, settings);
+            return renderer.Render(filePath, peakProvider, settings);
         }
 
         public static readonly MusicManager Manager = new MusicManager();
