@@ -685,7 +685,7 @@ namespace ZalbeRel
         {
             StepFireManager.Manager.stepChanged += StepChanged;
             StepFireManager.Manager.stepCuesChanged += StepCuesChanged;
-            StepFireManager.Manager.runAutomattedScript += RunAutomattedScript;
+            StepFireManager.Manager.runAutomatedScript += RunAutomattedScript;
 
             stepsListView.SmallImageList = new ImageList();
 
@@ -700,7 +700,7 @@ namespace ZalbeRel
         {
             StepFireManager.Manager.stepChanged -= StepChanged;
             StepFireManager.Manager.stepCuesChanged -= StepCuesChanged;
-            StepFireManager.Manager.runAutomattedScript -= RunAutomattedScript;
+            StepFireManager.Manager.runAutomatedScript -= RunAutomattedScript;
 
             Properties.Settings settings = Properties.Settings.Default;
 
