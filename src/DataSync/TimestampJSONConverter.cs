@@ -12,8 +12,7 @@ namespace ZalbeRel.DataSync
         public override Timestamp ReadJson(JsonReader reader, Type objectType, Timestamp existingValue, bool hasExistingValue, JsonSerializer serializer)
         {
             // Timestamp.FromDateTime needs a UTC DateTime, so the read value is converted first.
-            DateTime DateTimes = serializer.Deserialize<DateTime>(reader).ToUniversalTime();
-            return Timestamp.FromDateTime(DateTimes);
+            return Timestamp.FromDateTime(serializer.Deserialize<DateTime>(reader).ToUniversalTime());
         }
 
         public override void WriteJson(JsonWriter writer, Timestamp value, JsonSerializer serializer)
