@@ -72,7 +72,7 @@ namespace ZalbeRel.DataSync
 
                 var fileTransferUtility = new TransferUtility(s3Client);
 
-                string UserId = credentials.GetIdentityId();
+                credentials.GetIdentityId();
 
                 try
                 {
@@ -146,7 +146,7 @@ namespace ZalbeRel.DataSync
 
             var fileTransferUtility = new TransferUtility(s3Client);
 
-            string UserId = credentials.GetIdentityId();
+            credentials.GetIdentityId();
 
             try
             {
@@ -203,7 +203,7 @@ namespace ZalbeRel.DataSync
 
             var s3Client = new AmazonS3Client(credentials, bucketRegion);
 
-            string UserId = credentials.GetIdentityId();
+            credentials.GetIdentityId();
 
             var multiObjectDeleteRequest = new Amazon.S3.Model.DeleteObjectsRequest();
             // Deletes are sent to the base bucket with "onlineDbId/" prepended to each key. For a
@@ -217,7 +217,7 @@ namespace ZalbeRel.DataSync
 
             try
             {
-                Amazon.S3.Model.DeleteObjectsResponse response = s3Client.DeleteObjects(multiObjectDeleteRequest);
+                s3Client.DeleteObjects(multiObjectDeleteRequest);
             }
             catch (Amazon.S3.DeleteObjectsException e)
             {
