@@ -262,17 +262,17 @@ namespace ZalbeRel.DataSync
         }
         public static void copyFileForShow(string sourcePath, ShowDataClass show)
         {
-            string tmpPath = filePath(fileNameForShow(show));
+            string showPath = filePath(fileNameForShow(show));
             // The show's own music chosen again is already in place (deleting it would lose it).
-            if (Path.GetFullPath(sourcePath) == Path.GetFullPath(tmpPath))
+            if (Path.GetFullPath(sourcePath) == Path.GetFullPath(showPath))
             {
                 return;
             }
 
             // Delete first so that an existing copy never survives if the copy fails. File.Delete
             // on a missing file does not throw.
-            File.Delete(tmpPath);
-            File.Copy(sourcePath, tmpPath, true);
+            File.Delete(showPath);
+            File.Copy(sourcePath, showPath, true);
         }
         public static bool renameFile(string currentName, string newName)
         {
