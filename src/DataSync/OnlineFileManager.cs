@@ -72,7 +72,7 @@ namespace ZalbeRel.DataSync
 
                 var fileTransferUtility = new TransferUtility(s3Client);
 
-                string UserId = credentials.GetIdentityId();
+                credentials.GetIdentityId();
 
                 try
                 {
@@ -146,7 +146,7 @@ namespace ZalbeRel.DataSync
 
             var fileTransferUtility = new TransferUtility(s3Client);
 
-            string UserId = credentials.GetIdentityId();
+            credentials.GetIdentityId();
 
             try
             {
@@ -203,7 +203,7 @@ namespace ZalbeRel.DataSync
 
             var s3Client = new AmazonS3Client(credentials, bucketRegion);
 
-            string UserId = credentials.GetIdentityId();
+            credentials.GetIdentityId();
 
             var multiObjectDeleteRequest = new Amazon.S3.Model.DeleteObjectsRequest();
             // Deletes are sent to the base bucket with "onlineDbId/" prepended to each key. For a
@@ -217,7 +217,7 @@ namespace ZalbeRel.DataSync
 
             try
             {
-                Amazon.S3.Model.DeleteObjectsResponse response = s3Client.DeleteObjects(multiObjectDeleteRequest);
+                s3Client.DeleteObjects(multiObjectDeleteRequest);
             }
             catch (Amazon.S3.DeleteObjectsException e)
             {
@@ -262,17 +262,17 @@ namespace ZalbeRel.DataSync
         }
         public static void copyFileForShow(string sourcePath, ShowDataClass show)
         {
-            string tmpPath = filePath(fileNameForShow(show));
+            string showPath = filePath(fileNameForShow(show));
             // The show's own music chosen again is already in place (deleting it would lose it).
-            if (Path.GetFullPath(sourcePath) == Path.GetFullPath(tmpPath))
+            if (Path.GetFullPath(sourcePath) == Path.GetFullPath(showPath))
             {
                 return;
             }
 
             // Delete first so that an existing copy never survives if the copy fails. File.Delete
             // on a missing file does not throw.
-            File.Delete(tmpPath);
-            File.Copy(sourcePath, tmpPath, true);
+            File.Delete(showPath);
+            File.Copy(sourcePath, showPath, true);
         }
         public static bool renameFile(string currentName, string newName)
         {
