@@ -685,7 +685,7 @@ namespace ZalbeRel
         {
             StepFireManager.Manager.stepChanged += StepChanged;
             StepFireManager.Manager.stepCuesChanged += StepCuesChanged;
-            StepFireManager.Manager.runAutomatedScript += RunAutomattedScript;
+            StepFireManager.Manager.runAutomatedScript += RunAutomatedScript;
 
             stepsListView.SmallImageList = new ImageList();
 
@@ -700,7 +700,7 @@ namespace ZalbeRel
         {
             StepFireManager.Manager.stepChanged -= StepChanged;
             StepFireManager.Manager.stepCuesChanged -= StepCuesChanged;
-            StepFireManager.Manager.runAutomatedScript -= RunAutomattedScript;
+            StepFireManager.Manager.runAutomatedScript -= RunAutomatedScript;
 
             Properties.Settings settings = Properties.Settings.Default;
 

@@ -585,7 +585,7 @@ namespace ZalbeRel
 			}));
 		}
 
-		private void RunAutomattedScript()
+		private void RunAutomatedScript()
 		{
 			StartShow();
 			SetStartPauseShowLook();
