@@ -13,20 +13,6 @@ namespace WaveFormRendererLib
         void GetPeak(float[] samples, int count, out float top, out float bottom);
     }
 
-    public class MaxPeakProvider : IPeakProvider
-    {
-        public void GetPeak(float[] samples, int count, out float top, out float bottom)
-        {
-            top = 0;
-            bottom = 0;
-            for (int i = 0; i < count; i++)
-            {
-                top = Math.Max(top, samples[i]);
-                bottom = Math.Max(bottom, -samples[i]);
-            }
-        }
-    }
-
     public class AveragePeakProvider : IPeakProvider
     {
         readonly int blockSize;
