@@ -156,7 +156,7 @@ namespace ZalbeRel
 				ignoreStepsListSelectionChange = true;
 				if (stepsListView.Objects != null)
 				{
-					var list2 = new List<CueDataClass>();
+					var selectedCues = new List<CueDataClass>();
 					foreach (object item in stepsListView.Objects)
 					{
 						var cueDataClass = (CueDataClass)item;
@@ -165,11 +165,11 @@ namespace ZalbeRel
 						var match = list.FirstOrDefault((CueDataClass x) => x.RecID == cueDataClass.RecID);
 						if (match != null)
 						{
-							list2.Add(cueDataClass);
+							selectedCues.Add(cueDataClass);
 						}
 					}
 					Focus();
-					stepsListView.SelectedObjects = list2;
+					stepsListView.SelectedObjects = selectedCues;
 				}
 			}
 		}
@@ -307,12 +307,12 @@ namespace ZalbeRel
 						// The combo order Cue, All, Rapid must match the FiringType
 						// values, because the index is cast back in CellEditFinishing.
 						// Negative values show as Cue.
-						int num = (int)cueDataClass.FiringType;
-						if (num < 0)
+						int fireType = (int)cueDataClass.FiringType;
+						if (fireType < 0)
 						{
-							num = 0;
+							fireType = 0;
 						}
-						comboBox.SelectedIndex = num;
+						comboBox.SelectedIndex = fireType;
 						comboBox.Bounds = e.CellBounds;
 						e.Control = comboBox;
 					}
@@ -326,13 +326,13 @@ namespace ZalbeRel
 							modules = DatabaseManager.Instance.AllHardware();
 							// The drop-down grows to the widest module name, but is never
 							// narrower than the cell.
-							int num2 = e.CellBounds.Width;
+							int dropDownWidth = e.CellBounds.Width;
 							foreach (var hardwareDataClass in modules)
 							{
 								int width = TextRenderer.MeasureText(hardwareDataClass.Name, comboBox.Font).Width;
-								if (width >= num2)
+								if (width >= dropDownWidth)
 								{
-									num2 = width;
+									dropDownWidth = width;
 								}
 								comboBox.Items.Add(hardwareDataClass.Name);
 								if (cueDataClass.ModuleName() == hardwareDataClass.Name)
@@ -341,7 +341,7 @@ namespace ZalbeRel
 								}
 							}
 							comboBox.Bounds = e.CellBounds;
-							comboBox.DropDownWidth = num2;
+							comboBox.DropDownWidth = dropDownWidth;
 							e.Control = comboBox;
 						}
 					}
@@ -475,12 +475,12 @@ namespace ZalbeRel
 			}
 			if (e.Column == stepIgnitionTimeColumn)
 			{
-				var num = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
-				if (cueDataClass.IgnitionTime == num)
+				var ignitionTime = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
+				if (cueDataClass.IgnitionTime == ignitionTime)
 				{
 					return;
 				}
-				cueDataClass.IgnitionTime = num;
+				cueDataClass.IgnitionTime = ignitionTime;
 				cueDataClass.CalculateBreakTime();
 				if (cueDataClass.FiringType != FiringType.Cue)
 				{
@@ -493,21 +493,21 @@ namespace ZalbeRel
 			}
 			if (e.Column == stepDurationColumn)
 			{
-				var num2 = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
-				if (cueDataClass.Duration == num2)
+				var duration = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
+				if (cueDataClass.Duration == duration)
 				{
 					return;
 				}
-				cueDataClass.Duration = num2;
+				cueDataClass.Duration = duration;
 			}
 			if (e.Column == stepDelayColumn)
 			{
-				var num3 = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
-				if (cueDataClass.Delay == num3)
+				var delay = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
+				if (cueDataClass.Delay == delay)
 				{
 					return;
 				}
-				cueDataClass.Delay = num3;
+				cueDataClass.Delay = delay;
 			}
 			// Break time is recalculated for every edited column, including name and module edits.
 			cueDataClass.CalculateBreakTime();
@@ -562,19 +562,15 @@ namespace ZalbeRel
 			stepsListView.Invoke(new MethodInvoker(delegate()
 			{
 				var list = new List<CueDataClass>();
-				using (var enumerator = changed.GetEnumerator())
+				foreach (var cue in changed)
 				{
-					while (enumerator.MoveNext())
+					// Status is copied onto the listed instances matched by RecID, and the
+					// list is then re-sorted, since the sort may depend on status.
+					var cueDataClass = stepsListView.Objects.Cast<CueDataClass>().FirstOrDefault((CueDataClass x) => x.RecID == cue.RecID);
+					if (cueDataClass != null)
 					{
-						var cue = enumerator.Current;
-						// Status is copied onto the listed instances matched by RecID, and the
-						// list is then re-sorted, since the sort may depend on status.
-						var cueDataClass = stepsListView.Objects.Cast<CueDataClass>().FirstOrDefault((CueDataClass x) => x.RecID == cue.RecID);
-						if (cueDataClass != null)
-						{
-							cueDataClass.Status = cue.Status;
-							list.Add(cueDataClass);
-						}
+						cueDataClass.Status = cue.Status;
+						list.Add(cueDataClass);
 					}
 				}
 				if (list.Count > 0)
@@ -715,8 +711,8 @@ namespace ZalbeRel
 							// Collects distinct StepIDs, so stepTotals is the number of steps with
 							// at least one matching cue; e.g. cues in steps A, A, B give Steps 2
 							// and Total 3.
-							var text = list.FirstOrDefault((string x) => x == cueDataClass.StepID);
-							if (text == null)
+							var listedStepID = list.FirstOrDefault((string x) => x == cueDataClass.StepID);
+							if (listedStepID == null)
 							{
 								list.Add(cueDataClass.StepID);
 							}
