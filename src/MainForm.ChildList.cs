@@ -277,14 +277,14 @@ namespace ZalbeRel
 
         private void EditCue()
         {
-            var oLvListItem = cuesListView.SelectedItem;
-            if (oLvListItem == null)
+            var olvListItem = cuesListView.SelectedItem;
+            if (olvListItem == null)
             {
-                oLvListItem = lastSelectedCue;
+                olvListItem = lastSelectedCue;
             }
-            if (oLvListItem != null)
+            if (olvListItem != null)
             {
-                var cue = (CueDataClass)oLvListItem.RowObject;
+                var cue = (CueDataClass)olvListItem.RowObject;
                 OpenCueEntry(cue.RecID, false);
             }
         }

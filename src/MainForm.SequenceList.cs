@@ -219,17 +219,17 @@ namespace ZalbeRel
                     
                     // Filtering is re-run once if any column had saved values, rather than once
                     // per column.
-                    bool reloadFilting = SetupColumnFilters(s.SequenceChildListNameFilters, sequenceNameColumn);
+                    bool reloadFiltering = SetupColumnFilters(s.SequenceChildListNameFilters, sequenceNameColumn);
                     if (SetupColumnFilters(s.SequenceChildListDurationFilters, sequenceDurationColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.SequenceChildListDescFilters, sequenceDescColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     
-                    if (reloadFilting)
+                    if (reloadFiltering)
                     {
                         sequenceListView.UpdateColumnFiltering();
                     }

@@ -47,12 +47,12 @@ namespace ZalbeRel
 
                 // The current objects are copied into a local list so lookups by RecID don't walk
                 // the view's collection once for every changed cue.
-                List<CueDataClass> vCues = new List<CueDataClass>();
+                List<CueDataClass> shownCues = new List<CueDataClass>();
                 if (dmxListView.Objects != null)
                 {
                     foreach (CueDataClass c in dmxListView.Objects)
                     {
-                        vCues.Add(c);
+                        shownCues.Add(c);
                     }
                 }
 
@@ -60,8 +60,8 @@ namespace ZalbeRel
                 {
                     // Cues with a null RecID never match a shown row, so such a cue can only be
                     // added, never updated or removed.
-                    CueDataClass vc = vCues.FirstOrDefault(x => x.RecID != null && x.RecID == cue.RecID);
-                    bool inList = vc != null;
+                    CueDataClass shownCue = shownCues.FirstOrDefault(x => x.RecID != null && x.RecID == cue.RecID);
+                    bool inList = shownCue != null;
                     // A cue counts as visible only if it passes the DMX filter, can still be read
                     // back from the database, and is not flagged as deleted.
                     bool inView = IncludeDMX(cue) && DatabaseManager.Instance.RefreshCue(cue) != null;
@@ -75,19 +75,19 @@ namespace ZalbeRel
                             // below.
                             if (cue.WasDeleted)
                             {
-                                rmCues.Add(vc);
+                                rmCues.Add(shownCue);
                             }
                             else
                             {
                                 // The shown object is updated in place from the changed copy
                                 // rather than swapped out, so the view keeps the same row object.
-                                vc.CopyFrom(cue);
-                                modCues.Add(vc);
+                                shownCue.CopyFrom(cue);
+                                modCues.Add(shownCue);
                             }
                         }
                         else
                         {
-                            rmCues.Add(vc);
+                            rmCues.Add(shownCue);
                         }
                     }
                     else

@@ -599,17 +599,17 @@ namespace ZalbeRel
                 List<StashItemDataClass> existingList = new List<StashItemDataClass>();
                 if (stashListView.Objects != null)
                 {
-                    foreach (StashItemDataClass sh in stashListView.Objects)
+                    foreach (StashItemDataClass saveItem in stashListView.Objects)
                     {
-                        existingList.Add(sh);
+                        existingList.Add(saveItem);
                     }
                 }
 
                 foreach (StashItemDataClass record in changedList)
                 {
-                    StashItemDataClass lr = existingList.FirstOrDefault(x => x.RecID != null && x.RecID == record.RecID);
+                    StashItemDataClass foundItem = existingList.FirstOrDefault(x => x.RecID != null && x.RecID == record.RecID);
 
-                    bool exists = lr != null;
+                    bool exists = foundItem != null;
                     bool isNew = IncludeStashItem(record) && DatabaseManager.Instance.RefreshStashItem(record) != null;
                     // Because isNew already excludes deleted records, the WasDeleted branch below
                     // is never taken. Deleted records reach deleteList through the else branch.
@@ -622,24 +622,24 @@ namespace ZalbeRel
                             // A short updated may have occured
                             if (record.WasDeleted)
                             {
-                                deleteList.Add(lr);
+                                deleteList.Add(foundItem);
                             }
                             else
                             {
                                 // An update occurred
-                                lr.CopyFrom(record);
+                                foundItem.CopyFrom(record);
                                 // CopyFrom replaces the fields of the row already shown in the
                                 // view. Available is then recomputed from the copied values before
                                 // the row is redrawn.
-                                lr.UpdateAvailable();
+                                foundItem.UpdateAvailable();
 
-                                updateList.Add(lr);
+                                updateList.Add(foundItem);
                             }
                         }
                         else
                         {
                             // the item no longer fits the criteria
-                            deleteList.Add(lr);
+                            deleteList.Add(foundItem);
                         }
                     }
                     else

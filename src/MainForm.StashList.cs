@@ -259,49 +259,49 @@ namespace ZalbeRel
                 if (startingUp)
                 {
                     Properties.Settings s = Properties.Settings.Default;
-                    bool reloadFilting = SetupColumnFilters(s.StashChildListNameFilters, stashNameColumn);
+                    bool reloadFiltering = SetupColumnFilters(s.StashChildListNameFilters, stashNameColumn);
                     if (SetupColumnFilters(s.StashChildListDurationFilters, stashDurationColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListDelayFilters, stashDelayColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListShotsFilters, stashShotsColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListPriceFilters, stashPriceColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListStockFilters, stashStockColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListAvailableFilters, stashAvailableColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListDescFilters, stashDescriptionColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListUPCFilters, stashUPCColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListMfgFilters, stashManufacturerColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     if (SetupColumnFilters(s.StashChildListCaliberFilters, stashCaliberColumn))
                     {
-                        reloadFilting = true;
+                        reloadFiltering = true;
                     }
                     // Column filtering is re-run once if any saved filter was applied.
-                    if (reloadFilting)
+                    if (reloadFiltering)
                     {
                         stashListView.UpdateColumnFiltering();
                     }
