@@ -127,12 +127,17 @@ namespace ZalbeRel.CueControls
 
         /// <summary>
         /// Takes the new values of cues already on the timeline (matched by RecID) and adds the
-        /// others. A moved cue stays in its row while it fits there.
+        /// others; a deleted cue leaves it. A moved cue stays in its row while it fits there.
         /// </summary>
         public void UpdateCues(List<CueDataClass> cues)
         {
             foreach (CueDataClass cue in cues)
             {
+                if (cue.WasDeleted)
+                {
+                    RemoveCue(cue);
+                    continue;
+                }
                 TimelineElementClass element = ElementFor(cue);
                 if (element == null)
                 {

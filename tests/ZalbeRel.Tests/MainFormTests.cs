@@ -92,6 +92,29 @@ namespace ZalbeRel.Tests
         }
 
         [Fact]
+        public void CueDeletedOnAnotherDeviceLeavesTheTimelineWhenTheSyncAnnouncesIt()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                ShowDataClass show = SignedInWithAShow();
+                CueDataClass cue = new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = show.RecID, Name = "Gone", Area = 1, Cue = 1, IgnitionTime = 3, Duration = 2 };
+                cue.RefreshTimestamp();
+                db.AddToTable("CUE", cue);
+                MainForm main = Start(show, dialogs);
+                CueControls.CueContainer timeline = Dialogs.Get<CueControls.CueContainer>(main, "cueContainer");
+                Assert.Single(Dialogs.Get<System.Collections.IList>(timeline, "elements"));
+
+                // Taken from online as the sync takes a delete made elsewhere, and announced as it announces it.
+                CueDataClass deleted = db.CueByRecID(cue.RecID);
+                db.MarkCueDeleted(deleted);
+                db.dataChanged.Invoke("CUE", new System.Collections.Generic.List<CueDataClass>() { deleted });
+                Assert.Empty(Dialogs.Get<System.Collections.IList>(timeline, "elements"));
+                Assert.Empty(Dialogs.Get<ObjectListView>(main, "cuesListView").Objects.Cast<CueDataClass>());
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void StepFireShowListsItsStepCuesOnTheStepsTabAndDeletingOneRecountsTheTotal()
         {
             using (Dialogs dialogs = new Dialogs())
