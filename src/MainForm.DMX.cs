@@ -582,7 +582,7 @@ namespace ZalbeRel
 
             List<CueDataClass> cues = new List<CueDataClass>();
             cues.Add(selectedCue);
-            DelayedSave(cues);
+            SaveCues(cues);
         }
 
         private void timeTextBox_KeyPress(object sender, KeyPressEventArgs e)

@@ -474,6 +474,9 @@ namespace ZalbeRel.Tests
 
                     EditCell(list, added, Dialogs.Get<OLVColumn>(main, "dmxValueColumn"), "40");
                     EditCell(list, added, Dialogs.Get<OLVColumn>(main, "dmxDurationColumn"), "3");
+                    // Another row renamed within seconds of those edits is saved too.
+                    CueDataClass copy = list.Objects.Cast<CueDataClass>().Single(x => x.DMXChannel == 13);
+                    EditCell(list, copy, Dialogs.Get<OLVColumn>(main, "dmxNameColumn"), "Strobe");
                     // Each further cell of the row gets its editor's limits too.
                     foreach (string column in new[] { "dmxValueColumn", "dmxChannelColumn" })
                     {
@@ -482,6 +485,7 @@ namespace ZalbeRel.Tests
                     }
                     Assert.True(Dialogs.WaitFor(() => DatabaseManager.Instance.CueByRecID(added.RecID).Duration == 3));
                     Assert.Equal("1/12@6+3=40", Segments(new[] { DatabaseManager.Instance.CueByRecID(added.RecID) }));
+                    Assert.Equal("Strobe", DatabaseManager.Instance.CueByRecID(copy.RecID).Name);
 
                     Select(list, added);
                     Dialogs.Get<ToolStripButton>(main, "deleteItemStripButton").PerformClick();
