@@ -650,6 +650,12 @@ namespace ZalbeRel
         /// </summary>
         private void UpdateData()
         {
+            // A show without Step Fire has no Steps tab, so the view falls back to Cues rather
+            // than staying on a hidden tab.
+            if (currentItemTab == ItemTab.Steps && !(currentShow != null && currentShow.StepFire))
+            {
+                currentItemTab = ItemTab.Cues;
+            }
             SetAppTitle();
             UpdateTimelineData();
             UpdateCuesListData();

@@ -262,6 +262,9 @@ namespace ZalbeRel.Tests
                 Assert.Equal(new[] { "Missing Field: The Name field is required for a Show to be considered valid." }, dialogs.messages);
                 Assert.Equal("ZalbeRel - " + stepName, main.Text);
                 Assert.True(stepsTab.Available);
+                Dialogs.Call(main, "itemTabStripButton_Click", stepsTab, EventArgs.Empty);
+                ToolStripStatusLabel stepTotal = Dialogs.Get<ToolStripStatusLabel>(main, "totalStepsLabel");
+                Assert.True(stepTotal.Available);
 
                 // A show whose music is not online: the download window closes when the download ends.
                 ShowDataClass withMusic = DatabaseManager.Instance.AllShows(false).First(x => x.Name == name);
@@ -286,6 +289,8 @@ namespace ZalbeRel.Tests
                 Assert.False(downloadWindowStuck);
                 Assert.Equal("ZalbeRel - " + name, main.Text);
                 Assert.False(stepsTab.Available);
+                // Opened while the Steps tab was current: the view is back on Cues, with no step list or step total.
+                Assert.False(stepTotal.Available);
                 string recID = DataSyncManager.Instance.currentShow.RecID;
                 // A cue saved without the show: the show's stored duration is stale, the listed one is not.
                 CueDataClass cue = new CueDataClass() { RecID = Guid.NewGuid().ToString(), ShowID = recID, Name = "Late", IgnitionTime = 20, Duration = 1 };
