@@ -566,8 +566,8 @@ namespace ZalbeRel
                 selectedCue.Duration = TimeDateClass.TimeStringToSeconds((string)e.NewValue);
             }
 
-            // Timestamp, row, timeline, show duration and order are refreshed after every edit,
-            // whichever column changed.
+            // Timestamp, row, timeline, order and (through the save) show duration are refreshed
+            // after every edit, whichever column changed.
             selectedCue.RefreshTimestamp();
             dmxListView.Invoke(new MethodInvoker(() =>
             {
@@ -576,8 +576,6 @@ namespace ZalbeRel
 
             cueContainer.UpdateCue(selectedCue);
 
-            currentShow.CalculateDuration();
-            SetShowInfoLook();
             cueContainer.SortCues();
 
             List<CueDataClass> cues = new List<CueDataClass>();
